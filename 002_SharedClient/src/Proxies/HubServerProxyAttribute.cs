@@ -1,0 +1,6 @@
+using Shared.Interfaces;
+
+namespace Shared.Client.Proxies;
+
+[AttributeUsage(AttributeTargets.Method)]
+internal class HubServerProxyAttribute : Attribute;

@@ -1,0 +1,20 @@
+using Shared.Client.Interfaces;
+using Shared.Client.Services;
+using Shared.Data.Entities;
+using Shared.Interfaces;
+namespace Shared.Client.Services;
+
+public class ApiTerminalScreenService : ITerminalScreenService
+{
+    private readonly IApiClient _apiClient;
+
+    public ApiTerminalScreenService(IApiClient apiCLient)
+    {
+        _apiClient = apiCLient;
+    }
+
+    public async Task<List<TerminalScreen>> GetAllAsync(string[]? includes = null, bool includeDeleted = false)
+    {
+        return await _apiClient.Hub.TerminalScreen_GetAllAsync(includes, includeDeleted);
+    }
+}

@@ -1,0 +1,20 @@
+using Shared.Client.Interfaces;
+using Shared.Client.Services;
+using Shared.Data.Entities;
+
+namespace Shared.Client.Services;
+
+public class ApiTerminalTemplateScreenService
+{
+    private readonly IApiClient _apiClient;
+
+    public ApiTerminalTemplateScreenService(IApiClient apiCLient)
+    {
+        _apiClient = apiCLient;
+    }
+
+    public async Task<List<TerminalTemplateScreen>> GetAllAsync(string[]? includes = null, bool includeDeleted = false)
+    {
+        return await _apiClient.Hub.TerminalTemplateScreen_GetAllAsync(includes, includeDeleted);
+    }
+}

@@ -1,0 +1,29 @@
+using Shared.Client.Hubs;
+using Shared.Client.Interfaces;
+using Shared.Data.Entities;
+using Shared.Interfaces;
+
+namespace Shared.Client.Services;
+
+/// <summary>
+/// Read-only service with no event store, so it never raises entity events.
+/// </summary>
+public class ApiUOMCategoryService : IUOMCategoryService
+{
+    private readonly IApiClient _apiClient;
+
+    public ApiUOMCategoryService(IApiClient apiCLient)
+    {
+        _apiClient = apiCLient;
+    }
+
+    public async Task<List<UOMCategory>> GetAllAsync(string[] includes = null, bool includeDeleted = false)
+    {
+        return await _apiClient.Hub.UOMCategory_GetAllAsync(includes, includeDeleted);
+    }
+
+    public async Task<List<UOMCategory>> GetUpdatedSinceAsync(DateTime dateTime, string[] includes = null, bool includeDeleted = false)
+    {
+        return await _apiClient.Hub.UOMCategory_GetUpdatedSinceAsync(dateTime, includes, includeDeleted);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Shared.Client.ViewModels;
+
+public interface IAsyncInitializable
+{
+    /// <summary>
+    /// Awaited before use so that initialisation has completed.
+    /// </summary>
+    Task EnsureInitializedAsync();
+}

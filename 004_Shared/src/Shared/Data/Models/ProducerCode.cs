@@ -1,0 +1,13 @@
+using SourceData.Models;
+
+namespace Shared.Data.Models;
+
+public class ProducerCode
+{
+    public int EggProductionSystemId;
+
+    public static ProducerCode Parse(string producerCodeStr)
+    {
+        return new ProducerCode();
+    }
+}

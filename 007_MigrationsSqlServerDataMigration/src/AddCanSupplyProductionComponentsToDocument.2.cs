@@ -1,0 +1,12 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations {
+  [DbContext(typeof(AppDbContext))]
+  [Migration("20250729171505_AddCanSupplyProductionComponentsToDocument")]
+  public partial class AddCanSupplyProductionComponentsToDocument : Migration {
+  }
+}

@@ -1,0 +1,21 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20251008140813_AddCarrierIdToDocument")]
+    public partial class AddCarrierIdToDocument : Migration
+    {
+        /// <summary>
+        /// Migration tooling creates this class by reflection, so it needs a parameterless
+        /// constructor.
+        /// </summary>
+        public AddCarrierIdToDocument()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+#nullable disable
+namespace Migrations.SqlServer.Data.Migrations
+{
+    /// <inheritdoc />
+    public partial class AddCustomerAddressTypeCodeToCustomerAddress : Migration
+    {
+    }
+}

@@ -1,0 +1,24 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#pragma warning disable CA1814 // Prefer jagged arrays over multidimensional
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250624152253_AddCustomerShippingAddress")]
+    public partial class AddCustomerShippingAddress : Migration
+    {
+        #region Methods
+        #region Public Methods
+        /// <inheritdoc />
+        public AddCustomerShippingAddress()
+        { }
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    /// <inheritdoc />
+    public partial class AddDefaultPurchaseUOMIdAndDefaultSalesUOMIdToProduct : Migration
+    {
+    }
+}

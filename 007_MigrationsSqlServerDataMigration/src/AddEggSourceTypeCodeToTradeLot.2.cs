@@ -1,0 +1,16 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+	[DbContext(typeof(AppDbContext))]
+	[Migration("20250822101349_AddEggSourceTypeCodeToTradeLot")]
+	public partial class AddEggSourceTypeCodeToTradeLot : Migration
+	{
+	}
+}

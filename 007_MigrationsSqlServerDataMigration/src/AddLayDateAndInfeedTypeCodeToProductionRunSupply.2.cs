@@ -1,0 +1,14 @@
+#nullable disable
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Shared.Data.DbContexts;
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    public partial class AddLayDateAndInfeedTypeCodeToProductionRunSupply : Migration
+    {
+
+    }
+}

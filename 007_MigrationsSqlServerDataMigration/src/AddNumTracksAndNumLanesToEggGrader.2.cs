@@ -1,0 +1,13 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250620145256_AddNumTracksAndNumLanesToEggGrader")]
+    public partial class AddNumTracksAndNumLanesToEggGrader : Migration
+    {
+    }
+}

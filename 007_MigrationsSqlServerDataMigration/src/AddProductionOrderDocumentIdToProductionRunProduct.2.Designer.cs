@@ -1,0 +1,19 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250804140237_AddProductionOrderDocumentIdToProductionRunProduct")]
+    public partial class AddProductionOrderDocumentIdToProductionRunProduct : Migration
+    {
+        public AddProductionOrderDocumentIdToProductionRunProduct()
+        {
+        }
+    }
+}

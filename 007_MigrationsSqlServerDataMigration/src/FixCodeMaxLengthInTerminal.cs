@@ -1,0 +1,18 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations
+
+	{
+	    /// <inheritdoc />
+	    [DbContext(typeof(AppDbContext))]
+	    [Migration("20250417093312_FixCodeMaxLengthInTerminal")]
+	    public partial class FixCodeMaxLengthInTerminal : Migration
+	    {
+	    }
+
+	}

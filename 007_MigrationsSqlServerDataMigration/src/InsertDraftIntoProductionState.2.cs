@@ -1,0 +1,19 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations;
+
+[DbContext(typeof(AppDbContext))]
+[Migration("20250730165319_InsertDraftIntoProductionState")]
+public partial class InsertDraftIntoProductionState : Migration
+{
+    /// <summary>
+    /// EF Core creates migrations by reflection, so this public parameterless constructor must
+    /// stay.
+    /// </summary>
+    public InsertDraftIntoProductionState() { }
+}

@@ -1,0 +1,22 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250416090754_InsertEggsReceiptIntoTerminalScreen")]
+    public partial class InsertEggsReceiptIntoTerminalScreen : Migration
+    {
+        /// <summary>
+        /// EF Core instantiates migrations through reflection, so this public parameterless
+        /// constructor must stay.
+        /// </summary>
+        public InsertEggsReceiptIntoTerminalScreen()
+        {
+        }
+    }
+}

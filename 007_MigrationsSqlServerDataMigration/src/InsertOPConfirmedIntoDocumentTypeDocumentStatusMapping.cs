@@ -1,0 +1,16 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250912044856_InsertOPConfirmedIntoDocumentTypeDocumentStatusMapping")]
+    public partial class InsertOPConfirmedIntoDocumentTypeDocumentStatusMapping : Migration
+    {
+    }
+}

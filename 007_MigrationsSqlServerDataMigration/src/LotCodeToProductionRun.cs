@@ -1,0 +1,7 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Migrations.SqlServer.Data.Migrations;
+
+public partial class LotCodeToProductionRun : Migration
+{
+}

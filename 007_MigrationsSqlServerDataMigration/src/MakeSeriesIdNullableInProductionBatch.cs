@@ -1,0 +1,8 @@
+namespace Migrations.SqlServer.Data.Migrations
+{
+    using Microsoft.EntityFrameworkCore.Migrations;
+
+    public partial class MakeSeriesIdNullableInProductionBatch : Migration
+    {
+    }
+}

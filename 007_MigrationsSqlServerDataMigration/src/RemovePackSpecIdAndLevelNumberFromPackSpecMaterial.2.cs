@@ -1,0 +1,12 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+namespace Migrations.SqlServer.Data.Migrations;
+
+/// <inheritdoc />
+[DbContext(typeof(AppDbContext))]
+[Migration("20250612104113_RemovePackSpecIdAndLevelNumberFromPackSpecMaterial")]
+public partial class RemovePackSpecIdAndLevelNumberFromPackSpecMaterial : Migration
+{
+}

@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250911092705_RemoveProductionQuantityFromDocument")]
+    public partial class RemoveProductionQuantityFromDocument : Migration
+    {
+        /// <summary>
+        /// EF Core creates migrations by reflection, so this public parameterless constructor must
+        /// remain.
+        /// </summary>
+        public RemoveProductionQuantityFromDocument()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250903172417_RenameEggSourceTypeCodeToEggProducerTypeCode")]
+    public partial class RenameEggSourceTypeCodeToEggProducerTypeCode : Migration
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250414170249_UpdateEggProductionSystemNames")]
+    public partial class UpdateEggProductionSystemNames : Migration
+    {
+        /// <summary>
+        /// EF Core creates migrations through a parameterless constructor, so this must keep taking
+        /// no arguments.
+        /// </summary>
+        public UpdateEggProductionSystemNames()
+        {
+        }
+    }
+}
