@@ -1,5 +1,4 @@
 using Shared.Common.Validators;
-using Shared.Common.ViewModels;
 using Shared.Data.Enums;
 using Shared.Data.Entities;
 using Shared.Data.Filters;

@@ -4,9 +4,7 @@ using Velopack;
 using Velopack.NuGet;
 using Velopack.Locators;
 using Velopack.Sources;
-using Shared.Common.Entities;
 using Shared.Common.Enums;
-using Shared.Common.Exceptions.Velopack;
 using Shared.Interfaces;
 
 namespace Shared.Services
@@ -68,7 +66,7 @@ namespace Shared.Services
             // An empty folder yields null instead of an asset.
             if (lastUpdate is null) return null;
 
-            return VelopackAsset.FromZipPackage(lastUpdate);
+            return VelopackAsset.FromZipPackageNoChecksum(lastUpdate);
         }
     }
 }

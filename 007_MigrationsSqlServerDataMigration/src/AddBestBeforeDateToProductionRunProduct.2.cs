@@ -4,8 +4,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Shared.Data.DbContexts;
 
-[DbContext(typeof(AppDbContext))]
-[Migration("20250722112443_AddBestBeforeDateToProductionRunProduct")]
 public partial class AddBestBeforeDateToProductionRunProduct : Migration
 {
     /// <summary>

@@ -6,8 +6,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20251008140813_AddCarrierIdToDocument")]
     public partial class AddCarrierIdToDocument : Migration
     {
         /// <summary>

@@ -4,8 +4,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Shared.Data.DbContexts;
 
-[DbContext(typeof(AppDbContext))]
-[Migration("20250910092557_AddEggGraderIdToDocument")]
 public partial class AddEggGraderIdToDocument : Migration
 {
     /// <summary>

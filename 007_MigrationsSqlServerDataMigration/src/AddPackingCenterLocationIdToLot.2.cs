@@ -7,8 +7,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250812122631_AddPackingCenterLocationIdToLot")]
     public partial class AddPackingCenterLocationIdToLot : Migration
     {
         /// <summary>

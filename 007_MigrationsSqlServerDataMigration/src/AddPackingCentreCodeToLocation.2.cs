@@ -5,8 +5,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations;
 
-[DbContext(typeof(AppDbContext))]
-[Migration("20250711163643_AddPackingCentreCodeToLocation")]
 public partial class AddPackingCentreCodeToLocation : Migration
 {
     /// <summary>

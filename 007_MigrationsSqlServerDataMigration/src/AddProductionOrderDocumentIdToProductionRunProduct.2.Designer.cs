@@ -8,8 +8,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250804140237_AddProductionOrderDocumentIdToProductionRunProduct")]
     public partial class AddProductionOrderDocumentIdToProductionRunProduct : Migration
     {
         public AddProductionOrderDocumentIdToProductionRunProduct()

@@ -7,8 +7,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations;
 
-[DbContext(typeof(AppDbContext))]
-[Migration("20250717153938_AddProductionRunSupplyStatusIdToProductionRunSupply")]
 public partial class AddProductionRunSupplyStatusIdToProductionRunSupply : Migration
 {
     /// <summary>

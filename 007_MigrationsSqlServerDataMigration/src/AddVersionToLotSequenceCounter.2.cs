@@ -7,8 +7,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250904141537_AddVersionToLotSequenceCounter")]
     public partial class AddVersionToLotSequenceCounter : Migration
     {
         /// <summary>

@@ -7,6 +7,374 @@ namespace Migrations.SqlServer.Data.Migrations
 {
     public partial class ChangeDoublesToDecimals : Migration
     {
+        /// <summary>
+        /// Written as the exact inverse of Down: every column that Down turns back into float
+        /// becomes NUMERIC(18,6) with the same nullability, then the EggSizes seed weights are
+        /// written again as decimals.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Factor",
+                table: "UOM",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "ProductPackagings",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "ProductPackagingLines",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "ProductionRunSupplies",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "ProductionRunProducts",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "PlannedQuantity",
+                table: "ProductionRunProducts",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "ProductHandlingUnitTypeMapping",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "TotalQuantity",
+                table: "PackSpecProducts",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "PackSpecProducts",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "SeparatorQuantityPerLayer",
+                table: "PackSpecMaterials",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "QuantityPerLayer",
+                table: "PackSpecMaterials",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "PackSpecMaterials",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "UOMFactor",
+                table: "PackagingMaterialAllocations",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "PackagingMaterialAllocations",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "BaseQuantity",
+                table: "PackagingMaterialAllocations",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "UOMFactor",
+                table: "HandlingUnitProducts",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "HandlingUnitProducts",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "BaseQuantity",
+                table: "HandlingUnitProducts",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "MinWeight",
+                table: "EggSizes",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "MaxWeight",
+                table: "EggSizes",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: true,
+                oldClrType: typeof(double),
+                oldType: "float",
+                oldNullable: true);
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "TotalQuantity",
+                table: "Documents",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "QuantityProduced",
+                table: "Documents",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "QuantityPlanned",
+                table: "Documents",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "ProductionQuantity",
+                table: "Documents",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: true,
+                oldClrType: typeof(double),
+                oldType: "float",
+                oldNullable: true);
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "UOMFactor",
+                table: "DocumentLines",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "DocumentLines",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "OrderedQuantity",
+                table: "DocumentLines",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "OrderedBaseQuantity",
+                table: "DocumentLines",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "BaseQuantity",
+                table: "DocumentLines",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "UOMFactor",
+                table: "DocumentLineAllocations",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "Quantity",
+                table: "DocumentLineAllocations",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "BaseQuantity",
+                table: "DocumentLineAllocations",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.AlterColumn<decimal>(
+                name: "ProductQuantity",
+                table: "BOMLines",
+                type: "NUMERIC(18,6)",
+                precision: 18,
+                scale: 6,
+                nullable: false,
+                oldClrType: typeof(double),
+                oldType: "float");
+
+            migrationBuilder.UpdateData(
+                table: "EggSizes",
+                keyColumn: "Id",
+                keyValue: new Guid("09c7dd48-541f-4172-b4b9-d6a42c5b5f0b"),
+                columns: new[] { "MaxWeight", "MinWeight" },
+                values: new object[] { 63m, 53m });
+
+            migrationBuilder.UpdateData(
+                table: "EggSizes",
+                keyColumn: "Id",
+                keyValue: new Guid("3b977cc0-9196-4b79-91f7-bf2ddf70b290"),
+                columns: new[] { "MaxWeight", "MinWeight" },
+                values: new object[] { 53m, 0m });
+
+            migrationBuilder.UpdateData(
+                table: "EggSizes",
+                keyColumn: "Id",
+                keyValue: new Guid("50022f69-ad05-428a-8db4-7a474164bbf0"),
+                columns: new[] { "MaxWeight", "MinWeight" },
+                values: new object[] { null, 73m });
+
+            migrationBuilder.UpdateData(
+                table: "EggSizes",
+                keyColumn: "Id",
+                keyValue: new Guid("d617c125-032b-4c5e-b25d-15ed69346c68"),
+                columns: new[] { "MaxWeight", "MinWeight" },
+                values: new object[] { 73m, 63m });
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

@@ -7,8 +7,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations;
 
-[DbContext(typeof(AppDbContext))]
-[Migration("20250730165319_InsertDraftIntoProductionState")]
 public partial class InsertDraftIntoProductionState : Migration
 {
     /// <summary>

@@ -7,8 +7,6 @@ using Shared.Data.DbContexts;
 namespace Migrations.SqlServer.Data.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250416090754_InsertEggsReceiptIntoTerminalScreen")]
     public partial class InsertEggsReceiptIntoTerminalScreen : Migration
     {
         /// <summary>

@@ -13,6 +13,29 @@ namespace Migrations.SqlServer.Data.Migrations
     [Migration("20250612104113_RemovePackSpecIdAndLevelNumberFromPackSpecMaterial")]
     public partial class RemovePackSpecIdAndLevelNumberFromPackSpecMaterial : Migration
     {
+        /// <summary>
+        /// Written as the exact inverse of Down: the foreign key and index go before the column
+        /// they use, then both columns are dropped.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropForeignKey(
+                name: "FK_PackSpecMaterials_PackSpecs_PackSpecId",
+                table: "PackSpecMaterials");
+
+            migrationBuilder.DropIndex(
+                name: "IX_PackSpecMaterials_PackSpecId",
+                table: "PackSpecMaterials");
+
+            migrationBuilder.DropColumn(
+                name: "PackSpecId",
+                table: "PackSpecMaterials");
+
+            migrationBuilder.DropColumn(
+                name: "LevelNumber",
+                table: "PackSpecMaterials");
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
     {

@@ -12,6 +12,24 @@ namespace Migrations.SqlServer.Data.Migrations
     public partial class RemoveProductionBatchIdFromDocumentLine : Migration
     {
         /// <summary>
+        /// Written as the exact inverse of Down: foreign key, then index, then column.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropForeignKey(
+                name: "FK_DocumentLines_ProductionBatches_ProductionBatchId",
+                table: "DocumentLines");
+
+            migrationBuilder.DropIndex(
+                name: "IX_DocumentLines_ProductionBatchId",
+                table: "DocumentLines");
+
+            migrationBuilder.DropColumn(
+                name: "ProductionBatchId",
+                table: "DocumentLines");
+        }
+
+        /// <summary>
         /// Only the undo step appears here; it rebuilds the link to production batches in reverse
         /// of its removal: column, then index, then foreign key.
         /// </summary>

@@ -7,8 +7,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250911092705_RemoveProductionQuantityFromDocument")]
     public partial class RemoveProductionQuantityFromDocument : Migration
     {
         /// <summary>

@@ -12,6 +12,29 @@ namespace Migrations.SqlServer.Data.Migrations;
 public partial class RemoveTraceabilityFieldsFromDocumentLineAllocation : Migration
 {
     /// <summary>
+    /// Written as the exact inverse of Down: drops the four traceability columns that Down
+    /// re-adds.
+    /// </summary>
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+        migrationBuilder.DropColumn(
+            name: "EggProducerCode",
+            table: "DocumentLineAllocations");
+
+        migrationBuilder.DropColumn(
+            name: "ExpirationDate",
+            table: "DocumentLineAllocations");
+
+        migrationBuilder.DropColumn(
+            name: "LayDate",
+            table: "DocumentLineAllocations");
+
+        migrationBuilder.DropColumn(
+            name: "ProductionDate",
+            table: "DocumentLineAllocations");
+    }
+
+    /// <summary>
     /// Reverting re-adds the four traceability columns as optional. Values they held before removal
     /// are not restored, so every existing row gets NULL in each of them.
     /// </summary>

@@ -7,8 +7,6 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.SqlServer.Data.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250414170249_UpdateEggProductionSystemNames")]
     public partial class UpdateEggProductionSystemNames : Migration
     {
         /// <summary>

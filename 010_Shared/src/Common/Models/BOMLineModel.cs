@@ -64,7 +64,7 @@ namespace Shared.Common.Models
             // new; the unit step runs only when the product id changes. A null product clears both
             // id and unit.
             set =>
-                SetProperty(_entity.Product, value, _entity, (u, n) => u.Product = n) &&
+                _ = SetProperty(_entity.Product, value, _entity, (u, n) => u.Product = n) &&
                 ProductId != (ProductId = value?.Id) &&
                 UOM != (UOM = value?.UOM);
         }
@@ -73,7 +73,7 @@ namespace Shared.Common.Models
         {
             get => _entity.UOM;
             // When the unit changes, its id is copied into UOMId; a null unit clears the id.
-            set => SetProperty(_entity.UOM, value, _entity, (u, n) => u.UOM = n) &&
+            set => _ = SetProperty(_entity.UOM, value, _entity, (u, n) => u.UOM = n) &&
                 UOMId != (UOMId = value?.Id);
         }
     }

@@ -59,7 +59,7 @@ namespace Shared.Common.Models
         {
             get => _entity.ActivityStatus;
             // ActivityStatusId follows the status; a null status clears the id.
-            set => SetProperty(_entity.ActivityStatus, value, _entity, (u, n) => u.ActivityStatus = n) &&
+            set => _ = SetProperty(_entity.ActivityStatus, value, _entity, (u, n) => u.ActivityStatus = n) &&
                 ActivityStatusId != (ActivityStatusId = value?.Id);
         }
 

@@ -104,6 +104,21 @@ namespace Shared.Common.Models
             private readonly Action<object?, PropertyChangedEventArgs>? _onItemPropertyChanged;
             private readonly Action<object?, NotifyCollectionChangedEventArgs>? _onCollectionChanged;
 
+            public CollectionSync(
+                ICollection<TRelatedEntity> entityCollection,
+                ObservableCollection<TRelatedModel> modelCollection,
+                Action<object?, PropertyChangedEventArgs>? onItemPropertyChanged,
+                Action<object?, NotifyCollectionChangedEventArgs>? onCollectionChanged)
+            {
+                _entityCollection = entityCollection;
+                _modelCollection = modelCollection;
+                _onItemPropertyChanged = onItemPropertyChanged;
+                _onCollectionChanged = onCollectionChanged;
+                _modelCollection.CollectionChanged += ModelCollection_CollectionChanged;
+                foreach (var model in _modelCollection)
+                    model.PropertyChanged += Model_PropertyChanged;
+            }
+
             private void Model_PropertyChanged(object? sender, PropertyChangedEventArgs e) => _onItemPropertyChanged?.Invoke(sender, e);
 
             private void ModelCollection_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)

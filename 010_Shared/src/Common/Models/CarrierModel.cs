@@ -111,7 +111,7 @@ namespace Shared.Common.Models
         {
             get => _entity.Country;
             set =>
-                    SetProperty(_entity.Country, value, _entity, (u, n) => u.Country = n) &&
+                    _ = SetProperty(_entity.Country, value, _entity, (u, n) => u.Country = n) &&
                     CountryId != (CountryId = value?.Id);
         }
 
@@ -120,7 +120,7 @@ namespace Shared.Common.Models
             get => _entity.AddressCountry;
             // AddressCountryId is kept separate from CountryId, so the address country and the
             // main country can differ.
-            set => SetProperty(_entity.AddressCountry, value, _entity, (u, n) => u.AddressCountry = n) &&
+            set => _ = SetProperty(_entity.AddressCountry, value, _entity, (u, n) => u.AddressCountry = n) &&
                 AddressCountryId != (AddressCountryId = value?.Id);
         }
 

@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using Serialize.Linq.Serializers;
 using Shared.Data.Entities;
 using Shared.Data.Enums;
 using System;

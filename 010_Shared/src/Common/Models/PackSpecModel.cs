@@ -1,7 +1,6 @@
 using Shared.Data.Entities;
 using Shared.Common.Models;
 using System.Collections.ObjectModel;
-using Shared.Common.Extensions;
 using System;
 using System.Linq;
 using System.Collections.Specialized;

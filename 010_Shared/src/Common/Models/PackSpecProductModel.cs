@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using Shared.Data.Entities;
-using Shared.Common.Extensions;
 using System;
 using System.Linq;
 

@@ -33,7 +33,7 @@ public class CustomerValidator
             return ValidationResult.Fail("Cliente - Morada Fiscal invalida ou vazia");
 
         List<CustomerAddress> deliveryAddresses = addresses
-           .Where(a => a.CustomerAddressTypeCode == CustomerAddressTypeCode.Delivery)
+           .Where(a => a.CustomerAddressTypeCode == CustomerAddressTypeCode.Shipping)
            .ToList();
 
         // Every address is checked, fiscal and delivery alike, and the first invalid one is

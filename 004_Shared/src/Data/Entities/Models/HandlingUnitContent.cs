@@ -1,4 +1,3 @@
-using Data.Entities.Extensions;
 using Shared.Data.Entities;
 
 namespace Data.Entities.Models;

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
 using Shared.Data.ValueObjects;
-using SourceData.Models;
 
 namespace Data.Entities.Models;
 using Shared.Data.Entities;

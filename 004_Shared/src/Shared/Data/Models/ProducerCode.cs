@@ -1,4 +1,3 @@
-using SourceData.Models;
 
 namespace Shared.Data.Models;
 

@@ -1,0 +1,10 @@
+namespace Data.Entities.Enums;
+
+public enum StockMovementType
+{
+    Transfer,
+    UsePackaging,
+    TransferFromAB,
+    TransferToAC,
+    Adjustment,
+}

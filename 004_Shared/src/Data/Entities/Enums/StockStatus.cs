@@ -1,0 +1,8 @@
+namespace Data.Entities.Enums;
+
+public enum StockStatus
+{
+    Available,
+    Reserved,
+    Blocked,
+}

@@ -1,0 +1,6 @@
+namespace Data.Entities.Interfaces;
+
+public interface IHasVersion
+{
+    int Version { get; set; }
+}

@@ -1,0 +1,32 @@
+using Data.Entities.Enums;
+
+namespace Shared.Data.Entities;
+
+public class PackagingMaterialAllocation : BaseDBEntity
+{
+    public Guid? DocumentId { get; set; }
+    public Document? Document { get; set; }
+    public Guid? ProductId { get; set; }
+    public Product? Product { get; set; }
+    public decimal Quantity { get; set; }
+    /// <summary>
+    /// Quantity * UOMFactor.
+    /// </summary>
+    public decimal BaseQuantity { get; set; }
+    public decimal UOMFactor { get; set; }
+    public Guid? UOMId { get; set; }
+    public UOM? UOM { get; set; }
+    public string UOMName { get; set; } = string.Empty;
+    public string UOMAbbreviation { get; set; } = string.Empty;
+    public Guid? LotId { get; set; }
+    public Lot? Lot { get; set; }
+    public Guid? OriginHandlingUnitId { get; set; }
+    public HandlingUnit? OriginHandlingUnit { get; set; }
+    public Guid? DestinationHandlingUnitId { get; set; }
+    public HandlingUnit? DestinationHandlingUnit { get; set; }
+    public Guid? OriginLocationId { get; set; }
+    public Location? OriginLocation { get; set; }
+    public Guid? DestinationLocationId { get; set; }
+    public Location? DestinationLocation { get; set; }
+    public StockMovementType StockMovementType { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace Shared.Data.Entities;
+
+public enum PrinterType
+{
+    Document,
+    PalletLabel,
+    PackagingLabel,
+}

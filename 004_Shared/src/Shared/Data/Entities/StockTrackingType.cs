@@ -1,0 +1,6 @@
+namespace Shared.Data.Entities;
+
+public class StockTrackingType : BaseDBEntity
+{
+    public string Code { get; set; } = string.Empty;
+}

@@ -1,0 +1,6 @@
+namespace Shared.Data.Entities;
+
+public class UOMCategory : BaseDBEntity
+{
+    public string Name { get; set; } = string.Empty;
+}

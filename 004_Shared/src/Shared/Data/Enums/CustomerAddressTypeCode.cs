@@ -1,0 +1,7 @@
+namespace Shared.Data.Enums;
+
+public enum CustomerAddressTypeCode
+{
+    Fiscal,
+    Shipping,
+}

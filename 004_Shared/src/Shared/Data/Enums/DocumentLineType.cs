@@ -1,0 +1,16 @@
+namespace Shared.Data.Enums;
+
+public enum DocumentLineType
+{
+    Detail,
+    Component,
+    EggInputComponent,
+    FinishedProduct,
+    ProductAndPackaging,
+    BorderLine,
+    Summary,
+    Info,
+    Text,
+    InitialCarrier,
+    FinalCarrier,
+}

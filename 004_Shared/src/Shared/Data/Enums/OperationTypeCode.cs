@@ -1,0 +1,14 @@
+namespace Shared.Data.Enums;
+
+public enum OperationTypeCode
+{
+    Incoming,
+    Outgoing,
+    Internal,
+    External,
+    Hatchery,
+    Adjustment,
+    Production,
+    ProductionIn,
+    ProductionOut,
+}

@@ -1,9 +1,0 @@
-using Microsoft.EntityFrameworkCore.Migrations;
-
-#nullable disable
-
-namespace Migrations.SqlServer.Data.Migrations;
-
-/// <inheritdoc />
-public partial class AddAffectsStockToDocumentType: Migration {
-}

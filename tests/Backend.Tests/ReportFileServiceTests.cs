@@ -1,0 +1,91 @@
+using System.Reflection;
+using Microsoft.Extensions.Logging.Abstractions;
+using Reporting.Services;
+using Shared.Data.Entities;
+using Shared.Interfaces;
+
+namespace Backend.Tests;
+
+public sealed class ReportFileServiceTests : IDisposable
+{
+    /// <summary>IAppHelperService fake that only answers PermanentDataDirectory.</summary>
+    public class AppHelperFake : DispatchProxy
+    {
+        public string Directory = "";
+
+        protected override object? Invoke(MethodInfo? method, object?[]? args) =>
+            method!.Name == "get_PermanentDataDirectory" ? Directory : throw new NotImplementedException(method.Name);
+    }
+
+    private readonly string _root = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
+    private readonly LocalReportFileService _service;
+
+    public ReportFileServiceTests()
+    {
+        var appHelper = DispatchProxy.Create<IAppHelperService, AppHelperFake>();
+        ((AppHelperFake)(object)appHelper).Directory = _root;
+        _service = new LocalReportFileService(appHelper, NullLogger<LocalReportFileService>.Instance, new ReportTypeService());
+    }
+
+    public void Dispose() { if (Directory.Exists(_root)) Directory.Delete(_root, recursive: true); }
+
+    private string ReportsPath(params string[] parts) => Path.Combine([_root, "Reports", .. parts]);
+
+    [Fact]
+    public async Task Add_update_find_and_delete_a_report_on_disk()
+    {
+        var added = await _service.AddAsync(new ReportFile { ReportTypeId = "palletlabels", Name = "pallet" });
+        Assert.Equal(("palletlabels/pallet.frx", "palletlabels", 0L), (added.Id, added.ReportTypeId, added.Size));
+        Assert.True(File.Exists(ReportsPath("palletlabels", "pallet.frx")));
+
+        added.Content = [1, 2, 3];
+        await _service.UpdateAsync(added);
+        var found = await _service.FindByIdAsync("palletlabels/pallet.frx", includeContent: true);
+        Assert.Equal(new byte[] { 1, 2, 3 }, found!.Content);
+        Assert.Equal(3, found.Size);
+
+        Assert.True(await _service.DeleteAsync(found));
+        Assert.Null(await _service.FindByIdAsync(found.Id));
+    }
+
+    [Fact]
+    public async Task Listing_covers_top_level_frx_files_of_known_types_and_filters_by_write_time()
+    {
+        Assert.Null(await _service.GetLastUpdatedAt());
+        var t1 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        foreach (var (id, time) in new[] { ("documents/old.frx", t1), ("documents/new.frx", t1.AddDays(1)), ("palletlabels/p.frx", t1.AddDays(2)) })
+            await _service.SyncAsync(new ReportFile { Id = id, Content = [1], LastModified = time });
+        Directory.CreateDirectory(ReportsPath("documents", "sub"));
+        File.WriteAllText(ReportsPath("documents", "sub", "nested.frx"), "");
+        File.WriteAllText(ReportsPath("documents", "notes.txt"), "");
+        Directory.CreateDirectory(ReportsPath("unknowntype"));
+        File.WriteAllText(ReportsPath("unknowntype", "x.frx"), "");
+
+        var all = await _service.GetAllAsync();
+        var updated = await _service.GetUpdatedSinceAsync(t1.AddDays(1));
+
+        Assert.Equal(["documents/new.frx", "documents/old.frx", "palletlabels/p.frx"], all.Select(r => r.Id).Order());
+        Assert.Equal(["palletlabels/p.frx"], updated.Select(r => r.Id)); // strictly later
+        Assert.Equal(t1.AddDays(2), await _service.GetLastUpdatedAt());
+    }
+
+    [Fact]
+    public async Task Duplicate_copies_into_the_same_type_and_never_overwrites()
+    {
+        await _service.UpdateAsync(new ReportFile { Id = "documents/invoice.frx", Content = [7, 8] });
+
+        var copy = await _service.DuplicateAsync("documents/invoice.frx", "invoice2");
+
+        Assert.Equal(("documents/invoice2.frx", "documents"), (copy!.Id, copy.ReportTypeId));
+        Assert.Equal(new byte[] { 7, 8 }, File.ReadAllBytes(ReportsPath("documents", "invoice2.frx")));
+        await Assert.ThrowsAsync<Exception>(() => _service.DuplicateAsync("documents/invoice.frx", "invoice2"));
+    }
+
+    [Fact]
+    public async Task Paths_outside_the_report_folder_are_rejected()
+    {
+        await Assert.ThrowsAsync<ArgumentException>(() => _service.FindByIdAsync("documents/../../secret.frx"));
+        await Assert.ThrowsAsync<InvalidOperationException>(() => _service.AddAsync(new ReportFile { ReportTypeId = "documents", Name = "../../escaped" }));
+        Assert.False(File.Exists(Path.Combine(_root, "escaped.frx")));
+    }
+}
