@@ -451,6 +451,12 @@ namespace Shared.Client.Hubs
             await _entityEventStore.Raise(new EntityUpdatedEvent<Vehicle>(vehicle));
         }
         /// <summary>
+        /// Print requests the server relays to a print-server terminal. This client prints nothing
+        /// and answers false; the print-server client overrides both.
+        /// </summary>
+        public virtual Task<bool> Terminal_PrintPalletLabelsAsync(Guid documentId, string printer, string reportId, int numCopies) => Task.FromResult(false);
+        public virtual Task<bool> Terminal_PrintDocumentAsync(Guid documentId, string printer, string reportId, int numCopies) => Task.FromResult(false);
+        /// <summary>
         /// Last bulk handler in the class. Its counts reach subscribers exactly as received, in the
         /// same created, updated, deleted order as the other bulk notices.
         /// </summary>

@@ -100,6 +100,8 @@ public class ApiClient : IApiClient
 
         _connection.Remove("Terminal_PrintPalletLabelsAsync");
         _connection.On<Guid, string, string, int, bool>("Terminal_PrintPalletLabelsAsync", ((IApiHubClientAutoGen)client).Terminal_PrintPalletLabelsAsync);
+        _connection.Remove("Terminal_PrintDocumentAsync");
+        _connection.On<Guid, string, string, int, bool>("Terminal_PrintDocumentAsync", ((IApiHubClientAutoGen)client).Terminal_PrintDocumentAsync);
 
         await Task.CompletedTask;
     }

@@ -246,7 +246,7 @@ namespace Shared.Client.Proxies
             /// </summary>
             /// <param name="drivers">A parameter.</param>
             /// <returns>A <see cref="Task{ValueTuple(Int,Int)}"/> representing the result of the asynchronous operation.</returns>
-            public Task<(int Success, int Updated)> Driver_SaveManyAsync(global::System.Collections.Generic.List<global::Shared.Data.Entities.Driver> drivers)
+            public Task<(int, int)> Driver_SaveManyAsync(global::System.Collections.Generic.List<global::Shared.Data.Entities.Driver> drivers)
                 => connection.InvokeAsync<(int Success, int Updated)>("Driver_SaveManyAsync", drivers);
 
             /// <summary>

@@ -103,7 +103,7 @@ public static partial class HubConnectionExtensions
         /// wire and order alone carries meaning: the first value is inserted and the second is
         /// updated, e.g. (3, 2) for three new and two changed suppliers.
         /// </summary>
-        public Task<(int inserted, int updated)> Supplier_SaveManyAsync(List<Supplier> suppliers)
+        public Task<(int, int)> Supplier_SaveManyAsync(List<Supplier> suppliers)
             => connection.InvokeAsync<(int, int)>("Supplier_SaveManyAsync", suppliers);
 
         public Task<Terminal> Terminal_FindByIdAsync(Guid id, string[] includes)

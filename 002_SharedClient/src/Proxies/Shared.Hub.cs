@@ -59,7 +59,7 @@ public static partial class HubConnectionExtensions
             /// The result is a nullable tuple, so null is a possible outcome here. Callers should
             /// check HasValue before they read User or Role.
             /// </summary>
-            public System.Threading.Tasks.Task<(Shared.Data.Entities.User User, System.String Role)?> Auth_Login(System.String username, System.String password)
+            public System.Threading.Tasks.Task<(Shared.Data.Entities.User, System.String)?> Auth_Login(System.String username, System.String password)
             {
                 return connection.InvokeAsync<(Shared.Data.Entities.User User, System.String Role)?>("Auth_Login", username, password);
             }
@@ -68,7 +68,7 @@ public static partial class HubConnectionExtensions
             /// This has the same nullable tuple result as Auth_Login, with only the PIN code sent
             /// to the server.
             /// </summary>
-            public System.Threading.Tasks.Task<(Shared.Data.Entities.User User, System.String Role)?> Auth_LoginWithPinCode(System.String pinCode)
+            public System.Threading.Tasks.Task<(Shared.Data.Entities.User, System.String)?> Auth_LoginWithPinCode(System.String pinCode)
             {
                 return connection.InvokeAsync<(Shared.Data.Entities.User User, System.String Role)?>("Auth_LoginWithPinCode", pinCode);
             }
@@ -214,7 +214,7 @@ public static partial class HubConnectionExtensions
             /// The reply is a named tuple of two counts, Added and Updated, both decided by the
             /// server.
             /// </summary>
-            public System.Threading.Tasks.Task<(System.Int32 Added, System.Int32 Updated)> Carrier_SaveManyAsync(System.Collections.Generic.List<Shared.Data.Entities.Carrier> carriers)
+            public System.Threading.Tasks.Task<(System.Int32, System.Int32)> Carrier_SaveManyAsync(System.Collections.Generic.List<Shared.Data.Entities.Carrier> carriers)
             {
                 return connection.InvokeAsync<(System.Int32 Added, System.Int32 Updated)>("Carrier_SaveManyAsync", carriers);
             }
@@ -316,7 +316,7 @@ public static partial class HubConnectionExtensions
                 return connection.InvokeAsync<System.Boolean>("Customer_DeleteAsync", customer);
             }
 
-            public System.Threading.Tasks.Task<(System.Int32 Added, System.Int32 Updated)> Customer_SaveManyAsync(System.Collections.Generic.List<Shared.Data.Entities.Customer> customers)
+            public System.Threading.Tasks.Task<(System.Int32, System.Int32)> Customer_SaveManyAsync(System.Collections.Generic.List<Shared.Data.Entities.Customer> customers)
             {
                 return connection.InvokeAsync<(System.Int32 Added, System.Int32 Updated)>("Customer_SaveManyAsync", customers);
             }

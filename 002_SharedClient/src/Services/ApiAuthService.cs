@@ -19,7 +19,7 @@ namespace Shared.Client.Services
         /// <summary>
         /// Returns null when the server gives no user and token for these credentials.
         /// </summary>
-        public async Task<(User user, string token)?> Login(string username, string password)
+        public async Task<(User, string)?> Login(string username, string password)
         {
             return await _apiClient.Hub.Auth_Login(username, password);
         }
@@ -27,7 +27,7 @@ namespace Shared.Client.Services
         /// <summary>
         /// Same result shape as Login, using a PIN code alone.
         /// </summary>
-        public async Task<(User user, string token)?> LoginWithPinCode(string pinCode)
+        public async Task<(User, string)?> LoginWithPinCode(string pinCode)
         {
             return await _apiClient.Hub.Auth_LoginWithPinCode(pinCode);
         }

@@ -106,7 +106,7 @@ namespace Shared.Client.Services
         /// <summary>
         /// No event is raised for bulk saves, so listeners are not told about these changes.
         /// </summary>
-        public async Task<(int SavedCount, int FailedCount)> SaveManyAsync(List<Driver> drivers)
+        public async Task<(int, int)> SaveManyAsync(List<Driver> drivers)
         {
             return await _apiClient.Hub.Driver_SaveManyAsync(drivers);
         }

@@ -58,7 +58,7 @@ namespace Shared.Client.Services
         {
             var result = await _apiClient.Hub.Product_SaveManyAsync(products);
             // Bulk saves raise a single event with the counts rather than one event per entity.
-            await _entityEventStore.Raise(new EntitiesChangedEvent<Product>(result.SavedCount, result.FailedCount));
+            await _entityEventStore.Raise(new EntitiesChangedEvent<Product>(result.Item1, result.Item2, 0));
             return result;
         }
     }

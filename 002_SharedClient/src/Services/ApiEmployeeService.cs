@@ -109,12 +109,12 @@ namespace Shared.Client.Services
             return result;
         }
 
-        public async Task<(int Inserted, int Updated)> SaveManyAsync(List<Employee> employees)
+        public async Task<(int, int)> SaveManyAsync(List<Employee> employees)
         {
             var result = await _apiClient.Hub.Employee_SaveManyAsync(employees);
             // Only the counts travel in the event, with deleted fixed at 0; listeners learn how
             // many rows changed but not which ones.
-            _entityEventStore.Raise(new EntitiesChangedEvent<Employee>(result.Inserted, result.Updated, 0));
+            _entityEventStore.Raise(new EntitiesChangedEvent<Employee>(result.Item1, result.Item2, 0));
             return result;
         }
     }

@@ -37,6 +37,10 @@ public class ApiReportFileService : IReportFileService
         return await _apiClient.Hub.ReportFile_GetByTypeIdAsync(typeId, includeContent);
     }
 
+    // The hub has no ReportFile_GetLastUpdatedAt or ReportFile_SyncMany, so these can't be asked of the server.
+    public Task<DateTime?> GetLastUpdatedAt() => throw new NotSupportedException("ReportFile_GetLastUpdatedAt is not on the hub");
+    public Task<List<ReportFile>> SyncManyAsync(List<ReportFile> entities) => throw new NotSupportedException("ReportFile_SyncMany is not on the hub");
+
     public async Task<ReportFile?> AddAsync(ReportFile reportFile)
     {
         var result = await _apiClient.Hub.ReportFile_AddAsync(reportFile);

@@ -90,7 +90,7 @@ public class ApiSupplierService : ISupplierService
         return await _apiClient.Hub.Supplier_DeleteAsync(supplier);
     }
 
-    public async Task<(int Added, int Updated)> SaveManyAsync(List<Supplier> suppliers)
+    public async Task<(int, int)> SaveManyAsync(List<Supplier> suppliers)
     {
         return await _apiClient.Hub.Supplier_SaveManyAsync(suppliers);
     }

@@ -1,5 +1,4 @@
 using Shared.Client.Hubs;
-using Shared.Client.Infrastructure;
 using Shared.Client.Interfaces;
 using Shared.Common;
 using Shared.Data.Common;
@@ -7,7 +6,6 @@ using Shared.Data.Entities;
 using Shared.Events;
 using Shared.Events.Interfaces;
 using Shared.Interfaces;
-using Shared.Security;
 
 namespace Shared.Client.Services;
 

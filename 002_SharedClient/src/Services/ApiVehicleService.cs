@@ -123,11 +123,11 @@ public class ApiVehicleService : IVehicleService
     /// events are raised, so handlers cannot tell which vehicles changed. For example, a save of 5
     /// vehicles that creates 2 and updates 3 raises one event with counts 2 and 3.
     /// </summary>
-    public async Task<(int createdCount, int updatedCount)> SaveManyAsync(List<Vehicle> vehicles)
+    public async Task<(int, int)> SaveManyAsync(List<Vehicle> vehicles)
     {
         var result = await _apiClient.Hub.Vehicle_SaveManyAsync(vehicles);
 
-        await _entityEventStore.Raise(new EntitiesChangedEvent<Vehicle>(result.createdCount, result.updatedCount));
+        await _entityEventStore.Raise(new EntitiesChangedEvent<Vehicle>(result.Item1, result.Item2, 0));
 
         return result;
     }

@@ -74,7 +74,7 @@ public class DocumentPrintingService
 
         // The document is looked up before the template, so a missing document is reported even
         // when the report id is also wrong.
-        var reportFile = await _reportFileService.FindByIdAsync(reportId, include: true);
+        var reportFile = await _reportFileService.FindByIdAsync(reportId, includeContent: true);
 
         if (reportFile == null)
         {
@@ -93,7 +93,7 @@ public class DocumentPrintingService
 
             // The QR payload is built from a separate load with only DocumentLines, not from the
             // fully included document printed below.
-            var referenceDocument = await _documentService.GetDocumentWithRelatedList(documentId, includeList: new string[] { nameof(Document.DocumentLines) });
+            var referenceDocument = await _documentService.GetDocumentWithRelatedList(documentId, includes: new string[] { nameof(Document.DocumentLines) });
 
             var qrCode = qrCodeService.SerializeDocuments(referenceDocument);
 
@@ -127,7 +127,7 @@ public class DocumentPrintingService
             throw new Exception("Documento não encontrado");
         }
 
-        var reportFile = await _reportFileService.FindByIdAsync(reportId, include: true);
+        var reportFile = await _reportFileService.FindByIdAsync(reportId, includeContent: true);
 
         if (reportFile == null)
         {
@@ -186,7 +186,7 @@ public class DocumentPrintingService
     /// </summary>
     public async Task PrintPackagingLabel(PackagingLabelDto packagingLabel, string printer, string reportId, int numCopies)
     {
-        var reportFile = await _reportFileService.FindByIdAsync(reportId, include: true);
+        var reportFile = await _reportFileService.FindByIdAsync(reportId, includeContent: true);
 
         if (reportFile == null)
         {

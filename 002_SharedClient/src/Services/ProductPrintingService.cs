@@ -36,7 +36,7 @@ public class ProductPrintingService
         // they are.
         var productsToPrint = await _productService.GetAllAsync(filter, null);
 
-        var reportFile = await _reportFileService.FindByIdAsync(reportId, include: true);
+        var reportFile = await _reportFileService.FindByIdAsync(reportId, includeContent: true);
 
         if (reportFile == null)
         {

@@ -62,7 +62,7 @@ public partial class ConfigurationViewModel : ObservableObject
     private async Task TestConnection()
     {
       
-        await _apiClient.InitAsync(Host, Port);
+        await _apiClient.InitAsync(Host, Port, null);
         if (await _apiClient.TryConnectAsync())
         {
 
@@ -101,10 +101,13 @@ public partial class ConfigurationViewModel : ObservableObject
         return !string.IsNullOrWhiteSpace(Host) && Port > 0 && !IsConnectionValid;
     }
 
+    private bool CanConfirm() => IsConnectionValid && SelectedTerminalId.HasValue;
+    private bool Validate() => CanConfirm();
+
     [RelayCommand(CanExecute = nameof(CanConfirm))]
     private async Task Confirm()
     {
-        // Validate is defined outside this class; Confirm closes only when it passes.
+        // Confirm closes only when Validate passes.
         if (!Validate())
             return;
 

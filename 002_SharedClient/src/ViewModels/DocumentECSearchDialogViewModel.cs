@@ -5,7 +5,6 @@ using Shared.Common;
 using Shared.Data.Entities;
 using Shared.Data.Filters;
 using Shared.DI.Infrastructure;
-using Shared.Events.Enums;
 using Shared.Events.Interfaces;
 using Shared.Interfaces;
 using System.Collections.ObjectModel;

@@ -7,7 +7,6 @@ using Shared.Data.Entities;
 using Shared.DI.Infrastructure;
 using Shared.Events;
 using Shared.Events.Interfaces;
-using Shared.Extensions;
 using Shared.Interfaces;
 namespace Shared.Client.ViewModels
 {

@@ -9,7 +9,6 @@ using Shared.Data.Entities;
 using Shared.Data.Filters;
 using Shared.DI.Infrastructure;
 using Shared.Interfaces;
-using Shared.Extensions;
 
 namespace Shared.Client.ViewModels
 {
@@ -98,7 +97,7 @@ namespace Shared.Client.ViewModels
 
             // Reprints on the printer and report file fixed at construction; the dialog stays open
             // afterwards.
-            await _documentPrintingService.PrintDocument(SelectedDocument.Id!.Value, _printer, _reportFile);
+            await _documentPrintingService.PrintDocument(SelectedDocument.Id!.Value, _printer, _reportFile, 1);
         }
 
         /// <summary>

@@ -121,6 +121,8 @@ namespace Shared.Client.ViewModels
             RequestClose?.Invoke(false);
         }
 
+        private bool CanPrint() => SelectedHandlingUnit != null;
+
         [RelayCommand(CanExecute = nameof(CanPrint))]
         private async Task Print()
         {

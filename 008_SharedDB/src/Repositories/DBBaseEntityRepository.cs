@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using Data.Entities.Interfaces;
 using Microsoft.EntityFrameworkCore;
-using Shared.Communication.Exceptions;
 using Shared.Data.Common;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;

@@ -4,7 +4,6 @@ using Shared.Data.Common;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
 using Shared.Data.Filters;
-using Shared.DB.Extensions;
 using Shared.DB.Interfaces;
 
 using System;

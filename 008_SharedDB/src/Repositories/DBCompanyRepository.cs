@@ -10,7 +10,7 @@ namespace Shared.DB.Repositories
     /// Repository for companies that adds no lookups of its own; searching has no fields because
     /// the search field list is empty.
     /// </summary>
-    internal class DBCompanyRepository : DBBaseEntityRepository<Company>, ICompanyRepository
+    public class DBCompanyRepository : DBBaseEntityRepository<Company>, ICompanyRepository
     {
         protected sealed override System.Linq.Expressions.Expression<Func<Company, object>>[] SearchFields { get; init; }
 

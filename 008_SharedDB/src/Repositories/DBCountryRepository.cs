@@ -11,7 +11,7 @@ using Shared.Data.Common;
 
 namespace Shared.DB.Repositories
 {
-    internal class DBCountryRepository : DBBaseEntityRepository<Country>, ICountryRepository
+    public class DBCountryRepository : DBBaseEntityRepository<Country>, ICountryRepository
     {
         public DBCountryRepository(AppDbContext dbContext) : base(dbContext)
         {

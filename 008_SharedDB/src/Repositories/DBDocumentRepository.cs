@@ -23,9 +23,9 @@ namespace Shared.DB.Repositories
             // Number order within type and series, also used as the paging order below.
             DefaultOrder =
             [
-                new OrderCriterion<Document>(d => d.DocumentTypeCode, SortDirection.Asc),
-                new OrderCriterion<Document>(d => d.SeriesCode, SortDirection.Asc),
-                new OrderCriterion<Document>(d => d.Number, SortDirection.Asc),
+                new OrderCriterion<Document>(d => d.DocumentTypeCode, SortDirection.Ascending),
+                new OrderCriterion<Document>(d => d.SeriesCode, SortDirection.Ascending),
+                new OrderCriterion<Document>(d => d.Number, SortDirection.Ascending),
             ];
         }
 

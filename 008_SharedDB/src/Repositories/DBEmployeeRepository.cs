@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using Shared.Data.Base;
 using Shared.Data.Common;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;

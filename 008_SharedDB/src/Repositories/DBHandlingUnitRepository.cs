@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using Shared.Data.Base;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
 using Shared.Data.Filters;

@@ -24,7 +24,7 @@ public class DBHandlingUnitTypeRepository : DBBaseEntityRepository<HandlingUnitT
         // Applied when a caller supplies no ordering of its own.
         DefaultOrder = new List<OrderCriterion<HandlingUnitType>>()
         {
-            new OrderCriterion<HandlingUnitType>(c => c.Code, SortDirection.Asc),
+            new OrderCriterion<HandlingUnitType>(c => c.Code, SortDirection.Ascending),
         };
     }
 }

@@ -1,6 +1,5 @@
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
-using Shared.DB.Extensions;
 using Shared.DB.Interfaces;
 
 using System.Threading.Tasks;
@@ -34,5 +33,17 @@ public class DBLotSequenceCounterRepository : DBBaseEntityRepository<LotSequence
         }
 
         return await query.FirstOrDefaultAsync();
+    }
+
+    /// <summary>
+    /// Compares the full DateTime like FindByProductionDateAsync; null ids are compared as IS NULL.
+    /// Untracked, so each call reads the stored NextNumber and Version afresh.
+    /// </summary>
+    public async Task<LotSequenceCounter?> FindByKeyAsync(DateTime productionDate, Guid? packingCenterLocationId, Guid? seriesId) {
+        return await _dbSet.AsNoTracking()
+            .Where(c => c.ProductionDate == productionDate
+                        && c.PackingCenterLocationId == packingCenterLocationId
+                        && c.SeriesId == seriesId)
+            .FirstOrDefaultAsync();
     }
 }

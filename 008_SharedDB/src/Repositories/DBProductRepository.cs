@@ -25,7 +25,7 @@ public class DBProductRepository :
 			c => c.Reference,
 		];
 
-		DefaultOrder = [new(p => p.Reference, SortDirection.asc)];
+		DefaultOrder = [new(p => p.Reference, SortDirection.Ascending)];
 	}
 
 	public async Task<List<Product>> GetOfTypeAsync(

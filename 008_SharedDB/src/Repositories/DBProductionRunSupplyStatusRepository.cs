@@ -1,6 +1,5 @@
 using Shared.Data.Common;
 using System.Linq.Expressions;
-using Shared.Data.Base;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
 using Shared.DB.Interfaces;

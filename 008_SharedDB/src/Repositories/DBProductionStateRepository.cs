@@ -21,7 +21,7 @@ public class DBProductionStateRepository : DBBaseEntityRepository<ProductionStat
 
         DefaultOrder = new List<OrderCriterion<ProductionState>>()
         {
-            new OrderCriterion<ProductionState>(p => p.Code, SortDirection.Asc)
+            new OrderCriterion<ProductionState>(p => p.Code, SortDirection.Ascending)
         };
     }
 }

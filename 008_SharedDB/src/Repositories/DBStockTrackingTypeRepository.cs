@@ -1,4 +1,3 @@
-using Shared.Data.Base;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
 using Shared.DB.Interfaces;

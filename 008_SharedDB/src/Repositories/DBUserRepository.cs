@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace Shared.DB.Repositories
 {
-    internal class DBUserRepository : DBBaseEntityRepository<User>, IUserRepository
+    public class DBUserRepository : DBBaseEntityRepository<User>, IUserRepository
     {
         protected sealed override Expression<Func<User, object>>[] SearchFields { get; init; }
 

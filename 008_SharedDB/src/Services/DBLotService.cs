@@ -3,7 +3,6 @@ using Shared.Common;
 using Shared.Common.Validators;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
-using Shared.Data.Extensions;
 using Shared.Data.Filters;
 using Shared.DB.Interfaces;
 using Shared.Events;

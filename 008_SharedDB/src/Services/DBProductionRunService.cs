@@ -1,7 +1,6 @@
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
 using Shared.Data.Exceptions;
-using Shared.Data.Explorer;
 using Shared.Data.Filters;
 using Shared.Data.Enums;
 using Shared.Data.Models;

@@ -10,5 +10,7 @@ public enum ApplicationType {
     Backoffice,
     BarnEntry,
     PrintServer,
-    Server
+    Server,
+    ClientEggHouse,
+    ClientFixed
 }

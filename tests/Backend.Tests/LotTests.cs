@@ -1,0 +1,190 @@
+using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
+using Shared.Data.DbContexts;
+using Shared.Data.Entities;
+using Shared.Data.Filters;
+using Shared.DB.Repositories;
+using Shared.DB.Services;
+using Shared.Events.Services;
+using Shared.Util;
+
+namespace Backend.Tests;
+
+/// <summary>
+/// Lots, trade lots, production batches and lot sequence numbers over a SQLite file.
+/// </summary>
+public sealed class LotTests : IDisposable
+{
+    private readonly string _path = Path.Combine(Path.GetTempPath(), $"lot-tests-{Guid.NewGuid():N}.db");
+
+    public LotTests()
+    {
+        using var db = NewContext();
+        db.Database.EnsureCreated();
+    }
+
+    public void Dispose()
+    {
+        SqliteConnection.ClearAllPools();
+        File.Delete(_path);
+    }
+
+    private AppDbContext NewContext() =>
+        new(new DbContextOptionsBuilder<AppDbContext>().UseSqlite($"Data Source={_path}").Options);
+
+    private static DBLotSequenceCounterService CounterService(AppDbContext db) =>
+        new(db, new DBLotSequenceCounterRepository(db));
+
+    private sealed record Refs(Product Product, Product OtherProduct, LotType FinishedType, LotType HatcheryType,
+        Series Series, Location PackingCenter, EggProductionSystem System);
+
+    private static Refs Seed(AppDbContext db)
+    {
+        var productType = new ProductType { Id = ProductType.PackagedEggId, Code = "PE", Name = "Packaged eggs" };
+        var refs = new Refs(
+            new Product { Name = "Eggs M x12", ProductTypeId = productType.Id },
+            new Product { Name = "Eggs L x6", ProductTypeId = productType.Id },
+            new LotType { Id = LotType.FinishedProductId, Code = "production" },
+            new LotType { Id = LotType.RawEggId, Code = "hatchery" },
+            new Series { Code = "A", Active = true },
+            new Location { Code = "PC1", Name = "Packing centre", PackingCentreCode = "PT123" },
+            new EggProductionSystem { Code = "1", Name = "Free range" });
+        db.AddRange(productType, refs.Product, refs.OtherProduct, refs.FinishedType, refs.HatcheryType,
+            refs.Series, refs.PackingCenter, refs.System);
+        db.SaveChanges();
+        db.ChangeTracker.Clear();
+        return refs;
+    }
+
+    [Fact]
+    public async Task SequenceNumbers_AreConsecutivePerKey_AndRestartForAnotherDate()
+    {
+        using var db = NewContext();
+        var service = CounterService(db);
+        Guid series = Guid.NewGuid(), packingCenter = Guid.NewGuid();
+        var day = new DateTime(2026, 3, 14);
+
+        Assert.Equal(1, await service.GetNextSequenceNumberAsync(series, packingCenter, day));
+        Assert.Equal(2, await service.GetNextSequenceNumberAsync(series, packingCenter, day));
+        Assert.Equal(1, await service.GetNextSequenceNumberAsync(series, packingCenter, day.AddDays(1)));
+        Assert.Equal(1, await service.GetNextSequenceNumberAsync(Guid.NewGuid(), packingCenter, day));
+        // Only the day of the production date counts.
+        Assert.Equal(3, await service.GetNextSequenceNumberAsync(series, packingCenter, day.AddHours(15)));
+    }
+
+    [Fact]
+    public async Task ConcurrentRequests_NeverGetTheSameNumber()
+    {
+        Guid series = Guid.NewGuid(), packingCenter = Guid.NewGuid();
+        var day = new DateTime(2026, 3, 14);
+        const int callsPerContext = 15;
+
+        async Task<List<int>> Draw()
+        {
+            // Each task has its own AppDbContext over the same file, like two server requests.
+            await using var db = NewContext();
+            var service = CounterService(db);
+            var numbers = new List<int>();
+            for (var i = 0; i < callsPerContext; i++)
+                numbers.Add(await service.GetNextSequenceNumberAsync(series, packingCenter, day));
+            return numbers;
+        }
+
+        var results = await Task.WhenAll(Task.Run(Draw), Task.Run(Draw));
+        var all = results.SelectMany(r => r).OrderBy(n => n).ToList();
+
+        Assert.Equal(Enumerable.Range(1, 2 * callsPerContext), all);
+    }
+
+    [Fact]
+    public async Task FinishedProductionBatch_ProducesItsFinishedProductLot()
+    {
+        using var db = NewContext();
+        var refs = Seed(db);
+        var events = new EntityEventStore();
+        var lotService = new DBLotService(db, new DBLotRepository(db), events);
+        var tradeLotService = new DBTradeLotService(db, new DBTradeLotRepository(db), events);
+        var batchRepository = new DBProductionBatchRepository(db);
+        var batchService = new DBProductionBatchService(db, batchRepository, events);
+        var day = DateTime.UtcNow.Date;
+
+        var sequence = await CounterService(db).GetNextSequenceNumberAsync(refs.Series.Id, refs.PackingCenter.Id, day);
+        var saved = await batchService.SaveAsync(new ProductionBatch
+        {
+            Series = refs.Series, PackingCenterLocation = refs.PackingCenter, EggProductionSystem = refs.System,
+            ProductionDate = day, StartDateTime = day, LotSequenceNumber = sequence,
+            BatchCode = $"L{sequence:000}", TradeLotCode = "T-0314", EggProducerCode = "1PT1234",
+            LayDate = day.AddDays(-1), BestBeforeDate = day.AddDays(27),
+        });
+
+        // What UpdateFinishedProductLine does for a complete batch: read it back with its
+        // navigations, find or create the trade lot and the finished-product lot.
+        var batch = (await batchRepository.FindByIdAsync(saved.Id!.Value,
+            ["Series", "EggProductionSystem", "PackingCenterLocation"]))!;
+        Assert.True(ProductionBatchUtil.IsComplete(batch));
+        var finishedFilter = new LotFilter
+        {
+            LotTypeId = LotType.FinishedProductId, ProductId = refs.Product.Id,
+            PackingCenterLocationId = batch.PackingCenterLocation!.Id, ProductionDate = day.AddHours(10),
+            SequenceNumber = batch.LotSequenceNumber,
+        };
+        Assert.Empty(await lotService.GetAllAsync(finishedFilter));
+
+        Assert.Null(await tradeLotService.FindByCodeAsync(batch.TradeLotCode));
+        var tradeLot = await tradeLotService.SaveAsync(new TradeLot { Code = batch.TradeLotCode, ProductionDate = day });
+        await lotService.SaveAsync(new Lot
+        {
+            Series = refs.Series, Code = batch.BatchCode, ProductionDate = day.AddHours(10),
+            SequenceNumber = batch.LotSequenceNumber, LotType = refs.FinishedType,
+            PackingCenterLocation = batch.PackingCenterLocation, EggProductionSystem = batch.EggProductionSystem,
+            EggProducerCode = batch.EggProducerCode, LayDate = batch.LayDate, BestBeforeDate = batch.BestBeforeDate,
+            Product = refs.Product, TradeLot = tradeLot,
+        });
+
+        var lot = Assert.Single(await lotService.GetAllAsync(finishedFilter, ["TradeLot"]));
+        Assert.Equal("L001", lot.Code);
+        Assert.Equal(1, lot.SequenceNumber);
+        Assert.Equal("T-0314", lot.TradeLot!.Code);
+        Assert.Equal(tradeLot.Id, (await tradeLotService.FindByCodeAsync("T-0314"))!.Id);
+        Assert.Single(await lotService.GetAllAsync(new LotFilter { ProductId = refs.Product.Id, TradeLotCode = "T-0314" }));
+    }
+
+    [Fact]
+    public async Task LotFilter_ByProductAndType_FindsOnlyMatchingLots()
+    {
+        using var db = NewContext();
+        var refs = Seed(db);
+        db.Lots.AddRange(
+            new Lot { Code = "match", ProductId = refs.Product.Id, LotTypeId = refs.FinishedType.Id },
+            new Lot { Code = "other-type", ProductId = refs.Product.Id, LotTypeId = refs.HatcheryType.Id },
+            new Lot { Code = "other-product", ProductId = refs.OtherProduct.Id, LotTypeId = refs.FinishedType.Id },
+            new Lot { Code = "deleted", ProductId = refs.Product.Id, LotTypeId = refs.FinishedType.Id, IsDeleted = true });
+        await db.SaveChangesAsync();
+        var repository = new DBLotRepository(db);
+
+        var lots = await repository.GetAllAsync(new LotFilter { ProductId = refs.Product.Id, LotTypeId = refs.FinishedType.Id });
+
+        Assert.Equal("match", Assert.Single(lots).Code);
+        // Soft-deleted lots stay out; without a type filter the hatchery lot matches too.
+        Assert.Equal(2, (await repository.GetAllAsync(new LotFilter { ProductId = refs.Product.Id })).Count);
+        Assert.Equal("other-type", (await repository.FindByCodeAsync("other-type"))!.Code);
+    }
+
+    [Fact]
+    public async Task InvalidProductionBatch_IsRefusedWithItsReason()
+    {
+        using var db = NewContext();
+        var refs = Seed(db);
+        var service = new DBProductionBatchService(db, new DBProductionBatchRepository(db), new EntityEventStore());
+        var day = DateTime.UtcNow.Date;
+
+        var error = await Assert.ThrowsAsync<Exception>(() => service.SaveAsync(new ProductionBatch
+        {
+            PackingCenterLocation = refs.PackingCenter, ProductionDate = day, StartDateTime = day,
+            LotSequenceNumber = 0, BatchCode = "L000",
+        }));
+
+        Assert.Contains("Batch: Sequencia de Lot inválido", error.Message);
+        Assert.Empty(await db.ProductionBatches.ToListAsync());
+    }
+}
