@@ -57,9 +57,9 @@ namespace Server.Client.Dialogs
             // customers without pending orders.
             c.HasPendingOrders = _hasPendingOrders ? true : null;
             PaginatedResult<Customer> data = await CustomerService.GetPaginatedAsync(
-               page: state.Page + 1,  // Convert from 0-based to 1-based index
+               pageNumber: state.Page + 1,  // Convert from 0-based to 1-based index
                pageSize: state.PageSize,  // Rows per page
-               searchTerm: _searchTerm,
+               search: _searchTerm,
                filter: c,
                includes: Includes
            );

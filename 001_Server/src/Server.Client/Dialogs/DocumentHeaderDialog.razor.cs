@@ -397,13 +397,13 @@ namespace Server.Client.Dialogs
         {
             switch (DocumentModel.DocumentType.OperationType)
             {
-                case OperationType.Incoming:
+                case var ot when ot == OperationType.Incoming:
                     return (DocumentModel.Supplier != null && DocumentModel.DestinationLocation != null);
-                case OperationType.Outgoing:
+                case var ot when ot == OperationType.Outgoing:
                     return (DocumentModel.OriginLocation != null && DocumentModel.Customer != null);
-                case OperationType.Internal:
+                case var ot when ot == OperationType.Internal:
                     return (DocumentModel.OriginLocation != null && DocumentModel.DestinationLocation != null);
-                case OperationType.External:
+                case var ot when ot == OperationType.External:
                     return (DocumentModel.OriginLocation != null && DocumentModel.DestinationLocation != null && DocumentModel.Driver != null && DocumentModel.Vehicle != null);
                 default:
                     // An operation type outside the four handled ones throws here, and because

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using MudBlazor;
-using Shared.Client.Dialogs;
 using Shared.Data.Entities;
 using Shared.Data.Filters;
 using Shared.Data.ValueObjects;

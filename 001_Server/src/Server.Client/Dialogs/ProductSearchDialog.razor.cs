@@ -9,7 +9,6 @@ using MudBlazor;
 using Server.Client.Services;
 
 using Shared.Common;
-using Shared.Common.Api;
 using Shared.Common.Models;
 using Shared.Data.Entities;
 using Shared.Data.Filters;

@@ -11,7 +11,6 @@ using MudBlazor;
 using Server.Client.Services;
 
 using Shared.Common;
-using Shared.Common.Api;
 using Shared.Data.Entities;
 using Shared.Interfaces;
 using Shared.Services;

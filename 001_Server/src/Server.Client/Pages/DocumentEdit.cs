@@ -868,7 +868,7 @@ namespace Server.Client.Pages
 
             // This assumes the document has a supplier, because SupplierId.Value is read without a
             // check.
-            Product? selectedProduct = await this.ProductService.FindBySupplierGTINAsync(this.documentModel.SupplierId.Value, gtin, "ProductType");
+            Product? selectedProduct = await this.ProductService.FindBySupplierGTINAsync(this.documentModel.SupplierId.Value, gtin, ["ProductType"]);
 
             if (selectedProduct == null)
             {
@@ -1033,7 +1033,7 @@ namespace Server.Client.Pages
                 return true;
             }
 
-            Product? selectedProduct = await this.ProductService.FindByPackagingGTINAsync(gtin, "ProductPackagings");
+            Product? selectedProduct = await this.ProductService.FindByPackagingGTINAsync(gtin, ["ProductPackagings"]);
 
             if (selectedProduct == null)
             {
@@ -1686,7 +1686,7 @@ namespace Server.Client.Pages
                     try
                     {
                         Console.WriteLine("SaveAndClose - Printing");
-                        var printResult = await this.apiClient.Hub.Terminal_PrintLabelsAsync(CurrentTerminal.PalletLabelPrinterTerminalId.Value, result.Id.Value, CurrentTerminal.PalletLabelPrinter, CurrentTerminal.PalletLabelReport, copies: 1);
+                        var printResult = await this.apiClient.Hub.Terminal_PrintLabelsAsync(CurrentTerminal.PalletLabelPrinterTerminalId.Value, result.Id.Value, CurrentTerminal.PalletLabelPrinter, CurrentTerminal.PalletLabelReport, numCopies: 1);
 
                         if (!printResult)
                         {
@@ -1781,7 +1781,7 @@ namespace Server.Client.Pages
             {
                 try
                 {
-                    var printResult = await this.apiClient.Hub.Terminal_PrintDocumentAsync(CurrentTerminal.DocumentPrinterTerminalId.Value, result.Id.Value, CurrentTerminal.DocumentPrinter, CurrentTerminal.DocumentReport, copies: 1);
+                    var printResult = await this.apiClient.Hub.Terminal_PrintDocumentAsync(CurrentTerminal.DocumentPrinterTerminalId.Value, result.Id.Value, CurrentTerminal.DocumentPrinter, CurrentTerminal.DocumentReport, numCopies: 1);
 
                     if (!printResult)
                     {

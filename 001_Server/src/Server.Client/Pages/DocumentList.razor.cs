@@ -118,7 +118,7 @@ public partial class DocumentList
 
         list = await DocumentService.GetAllAsync(
             filter,
-            includeProperties: new string[]
+            includes: new string[]
             {
                 nameof(Document.DocumentStatus),
                 nameof(Document.DocumentType),

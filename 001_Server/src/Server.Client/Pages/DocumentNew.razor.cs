@@ -393,13 +393,13 @@ namespace Server.Client.Pages
             // operation type not listed here throws.
             return DocumentModel.DocumentType.OperationType switch
             {
-                OperationType.Incoming => DocumentModel.Supplier != null &&
+                var ot when ot == OperationType.Incoming => DocumentModel.Supplier != null &&
                                           DocumentModel.DestinationLocation != null,
-                OperationType.Outgoing => DocumentModel.OriginLocation != null &&
+                var ot when ot == OperationType.Outgoing => DocumentModel.OriginLocation != null &&
                                           DocumentModel.Customer != null,
-                OperationType.Internal => DocumentModel.OriginLocation != null &&
+                var ot when ot == OperationType.Internal => DocumentModel.OriginLocation != null &&
                                           DocumentModel.DestinationLocation != null,
-                OperationType.External => DocumentModel.OriginLocation != null &&
+                var ot when ot == OperationType.External => DocumentModel.OriginLocation != null &&
                                           DocumentModel.DestinationLocation != null &&
                                           DocumentModel.Driver != null &&
                                           DocumentModel.Vehicle != null,

@@ -2,24 +2,17 @@ using Blazored.LocalStorage;
 using Data.Entities;
 using Shared.Common;
 using Shared.Data.Entities;
-using Shared.Messages;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using MudBlazor;
-using Shared.Data.Extensions;
 using Shared.Data.Filters;
-using Shared.Models;
-using Shared.Messages.Models;
 using Shared.Client.Interfaces;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Shared.Events.Events.Entities;
-using Shared.Data.Models.Responses;
 using Shared.Interfaces;
-using Shared.Interfaces.Client;
 using Server.Client.Components;
 
 namespace Server.Client.Pages

@@ -5,18 +5,10 @@ using Server.Client.Components;
 using Server.Client.Dialogs;
 using Shared.Data.Entities;
 using Shared.Events;
-using Shared.Events.Entities;
 using Shared.Events.Interfaces;
 using Shared.Interfaces;
-using Shared.Models;
 using Shared.Services;
-using Shared.Services.Reports.Options;
-using Shared.Services.Reports.Parameters;
 using System.Text.Json;
-using static Shared.Client.Constants.NavigationSections;
-using static Shared.Constants.Constants;
-using static Shared.Constants.ErrorMessages;
-using static Shared.Messages.Constants.DialogResultMessages;
 
 namespace Server.Client.Pages;
 

@@ -574,28 +574,13 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<NuGet.Versioning.SemanticVersion?> Release_CheckForServerUpdatesAsync()
         {
-            NuGet.Versioning.SemanticVersion? version = null;
-
-            foreach (ApplicationType applicationType in Enum.GetValues(typeof(ApplicationType)))
+            // The server's own package only: the other application types are served to terminals separately.
+            var updateInfo = await _velopackService.GetLocalUpdateInfo(ApplicationType.Server, CancellationToken.None);
+            if (updateInfo == null)
             {
-                var updateInfo = await _velopackService.GetLocalUpdateInfo(applicationType, CancellationToken.None);
-
-                if (updateInfo == null)
-                {
-                    return null;
-                }
-
-                if (version == null)
-                {
-                    version = updateInfo.Version;
-                    continue;
-                }
-
-                if (version != updateInfo.Version)
-                {
-                    return null;
-                }
+                return null;
             }
+            var version = NuGet.Versioning.SemanticVersion.Parse(updateInfo.Version.ToNormalizedString());
 
             return new NuGet.Versioning.SemanticVersion(version.Major, version.Minor, version.Patch);
         }
@@ -607,7 +592,7 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<bool> Release_ApplyServerUpdateAsync(NuGet.Versioning.SemanticVersion version)
         {
-            var updateInfo = await _velopackService.GetLocalUpdateInfo(ApplicationType.ErpService, CancellationToken.None);
+            var updateInfo = await _velopackService.GetLocalUpdateInfo(ApplicationType.Server, CancellationToken.None);
 
             if (updateInfo == null)
             {
@@ -615,18 +600,25 @@ namespace Server.Hubs
                 return false;
             }
 
-            if (updateInfo.Version != version)
+            if (NuGet.Versioning.SemanticVersion.Parse(updateInfo.Version.ToNormalizedString()) != version)
             {
                 _logger.LogInformation("ApplyServerUpdateAsync (" + version.ToString() + ") - version mismatch: " + updateInfo.Version.ToString());
                 return false;
             }
 
-            var sourceFilePath = System.IO.Path.Join(_appHelperService.UpdatesDirectory, ApplicationType.ErpService.ToString(), updateInfo.FileName);
+            var sourceFilePath = System.IO.Path.Join(_appHelperService.UpdatesDirectory, ApplicationType.Server.ToString(), updateInfo.FileName);
             var destinationFilePath = System.IO.Path.Join(_appHelperService.PermanentDirectory, "packages", updateInfo.FileName);
 
-            System.IO.File.Copy(sourceFilePath, destinationFilePath, overwrite: true);
+            // The program never calls VelopackApp.Build().Run(), so the locator is passed in.
+            var updateManager = new Velopack.UpdateManager(System.IO.Path.GetDirectoryName(sourceFilePath)!, null, Velopack.Locators.VelopackLocator.CreateDefaultForPlatform());
+            if (!updateManager.IsInstalled)
+            {
+                _logger.LogWarning("ApplyServerUpdateAsync (" + version.ToString() + ") - not a Velopack install");
+                return false;
+            }
 
-            var updateManager = new Velopack.UpdateManager(Path.GetFullPath(updateInfo.FileName));
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(destinationFilePath)!);
+            System.IO.File.Copy(sourceFilePath, destinationFilePath, overwrite: true);
 
             Task.Run(async () =>
             {
@@ -651,7 +643,7 @@ namespace Server.Hubs
         /// <summary>
         /// Login
         /// </summary>
-        public async Task<(User user, string accessToken)?> Auth_Login(string username, string password)
+        public async Task<(User, string)?> Auth_Login(string username, string password)
         {
             var loginResult = await _authService.Login(username, password);
 
@@ -661,7 +653,7 @@ namespace Server.Hubs
         /// <summary>
         /// Login with pin code
         /// </summary>
-        public async Task<(User user, string accessToken)?> Auth_LoginWithPinCode(string pinCode)
+        public async Task<(User, string)?> Auth_LoginWithPinCode(string pinCode)
         {
             return await _authService.LoginWithPinCode(pinCode);
         }

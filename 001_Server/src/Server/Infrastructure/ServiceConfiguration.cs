@@ -59,7 +59,7 @@ namespace Server.Infrastructure
                     bool isUpdateable = locator.CurrentlyInstalledVersion != null;
                     // This may be null when not installed. AppHelperService receives it unchanged
                     // alongside the flag derived from it.
-                    var appVersion = locator.CurrentlyInstalledVersion;
+                    var appVersion = locator.CurrentlyInstalledVersion is { } v ? NuGet.Versioning.SemanticVersion.Parse(v.ToNormalizedString()) : null;
                     return new AppHelperService(ApplicationType.Server, isUpdateable, appVersion);
                 });
 

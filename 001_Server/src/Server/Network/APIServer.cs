@@ -5,15 +5,11 @@ using System.Net.Http;
 using System.Net.NetworkInformation;
 using Server.Services;
 using Data.Entities;
-using Server.Services.Synchronization;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Hosting;
 using Shared.Services;
-using Shared.Models.GestaoHoteleira.Booking;
-using Shared.Models.GestaoHoteleira.Policies;
-using Shared.Models.Language;
 using Serilog;
 
 namespace Server.Network

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Net.Http.Headers;
-using Shared.Models;
 using System;
 using System.Net.WebSockets;
 using System.Threading.Tasks;

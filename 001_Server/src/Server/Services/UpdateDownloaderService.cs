@@ -2,9 +2,7 @@ using Microsoft.Extensions.Logging;
 using NuGet.Versioning;
 using Shared;
 using Shared.Common.Enums;
-using Shared.Common.Extensions;
 using Shared.Events;
-using Shared.Extensions;
 using Shared.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -22,6 +20,7 @@ using System.Threading.Tasks.Dataflow;
 using Velopack;
 using Velopack.NuGet;
 using Velopack.Sources;
+using Server.Configuration;
 
 namespace Server.Services
 {
@@ -30,13 +29,18 @@ namespace Server.Services
         readonly IAppHelperService _appHelperService;
         ILogger<UpdateDownloaderService> _logger;
 
-        public UpdateDownloaderService(IAppHelperService appHelperService, ILogger<UpdateDownloaderService> logger)
+        public UpdateDownloaderService(IAppHelperService appHelperService, SettingsManager settingsManager, ILogger<UpdateDownloaderService> logger)
         {
             _appHelperService = appHelperService;
             _logger = logger;
+            var feed = settingsManager.LoadSettings().UpdateFeed;
+            _isWebFeed = Uri.TryCreate(feed, UriKind.Absolute, out var uri) && uri.Scheme is "http" or "https";
+            _baseUrl = _isWebFeed ? feed.TrimEnd('/') : Path.GetFullPath(feed, appHelperService.PermanentDataDirectory);
         }
 
-        string _baseUrl = "https://releases.vendor.example";
+        /// <summary>The feed: an http(s) base URL or a local folder, with one subfolder per application type.</summary>
+        readonly string _baseUrl;
+        readonly bool _isWebFeed;
 
         Dictionary<ApplicationType, IUpdateSource> _localSources = new Dictionary<ApplicationType, IUpdateSource>();
         Dictionary<ApplicationType, IUpdateSource> _remoteSources = new Dictionary<ApplicationType, IUpdateSource>();
@@ -68,7 +72,9 @@ namespace Server.Services
             {
                 return source;
             }
-            _remoteSources[app] = new SimpleWebSource($"{_baseUrl}/{app.ToString()}");
+            _remoteSources[app] = _isWebFeed
+                ? new SimpleWebSource($"{_baseUrl}/{app}")
+                : new SimpleFileSource(new DirectoryInfo(Path.Join(_baseUrl, app.ToString())));
             return _remoteSources[app];
         }
 
@@ -91,7 +97,7 @@ namespace Server.Services
             var localPackageAssets = localPackages.Select(pkg => new ZipPackage(pkg)).ToList();
             var localLatest = localPackageAssets.OrderByDescending(x => x.Version).FirstOrDefault();
             if (localLatest == null) return null;
-            return VelopackAsset.FromZipPackage(localLatest);
+            return VelopackAsset.FromZipPackageNoChecksum(localLatest);
         }
 
         public static string GetVeloReleaseIndexName(string? channel)

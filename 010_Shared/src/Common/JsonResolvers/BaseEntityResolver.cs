@@ -18,10 +18,12 @@ public class BaseEntityResolver : DefaultJsonTypeInfoResolver
     public override JsonTypeInfo GetTypeInfo(Type type, JsonSerializerOptions options)
     {
         JsonTypeInfo typeInfo = base.GetTypeInfo(type, options);
-        if (type == typeof(BaseEntity))
+        // Every entity type reads and writes the discriminator, so an entity sent as object (a hub
+        // argument) is read back as its declared entity type too.
+        if (typeof(BaseEntity).IsAssignableFrom(type))
         {
             typeInfo.PolymorphismOptions = new JsonPolymorphismOptions { IgnoreUnrecognizedTypeDiscriminators = true };
-            foreach (var derivedType in DerivedTypes)
+            foreach (var derivedType in DerivedTypes.Where(d => type.IsAssignableFrom(d.DerivedType)))
                 typeInfo.PolymorphismOptions.DerivedTypes.Add(derivedType);
         }
         return typeInfo;

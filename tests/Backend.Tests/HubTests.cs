@@ -1,0 +1,147 @@
+// The Api*Service classes differ in the nullability of their Task results; the CRUD table takes them all as T?.
+#pragma warning disable CS8619
+
+using Shared.Client.Services;
+using Shared.Common;
+using Shared.Data.Entities;
+using Shared.Events;
+
+namespace Backend.Tests;
+
+/// <summary>
+/// Issue 6: the running server (see <see cref="TestServer"/>) driven through the real ApiClient and
+/// the Api*Service classes of Shared.Client, as the terminal calls it.
+/// </summary>
+public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
+{
+    /// <summary>The seeded "fixed" terminal type (SeedReferenceData migration).</summary>
+    private static readonly Guid FixedTerminalTypeId = new("521d5cea-21ee-4dfb-93fb-56c510e4a40e");
+
+    public static TheoryData<string> Kinds =>
+        ["Customer", "Carrier", "Driver", "Vehicle", "Supplier", "Product", "Location", "Series", "Employee", "User", "Terminal"];
+
+    [Theory]
+    [MemberData(nameof(Kinds))]
+    public async Task MasterData_AddUpdatePageDelete(string kind)
+    {
+        var (api, events) = await server.ConnectAsync();
+        var tag = $"ht-{kind}";
+
+        await (kind switch
+        {
+            "Customer" => Crud(new ApiCustomerService(api, events), new Customer { Code = tag, Name = tag }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Carrier" => Crud(new ApiCarrierService(api, events), new Carrier { Code = tag, Name = tag }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Driver" => Crud(new ApiDriverService(api, events), new Driver { Name = tag }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Vehicle" => Crud(new ApiVehicleService(api, events), new Vehicle { LicensePlate = tag, Model = tag }, (e, n) => e.Model = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Supplier" => Crud(new ApiSupplierService(api), new Supplier { Code = tag, Name = tag }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Product" => Crud(new ApiProductService(api, events), new Product { Reference = tag, Name = tag, ActivityStatusId = ActivityStatus.ActiveId,
+                ProductTypeId = ProductType.PackagedEggId, UOMId = UOM.BaseUnitId }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Location" => Crud(new ApiLocationService(api, events), new Location { Code = tag, Name = tag, TypeId = LocationType.WarehouseId, ParentId = Location.ProductionId }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Series" => Crud(new ApiSeriesService(api, events), new Series { Code = tag, Name = tag }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Employee" => Crud(new ApiEmployeeService(api, events), new Employee { Code = tag, Name = tag }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "User" => Crud(new ApiUserService(api, events), new User { Username = tag, Name = tag, PinCode = "5150" }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            "Terminal" => Crud(new ApiTerminalService(api, events), new Terminal { Code = tag, Name = tag, TerminalTypeId = FixedTerminalTypeId }, (e, n) => e.Name = n,
+                (s, e) => s.AddAsync(e), (s, e) => s.UpdateAsync(e), (s, e) => s.DeleteAsync(e), (s, q) => s.GetPaginatedAsync(1, 10, q)),
+            _ => throw new ArgumentOutOfRangeException(nameof(kind)),
+        });
+    }
+
+    /// <summary>
+    /// Adds the entity, renames it, finds it by the new name in a page, deletes it, and no longer
+    /// finds it in a page.
+    /// </summary>
+    private static async Task Crud<TService, T>(TService service, T entity, Action<T, string> rename,
+        Func<TService, T, Task<T?>> add, Func<TService, T, Task<T?>> update, Func<TService, T, Task<bool>> delete,
+        Func<TService, string, Task<PaginatedResult<T>?>> page) where T : BaseDBEntity
+    {
+        var added = await add(service, entity);
+        Assert.NotNull(added?.Id);
+
+        var renamed = $"{Guid.NewGuid():N}";
+        rename(added, renamed);
+        await update(service, added);
+        var found = await page(service, renamed);
+        Assert.Equal(added.Id, Assert.Single(found!.Items).Id);
+
+        Assert.True(await delete(service, added));
+        Assert.Empty((await page(service, renamed))!.Items);
+    }
+
+    [Fact]
+    public async Task ReferenceLists_AreServedFromTheSeededDatabase()
+    {
+        var (api, _) = await server.ConnectAsync();
+
+        Assert.Contains(await new ApiDocumentTypeService(api).GetAllAsync(), t => t.Id == DocumentType.ECId);
+        Assert.Contains(await new ApiDocumentStatusService(api).GetAllAsync(), s => s.Id == DocumentStatus.OpenId);
+        Assert.NotEmpty(await new ApiTerminalScreenService(api).GetAllAsync());
+        Assert.NotEmpty(await new ApiTerminalTypeService(api).GetAllAsync());
+        Assert.NotEmpty(await new ApiActivityStatusService(api).GetAllAsync());
+    }
+
+    [Fact]
+    public async Task LoginWithPinCode_ReturnsTheUserWithThatPin()
+    {
+        var (api, events) = await server.ConnectAsync();
+        var user = await new ApiUserService(api, events).AddAsync(new User { Username = "pin-user", Name = "Pin User", PinCode = "4711" });
+
+        var login = await new ApiAuthService(api).LoginWithPinCode("4711");
+
+        Assert.Equal(user.Id, login?.Item1.Id);
+    }
+
+    [Fact]
+    public async Task LoginWithPinCode_WrongPin_IsRefused()
+    {
+        var (api, _) = await server.ConnectAsync();
+
+        Assert.Null(await new ApiAuthService(api).LoginWithPinCode("0000000"));
+    }
+
+    [Fact]
+    public async Task ConnectedTerminals_ListAClientConnectedWithATerminalId()
+    {
+        var (observer, _) = await server.ConnectAsync();
+        var terminalId = Guid.NewGuid();
+
+        await server.ConnectAsync(terminalId);
+
+        Assert.Contains(terminalId, await new ApiHubService(observer).GetConnectedTerminalIdsAsync());
+    }
+
+    [Fact]
+    public async Task ConnectedTerminals_DoNotListAClientConnectedWithoutTerminalId()
+    {
+        var (observer, _) = await server.ConnectAsync();
+        var hub = new ApiHubService(observer);
+        var before = await hub.GetConnectedTerminalIdsAsync();
+
+        var (plain, _) = await server.ConnectAsync();
+
+        Assert.True(plain.IsConnected);
+        Assert.Equal(before.Order(), (await hub.GetConnectedTerminalIdsAsync()).Order());
+    }
+
+    [Fact]
+    public async Task CustomerAddedByOneClient_RaisesCustomerCreatedOnAnother()
+    {
+        var (sender, senderEvents) = await server.ConnectAsync();
+        var (_, listenerEvents) = await server.ConnectAsync();
+        var received = new TaskCompletionSource<Customer>(TaskCreationOptions.RunContinuationsAsynchronously);
+        listenerEvents.RegisterHandler<EntityCreatedEvent<Customer>>(e => received.TrySetResult(e.Entity));
+
+        await new ApiCustomerService(sender, senderEvents).AddAsync(new Customer { Code = "ht-event", Name = "Event" });
+
+        Assert.Equal("ht-event", (await received.Task.WaitAsync(TimeSpan.FromSeconds(10))).Code);
+    }
+}
