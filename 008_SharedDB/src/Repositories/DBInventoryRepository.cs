@@ -171,11 +171,11 @@ namespace Shared.DB.Repositories
         {
             var rows = await LevelRowsAsync(filter);
             var baseUOM = await BaseUOMAsync();
-            var products = await LoadAsync<Product>(rows.Select(r => r.Key.ProductId));
+            var products = await LoadAsync<Product>(rows.Select(r => r.Key.ProductId), "ProductType", "StockTrackingType", "UOM");
             var packagings = await LoadAsync<ProductPackaging>(rows.Select(r => r.Key.PackagingId));
             var locations = await LoadAsync<Location>(rows.Select(r => r.Key.LocationId));
             var handlingUnits = await LoadAsync<HandlingUnit>(rows.Select(r => r.Key.HandlingUnitId));
-            var lots = await LoadAsync<Lot>(rows.Select(r => r.Key.LotId));
+            var lots = await LoadAsync<Lot>(rows.Select(r => r.Key.LotId), "LotType", "Series", "Product");
             var batches = await LoadAsync<ProductionBatch>(rows.Select(r => r.BatchId));
             return rows.Select(r => new RawStockLevel
             {
@@ -202,11 +202,11 @@ namespace Shared.DB.Repositories
             var keys = quantities.Keys.ToList();
 
             var baseUOM = await BaseUOMAsync();
-            var products = await LoadAsync<Product>(keys.Select(k => k.ProductId));
+            var products = await LoadAsync<Product>(keys.Select(k => k.ProductId), "ProductType", "StockTrackingType", "UOM");
             var packagings = await LoadAsync<ProductPackaging>(keys.Select(k => k.PackagingId));
             var locations = await LoadAsync<Location>(keys.Select(k => k.LocationId));
             var handlingUnits = await LoadAsync<HandlingUnit>(keys.Select(k => k.HandlingUnitId));
-            var lots = await LoadAsync<Lot>(keys.Select(k => k.LotId));
+            var lots = await LoadAsync<Lot>(keys.Select(k => k.LotId), "LotType", "Series", "Product");
             return keys.Select(k =>
             {
                 var quantity = quantities.GetValueOrDefault(k);

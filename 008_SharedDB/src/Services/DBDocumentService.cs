@@ -599,9 +599,9 @@ public class DBDocumentService : DBBaseEntityService<Document>, IDocumentService
 
             // If the root has no country, the country name keeps whatever value the document
             // already had.
-            document.OriginLocationAddress = rootLocation.Address;
-            document.OriginLocationCity = rootLocation.City;
-            document.OriginLocationPostalCode = rootLocation.PostalCode;
+            document.OriginLocationAddress = rootLocation.Address ?? string.Empty;
+            document.OriginLocationCity = rootLocation.City ?? string.Empty;
+            document.OriginLocationPostalCode = rootLocation.PostalCode ?? string.Empty;
             if(rootLocation.CountryId != null)
             {
                 var country = await _countryRepository.FindByIdAsync(rootLocation.CountryId.Value);
@@ -633,9 +633,9 @@ public class DBDocumentService : DBBaseEntityService<Document>, IDocumentService
                 }
             }
 
-            document.DestinationLocationAddress = rootLocation.Address;
-            document.DestinationLocationCity = rootLocation.City;
-            document.DestinationLocationPostalCode = rootLocation.PostalCode;
+            document.DestinationLocationAddress = rootLocation.Address ?? string.Empty;
+            document.DestinationLocationCity = rootLocation.City ?? string.Empty;
+            document.DestinationLocationPostalCode = rootLocation.PostalCode ?? string.Empty;
             if(rootLocation.CountryId != null)
             {
                 var country = await _countryRepository.FindByIdAsync(rootLocation.CountryId.Value);
@@ -705,7 +705,9 @@ public class DBDocumentService : DBBaseEntityService<Document>, IDocumentService
                 dl.UOM = null;  // Prevent EF issues
 
 
-                if(dl.DocumentLineType != DocumentLineType.Summary)
+                // The egg-input line of a production order has no product of its own (its
+                // allocations do), so there is nothing to look up for it.
+                if(dl.DocumentLineType != DocumentLineType.Summary && dl.ProductId != null)
                 {
                     var product = await _productRepository.FindByIdAsync(dl.ProductId!.Value);
                     if(product == null)

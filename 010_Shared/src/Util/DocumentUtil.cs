@@ -7,16 +7,24 @@ public static class DocumentUtil
     /// </summary>
     public static readonly string[] DocumentOPIncludes =
     [
+        "DocumentType",
+        "DocumentStatus",
+        "EggGrader",
+        "BOM",
         "Series",
         "OriginLocation",
         "DestinationLocation",
         "Product",
         "ProductPackaging",
         "DocumentLines",
-        "DocumentLines.Product",
+        "DocumentLines.Product.ProductType",
+        "DocumentLines.ProductPackaging",
         "DocumentLines.UOM",
-        "DocumentLines.DocumentLineAllocations",
-        "DocumentLines.DocumentLineAllocations.Lot",
+        "DocumentLines.DocumentLineAllocations.Product.ProductType",
+        "DocumentLines.DocumentLineAllocations.Product.StockTrackingType",
+        "DocumentLines.DocumentLineAllocations.Lot.LotType",
+        "DocumentLines.DocumentLineAllocations.Lot.Series",
+        "DocumentLines.DocumentLineAllocations.Lot.Product",
         "DocumentLines.DocumentLineAllocations.ProductionBatch",
         "DocumentProductionBatches",
         "DocumentProductionBatches.ProductionBatch",
@@ -28,7 +36,7 @@ public static class DocumentUtil
     public static readonly string[] DocumentEXIncludes =
     [
         "DocumentLines",
-        "DocumentLines.Product",
+        "DocumentLines.Product.ProductType",
         "DocumentLines.Product.StockTrackingType",
         "DocumentLines.Product.UOM",
         "DocumentLines.ProductPackaging",

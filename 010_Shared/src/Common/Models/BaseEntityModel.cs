@@ -114,6 +114,10 @@ namespace Shared.Common.Models
                 _modelCollection = modelCollection;
                 _onItemPropertyChanged = onItemPropertyChanged;
                 _onCollectionChanged = onCollectionChanged;
+                // The records already in the list get their models before the handler is attached,
+                // so they are not added to the record list a second time.
+                foreach (var entity in _entityCollection)
+                    _modelCollection.Add(TRelatedModel.New(entity));
                 _modelCollection.CollectionChanged += ModelCollection_CollectionChanged;
                 foreach (var model in _modelCollection)
                     model.PropertyChanged += Model_PropertyChanged;

@@ -15,9 +15,10 @@ public class DocumentLineValidator
         // A null allocation list counts as empty, so its sum is zero.
         List<DocumentLineAllocation> allocations = documentLine.DocumentLineAllocations ?? new();
 
-        // Info lines skip the product checks but still go through the stock and allocation checks;
+        // Info and egg-input lines (whose products are on their allocations) skip the product
+        // checks but still go through the stock and allocation checks;
         // Text lines succeed here with nothing further checked.
-        if (documentLine.DocumentLineType != DocumentLineType.Info)
+        if (documentLine.DocumentLineType != DocumentLineType.Info && documentLine.DocumentLineType != DocumentLineType.EggInputComponent)
         {
             if (documentLine.DocumentLineType == DocumentLineType.Text)
                 return ValidationResult.Success();

@@ -1,0 +1,193 @@
+using Shared.Client.Network;
+using Shared.Client.Services;
+using Shared.Data.Entities;
+using Shared.Data.Enums;
+using Shared.Data.Filters;
+using Shared.Events.Services;
+using Shared.Util;
+
+namespace Backend.Tests;
+
+/// <summary>
+/// Issue 5 end to end: production runs, production orders and lots through the running server
+/// (see <see cref="TestServer"/>) and the Api*Service classes the terminal uses.
+/// </summary>
+public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestServer>
+{
+    private static readonly Guid PackingCentreTypeId = new("1ffe4ebb-001e-4f62-84ae-466665ff6620");
+    private static readonly Guid LotTrackingId = new("7f162576-0291-499b-b893-c90d45c52b16");
+    /// <summary>
+    /// Seeded production systems by code. Each test takes its own: a supply's raw eggs are the one
+    /// grade A raw-egg product of its system, and a second one would make the match ambiguous.
+    /// </summary>
+    private static readonly Dictionary<string, Guid> Systems = new()
+    {
+        ["1"] = new("0bd5ca39-2d49-4a13-a272-00b17d92e2d2"), ["2"] = new("0b895690-9c81-48ea-a8c0-8209c86b3baa"),
+    };
+
+    /// <summary>The includes ProductionRunPage and the increment read, plus what a save needs back.</summary>
+    private static readonly string[] RunIncludes =
+    [
+        "EggGrader", "PackingCenterLocation", "OriginLocation", "DestinationLocation", "ProductionRunStatus",
+        "ProductionBatches", "ProductionBatches.PackingCenterLocation", "ProductionRunProducts",
+        "ProductionRunProducts.ProductPackaging", "ProductionRunSupplies", "ProductionRunSupplies.ProductionRunSupplyStatus",
+    ];
+
+    private sealed record World(ApiClient Api, EntityEventStore Events, Series Series, Location PackingCentre, Location Warehouse,
+        EggGrader Grader, Product Packed, BOM Bom, ProductPackaging Packaging, Product RawEgg, EggProductionSystem System, string Producer);
+
+    /// <summary>Master data a production needs, created through the hub with a unique tag.</summary>
+    private async Task<World> CreateWorldAsync(string tag, string systemCode)
+    {
+        var producer = $"{systemCode}PT1234";
+        var (api, events) = await server.ConnectAsync();
+        var series = (await new ApiSeriesService(api, events).AddAsync(new Series { Code = tag, Name = tag, Active = true }))!;
+        var locations = new ApiLocationService(api, events);
+        var packingCentre = await locations.AddAsync(new Location { Code = $"{tag}-PC", Name = "Packing centre", TypeId = PackingCentreTypeId,
+            ParentId = Location.ProductionId, PackingCentreCode = "PT123", Active = true });
+        var warehouse = await locations.AddAsync(new Location { Code = $"{tag}-WH", Name = "Warehouse", TypeId = LocationType.WarehouseId,
+            ParentId = Location.ProductionId, Active = true, CanReceiveEggs = true, CanStoreFinishedProducts = true, CanSupplyProductionComponents = true });
+        // 2 tracks in one group, both feeding lanes 1 and 2.
+        var grader = (await new ApiEggGraderService(api, events).AddAsync(new EggGrader { Code = $"{tag}-EG", Name = "Grader", NumTracks = 2,
+            NumLanes = 2, TrackGroupLaneMappingStr = "1,2", PackingCenterLocationId = packingCentre.Id }))!;
+        var system = (await new ApiEggProductionSystemService(api).GetAllAsync()).Single(s => s.Id == Systems[systemCode]);
+
+        var products = new ApiProductService(api, events);
+        var rawEgg = await products.AddAsync(new Product { Reference = $"{tag}-RAW", Name = "Raw eggs", ProductTypeId = ProductType.RawEggId,
+            UOMId = UOM.BaseUnitId, ActivityStatusId = ActivityStatus.ActiveId, StockTrackingTypeId = LotTrackingId,
+            EggGradeId = EggGrade.AId, EggProductionSystemId = system.Id, ExpirationDays = 28 });
+        var gtin = $"560000000000{systemCode}";
+        await products.AddAsync(new Product { Reference = $"{tag}-M6", Name = "Eggs M x6", ProductTypeId = ProductType.PackagedEggId,
+            UOMId = UOM.BaseUnitId, ActivityStatusId = ActivityStatus.ActiveId, StockTrackingTypeId = LotTrackingId,
+            BOMs = [new BOM { Name = "M x6", FreshEggQuantity = 1, ActivityStatusId = ActivityStatus.ActiveId, Lines = [] }],
+            ProductPackagings = [new ProductPackaging { Name = "Box 6", Quantity = 6, GTIN = gtin }] });
+        var packed = await products.FindByReferenceAsync($"{tag}-M6",
+            ["ProductType", "UOM", "StockTrackingType", "BOMs", "BOMs.Lines", "ProductPackagings"]);
+        return new World(api, events, series, packingCentre, warehouse, grader, packed, packed.BOMs!.Single(),
+            packed.ProductPackagings!.Single(), rawEgg, system, producer);
+    }
+
+    /// <summary>A complete batch, numbered by the server's lot sequence counter.</summary>
+    private static async Task<ProductionBatch> CreateBatchAsync(World w, DateTime day)
+    {
+        var sequence = await new ApiLotSequenceCounterService(w.Api, w.Events).GetNextSequenceNumberAsync(w.Series.Id, w.PackingCentre.Id, day);
+        var saved = await new ApiProductionBatchService(w.Api, w.Events).SaveAsync(new ProductionBatch
+        {
+            Series = w.Series, PackingCenterLocation = w.PackingCentre, EggProductionSystem = w.System, ProductionDate = day,
+            StartDateTime = day, LotSequenceNumber = sequence, BatchCode = $"{w.Series.Code}-L{sequence:000}",
+            TradeLotCode = $"T-{w.Series.Code}", EggProducerCode = w.Producer, LayDate = day.AddDays(-1), BestBeforeDate = day.AddDays(27),
+        });
+        // The server returns the row without its navigations; a run save validates the batch's packing centre.
+        saved.PackingCenterLocation = w.PackingCentre;
+        return saved;
+    }
+
+    /// <summary>A draft production order (OP) for the packed product, on the given batch.</summary>
+    private static async Task<Document> CreateProductionOrderAsync(World w, ProductionBatch batch, DateTime day)
+    {
+        var type = (await new ApiDocumentTypeService(w.Api).GetAllAsync()).Single(t => t.Id == DocumentType.OPId);
+        var draft = await new ApiDocumentStatusService(w.Api).FindByCodeAsync("draft");
+        return await new ApiDocumentService(w.Api, w.Events).SaveDocumentAsync(new Document
+        {
+            DocumentType = type, DocumentStatus = draft, Series = w.Series, Date = day, OriginLocation = w.Warehouse,
+            DestinationLocation = w.Warehouse, EggGrader = w.Grader, Product = w.Packed, BOM = w.Bom, ProductPackaging = w.Packaging,
+            QuantityPlanned = 100, DocumentProductionBatches = [new DocumentProductionBatch { ProductionBatchId = batch.Id, Quantity = 0 }],
+        });
+    }
+
+    /// <summary>
+    /// A finished RM receipt of raw eggs into the warehouse whose allocation carries a new hatchery
+    /// lot with neither Id nor code, as the reception screen sends it.
+    /// </summary>
+    private static async Task<Document> ReceiveRawEggsAsync(World w, DateTime layDate)
+    {
+        var rawEgg = await new ApiProductService(w.Api, w.Events).FindByIdAsync(w.RawEgg.Id!.Value, ["ProductType", "UOM", "StockTrackingType"]);
+        var hatchery = (await new ApiLotTypeService(w.Api, w.Events).GetAllAsync()).Single(t => t.Code == "hatchery");
+        var supplier = (await new ApiSupplierService(w.Api).AddAsync(new Supplier { Code = $"{w.Series.Code}-S", Name = "Farm" }))!;
+        return await new ApiDocumentService(w.Api, w.Events).SaveDocumentAsync(new Document
+        {
+            DocumentType = (await new ApiDocumentTypeService(w.Api).GetAllAsync()).Single(t => t.Id == DocumentType.RMId),
+            DocumentStatus = await new ApiDocumentStatusService(w.Api).FindByCodeAsync("finished"),
+            Series = w.Series, Date = DateTime.Today, Supplier = supplier, DestinationLocation = w.Warehouse,
+            DocumentLines = [new DocumentLine { DocumentLineType = DocumentLineType.Detail, Product = rawEgg, UOM = rawEgg.UOM, Quantity = 360,
+                DocumentLineAllocations = [new DocumentLineAllocation { Product = rawEgg, UOM = rawEgg.UOM, Quantity = 360, DestinationLocation = w.Warehouse,
+                    Lot = new Lot { LotType = hatchery, Series = w.Series, Product = rawEgg, LayDate = layDate, EggProducerCode = w.Producer } }] }],
+        });
+    }
+
+    [Fact]
+    public async Task ProductionRun_SavedFoundSuppliedCountedByGtinAndFinished()
+    {
+        var w = await CreateWorldAsync("PR1", "1");
+        var day = DateTime.Today;
+        var batch = await CreateBatchAsync(w, day);
+        var order = await CreateProductionOrderAsync(w, batch, day);
+        var statuses = await new ApiProductionRunStatusService(w.Api).GetAllAsync();
+        var runs = new ApiProductionRunService(w.Api);
+
+        var saved = await runs.SaveAsync(new ProductionRun
+        {
+            Date = day, StartDateTime = DateTime.Now, EggGrader = w.Grader, PackingCenterLocation = w.PackingCentre,
+            OriginLocation = w.Warehouse, DestinationLocation = w.Warehouse, LayDate = day.AddDays(-1),
+            ProductionRunStatus = statuses.Single(s => s.Code == "in_progress"), ProductionBatches = [batch],
+            ProductionRunProducts = [new ProductionRunProduct { Product = w.Packed, BOM = w.Bom, ProductPackaging = w.Packaging,
+                ProductionOrderDocument = order, PlannedQuantity = 100, LanesStr = "1" }],
+        });
+        Assert.NotNull(saved.Id);
+
+        // Found as unfinished, by grader and in the list ProductionRuns.razor shows.
+        Assert.Equal(saved.Id, (await runs.FindUnfinishedByEggGraderIdAsync(w.Grader.Id!.Value))?.Id);
+        Assert.Contains(await runs.GetUnfinishedAsync(["EggGrader", "EggGrader.PackingCenterLocation", "EggProductionSystem", "ProductionRunStatus"]),
+            r => r.Id == saved.Id);
+
+        // Supply: raw eggs received into the run's origin, fed by a loader on zone 1.
+        await ReceiveRawEggsAsync(w, day.AddDays(-1));
+        var run = (await runs.FindByIdAsync(saved.Id!.Value, RunIncludes))!;
+        run.ProductionRunSupplies = [new ProductionRunSupply { InfeedTypeCode = InfeedTypeCode.Loader, ZonesStr = "1",
+            EggProducerTypeCode = EggProducerTypeCode.External, EggProductionSystem = w.System, EggProducerCode = w.Producer, LayDate = day.AddDays(-1),
+            ProductionRunSupplyStatus = (await new ApiProductionRunSupplyStatusService(w.Api).GetAllAsync()).Single(s => s.Code == "active") }];
+        await runs.SaveAsync(run);
+        Assert.Single((await runs.FindByIdAsync(saved.Id.Value, RunIncludes))!.ProductionRunSupplies!);
+
+        // Count one box by the packaging GTIN: the OP's quantity produced goes up.
+        await runs.IncrementProductionRunProductQuantityByEggGraderIdAsync(w.Grader.Id.Value, w.Packaging.GTIN!);
+        var counted = await new ApiDocumentService(w.Api, w.Events).FindByIdAsync(order.Id!.Value, DocumentUtil.DocumentOPIncludes);
+        Assert.Equal(1, counted!.QuantityProduced);
+        Assert.Equal(1, Assert.Single(counted.DocumentProductionBatches!).Quantity);
+        Assert.Equal(1, Assert.Single((await runs.FindByIdAsync(saved.Id.Value, RunIncludes))!.ProductionRunProducts!).Quantity);
+
+        // Finish: no longer unfinished.
+        run = (await runs.FindByIdAsync(saved.Id.Value, RunIncludes))!;
+        run.ProductionRunStatus = statuses.Single(s => s.Code == "finished");
+        run.EndDateTime = DateTime.Now;
+        await runs.SaveAsync(run);
+        Assert.Null(await runs.FindUnfinishedByEggGraderIdAsync(w.Grader.Id.Value));
+        Assert.DoesNotContain(await runs.GetUnfinishedAsync(), r => r.Id == saved.Id);
+    }
+
+    [Fact]
+    public async Task Documents_GiveNewLotsCodesAndSequenceNumbers()
+    {
+        var w = await CreateWorldAsync("LT2", "2");
+        var day = DateTime.Today;
+        var lots = new ApiLotService(w.Api, w.Events);
+
+        // A receipt whose allocation carries a new hatchery lot without Id or code.
+        var layDate = day.AddDays(-2);
+        var receipt = await ReceiveRawEggsAsync(w, layDate);
+        Assert.NotNull(receipt.Id);
+        var hatchery = Assert.Single(await lots.GetAllAsync(new LotFilter { ProductId = w.RawEgg.Id }));
+        Assert.Equal(LotUtil.GenerateHatcheryCode("LT2", layDate, w.Producer), hatchery.Code);
+
+        // A complete batch on an OP yields its finished-product lot with the batch's code and number.
+        var first = await CreateBatchAsync(w, day);
+        var batch = await CreateBatchAsync(w, day);
+        Assert.Equal(first.LotSequenceNumber + 1, batch.LotSequenceNumber);
+        await CreateProductionOrderAsync(w, batch, day);
+        var finished = Assert.Single(await lots.GetAllAsync(new LotFilter { ProductId = w.Packed.Id, LotTypeId = LotType.FinishedProductId },
+            ["TradeLot"]));
+        Assert.Equal(batch.BatchCode, finished.Code);
+        Assert.Equal(batch.LotSequenceNumber, finished.SequenceNumber);
+        Assert.Equal(batch.TradeLotCode, finished.TradeLot?.Code);
+    }
+}
