@@ -866,9 +866,11 @@ namespace Server.Client.Pages
                 return false;
             }
 
-            // This assumes the document has a supplier, because SupplierId.Value is read without a
-            // check.
-            Product? selectedProduct = await this.ProductService.FindBySupplierGTINAsync(this.documentModel.SupplierId.Value, gtin, ["ProductType"]);
+            // Documents with a supplier look the GTIN up among its products; outgoing documents
+            // have none, so their AI 02 is looked up as a packaging GTIN.
+            Product? selectedProduct = this.documentModel.SupplierId.HasValue
+                ? await this.ProductService.FindBySupplierGTINAsync(this.documentModel.SupplierId.Value, gtin, ["ProductType"])
+                : await this.ProductService.FindByPackagingGTINAsync(gtin, ["ProductType", "ProductPackagings"]);
 
             if (selectedProduct == null)
             {
@@ -879,7 +881,7 @@ namespace Server.Client.Pages
 
             // A new lot carrying the scanned AI 10 as its supplier lot code is always created
             // here, even when a lot with that code already exists.
-            await this.LoadProductAsync(selectedProduct.Id.Value, null, this.CreateLotForProduct(selectedProduct, lotCode), null, lineQuantity);
+            await this.LoadProductAsync(selectedProduct.Id.Value, selectedProduct.ProductPackagings?.FirstOrDefault(pp => pp.GTIN == gtin)?.Id, this.CreateLotForProduct(selectedProduct, lotCode), null, lineQuantity);
             return true;
         }
 
