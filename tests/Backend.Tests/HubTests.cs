@@ -144,4 +144,65 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
 
         Assert.Equal("ht-event", (await received.Task.WaitAsync(TimeSpan.FromSeconds(10))).Code);
     }
+
+    // Issue 13, parts 1-3.
+
+    [Fact]
+    public async Task RefusedDocumentSave_ReachesTheClientWithTheValidatorsReason()
+    {
+        var (api, events) = await server.ConnectAsync();
+        var document = new Document
+        {
+            DocumentType = (await new ApiDocumentTypeService(api).GetAllAsync()).Single(t => t.Id == DocumentType.RMId),
+            DocumentStatus = await new ApiDocumentStatusService(api).FindByCodeAsync("finished"),
+            Series = new Series(), Supplier = new Supplier(), DestinationLocation = new Location(), Date = DateTime.Today,
+        };
+
+        var refusal = await Assert.ThrowsAnyAsync<Exception>(() => new ApiDocumentService(api, events).SaveDocumentAsync(document));
+
+        Assert.Contains("Documento sem linhas", refusal.Message);
+    }
+
+    [Fact]
+    public async Task VehiclesAndDrivers_LastNextPrevious_WalkInTheirDefaultOrder()
+    {
+        var (api, events) = await server.ConnectAsync();
+        var (vehicles, drivers) = (new ApiVehicleService(api, events), new ApiDriverService(api, events));
+        var names = new[] { "zz-2", "zz-3", "zz-1" }; // added out of order
+        var v = new List<Vehicle>();
+        var d = new List<Driver>();
+        foreach (var name in names)
+        {
+            v.Add(await vehicles.AddAsync(new Vehicle { LicensePlate = name }));
+            d.Add((await drivers.AddAsync(new Driver { Name = name }))!);
+        }
+
+        await Walk(v.OrderBy(e => e.LicensePlate).ToList(), () => vehicles.GetLastAsync(), id => vehicles.GetPreviousAsync(id), id => vehicles.GetNextAsync(id));
+        await Walk(d.OrderBy(e => e.Name).ToList(), () => drivers.GetLastAsync(), id => drivers.GetPreviousAsync(id), id => drivers.GetNextAsync(id));
+    }
+
+    /// <summary>Last is the third row; previous steps back to the first, and next forward again.</summary>
+    private static async Task Walk<T>(List<T> rows, Func<Task<T?>> last, Func<Guid, Task<T?>> previous, Func<Guid, Task<T?>> next) where T : BaseDBEntity
+    {
+        Assert.Equal(rows[2].Id, (await last())?.Id);
+        Assert.Equal(rows[1].Id, (await previous(rows[2].Id!.Value))?.Id);
+        Assert.Equal(rows[0].Id, (await previous(rows[1].Id!.Value))?.Id);
+        Assert.Equal(rows[1].Id, (await next(rows[0].Id!.Value))?.Id);
+    }
+
+    [Fact]
+    public async Task NewCompany_IsStoredByUpdate_ReturnedByGet_AndAnnouncedToOthers()
+    {
+        var (sender, _) = await server.ConnectAsync();
+        var (_, listenerEvents) = await server.ConnectAsync();
+        var received = new TaskCompletionSource<Company>(TaskCreationOptions.RunContinuationsAsynchronously);
+        listenerEvents.RegisterHandler<EntityUpdatedEvent<Company>>(e => received.TrySetResult(e.Entity));
+        var companies = new ApiCompanyService(sender);
+
+        var saved = await companies.UpdateAsync(new Company { Name = "Ovos do Vale", VatNumber = "500000000" });
+
+        Assert.NotNull(saved.Id);
+        Assert.Equal("Ovos do Vale", (await companies.GetAsync()).Name);
+        Assert.Equal(saved.Id, (await received.Task.WaitAsync(TimeSpan.FromSeconds(10))).Id);
+    }
 }

@@ -25,7 +25,11 @@ builder.WebHost.UseStaticWebAssets(); // the terminal's files from the build out
 builder.Logging.ClearProviders(); // only Serilog, which ConfigureServices adds
 builder.Services.ConfigureServices();
 // Same JSON protocol as the client's ApiClient.
-builder.Services.AddSignalR(options => options.MaximumReceiveMessageSize = null)
+builder.Services.AddSignalR(options =>
+    {
+        options.MaximumReceiveMessageSize = null;
+        options.EnableDetailedErrors = true; // the exception's message reaches the caller
+    })
     .AddJsonProtocol(options =>
     {
         options.PayloadSerializerOptions.ReferenceHandler = ReferenceHandler.Preserve;

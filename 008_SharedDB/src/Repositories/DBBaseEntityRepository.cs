@@ -381,8 +381,8 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
         // Apply dynamic ordering
         query = ApplyOrderCriteria(query, orderCriteria ?? DefaultOrder);
 
-        // EF Core can only translate LastOrDefault when the query is ordered, so an empty
-        // DefaultOrder with no criteria fails here.
+        // EF Core can only translate LastOrDefault when the query is ordered, so every repository
+        // that is paged through sets a DefaultOrder.
         var result = await query.LastOrDefaultAsync();
 
         return result;

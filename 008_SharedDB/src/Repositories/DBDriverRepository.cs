@@ -1,3 +1,4 @@
+using Shared.Data.Common;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
 using Shared.DB.Interfaces;
@@ -19,6 +20,7 @@ namespace Shared.DB.Repositories
                 c=>c.Id,
                 c=>c.Name
             ];
+            DefaultOrder = [new OrderCriterion<Driver>(c => c.Name, SortDirection.Ascending)];
         }
     }
 }

@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using Shared.Data.Common;
 using Shared.Data.DbContexts;
 using Shared.Data.Entities;
 using Shared.DB.Interfaces;
@@ -19,6 +20,7 @@ namespace Shared.DB.Repositories
                 c=>c.LicensePlate,
                 c=>c.Model
             ];
+            DefaultOrder = [new OrderCriterion<Vehicle>(c => c.LicensePlate, SortDirection.Ascending)];
         }
 
         /// <summary>

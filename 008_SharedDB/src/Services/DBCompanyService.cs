@@ -6,7 +6,8 @@ using Shared.Events.Interfaces;
 namespace Shared.DB.Services;
 
 /// <summary>
-/// Company service: the company is a single row, read with GetAsync and saved with the base update.
+/// Company service: the company is a single row, read with GetAsync and saved with UpdateAsync,
+/// which adds it when it has no Id yet.
 /// </summary>
 public class DBCompanyService : DBBaseEntityService<Company>, ICompanyService
 {
@@ -26,7 +27,7 @@ public class DBCompanyService : DBBaseEntityService<Company>, ICompanyService
 
   /// <summary>
   /// Only the foreign key of the country is kept, so saving the company never writes the country
-  /// itself.
+  /// itself. A company with no Id is added: that is how the single row is first stored.
   /// </summary>
   public override async Task<Company> UpdateAsync(Company company)
   {
@@ -38,6 +39,6 @@ public class DBCompanyService : DBBaseEntityService<Company>, ICompanyService
       company.Country = null;
     }
 
-    return await base.UpdateAsync(company);
+    return company.Id == null ? await AddAsync(company) : await base.UpdateAsync(company);
   }
 }
