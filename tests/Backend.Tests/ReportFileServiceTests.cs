@@ -49,6 +49,22 @@ public sealed class ReportFileServiceTests : IDisposable
     }
 
     [Fact]
+    public async Task Names_with_capitals_resolve_to_their_file_on_disk()
+    {
+        var added = await _service.AddAsync(new ReportFile { ReportTypeId = "palletlabels", Name = "Etiqueta Palete A" });
+        added.Content = [1, 2];
+        await _service.UpdateAsync(added);
+        Assert.Equal(new byte[] { 1, 2 }, (await _service.FindByIdAsync(added.Id, includeContent: true))!.Content);
+        Assert.Equal("Copia A", (await _service.DuplicateAsync(added.Id, "Copia A"))!.Name);
+        Assert.True(await _service.DeleteAsync(added));
+        Assert.Equal(["Copia A.frx"], Directory.GetFiles(ReportsPath("palletlabels")).Select(Path.GetFileName));
+
+        File.WriteAllText(ReportsPath("palletlabels", "Palete Grande.frx"), "x");
+        var listed = (await _service.GetByTypeIdAsync("palletlabels")).Single(r => r.Name == "Palete Grande");
+        Assert.Equal("x"u8.ToArray(), (await _service.FindByIdAsync(listed.Id, includeContent: true))!.Content);
+    }
+
+    [Fact]
     public async Task Listing_covers_top_level_frx_files_of_known_types_and_filters_by_write_time()
     {
         Assert.Null(await _service.GetLastUpdatedAt());

@@ -62,8 +62,7 @@ public class LocalReportFileService : IReportFileService
       throw new ArgumentException("Id must be relative", nameof(id));
     }
 
-    // Lowercasing makes ids case-insensitive; on a case-sensitive file system the resolved path
-    // must then match the on-disk casing.
+    // Lowercasing makes ids case-insensitive; MatchOnDiskCasing finds the file's real casing.
     normalized = normalized.ToLowerInvariant();
 
     return normalized;
@@ -83,7 +82,19 @@ public class LocalReportFileService : IReportFileService
       throw new InvalidOperationException("Resolved path escapes the report root.");
     }
 
-    return fullPath;
+    return MatchOnDiskCasing(fullPath);
+  }
+
+  /// <summary>
+  /// An existing file whose path differs only in casing stands for the given path, so every id or
+  /// name resolves to the one file on a case-sensitive file system too.
+  /// </summary>
+  private static string MatchOnDiskCasing(string path)
+  {
+    string? directory = Path.GetDirectoryName(path);
+    return Directory.Exists(directory)
+      ? Directory.EnumerateFiles(directory).FirstOrDefault(file => string.Equals(file, path, StringComparison.OrdinalIgnoreCase)) ?? path
+      : path;
   }
 
   private string EnsureInsideReportDirectory(string path)
@@ -253,7 +264,7 @@ public class LocalReportFileService : IReportFileService
   {
     // The name comes straight from the caller, so the path is checked against the root before
     // anything is created.
-    string path = EnsureInsideReportDirectory(Path.Combine(Path.Combine(_reportDirectory, reportFile.ReportTypeId), reportFile.Name + ".frx"));
+    string path = MatchOnDiskCasing(EnsureInsideReportDirectory(Path.Combine(Path.Combine(_reportDirectory, reportFile.ReportTypeId), reportFile.Name + ".frx")));
     string id = NormalizeId(Path.GetRelativePath(_reportDirectory, path));
 
     // CreateEmptyFile swallows its own errors, so a failed create shows up as a null from
@@ -341,7 +352,7 @@ public class LocalReportFileService : IReportFileService
 
     string newFileName = $"{reportName}.frx";
 
-    string destinationPath = EnsureInsideReportDirectory(Path.Combine(directory, newFileName));
+    string destinationPath = MatchOnDiskCasing(EnsureInsideReportDirectory(Path.Combine(directory, newFileName)));
 
     try
     {
