@@ -16,6 +16,8 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
 {
     private static readonly Guid PackingCentreTypeId = new("1ffe4ebb-001e-4f62-84ae-466665ff6620");
     private static readonly Guid LotTrackingId = new("7f162576-0291-499b-b893-c90d45c52b16");
+    private static readonly Guid NoTrackingId = new("b850ab42-e99c-4a5b-b5a5-6b9d330d085b");
+    private static readonly Guid PackingMaterialTypeId = new("2ada8bc1-88f7-42a7-8914-c2bdbf6a1fb4");
     /// <summary>
     /// Seeded production systems by code. Each test takes its own: a supply's raw eggs are the one
     /// grade A raw-egg product of its system, and a second one would make the match ambiguous.
@@ -23,6 +25,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
     private static readonly Dictionary<string, Guid> Systems = new()
     {
         ["1"] = new("0bd5ca39-2d49-4a13-a272-00b17d92e2d2"), ["2"] = new("0b895690-9c81-48ea-a8c0-8209c86b3baa"),
+        ["3"] = new("1ff59cca-cda7-49c8-aad9-bceb0e667323"),
     };
 
     /// <summary>The includes ProductionRunPage and the increment read, plus what a save needs back.</summary>
@@ -56,16 +59,23 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         var rawEgg = await products.AddAsync(new Product { Reference = $"{tag}-RAW", Name = "Raw eggs", ProductTypeId = ProductType.RawEggId,
             UOMId = UOM.BaseUnitId, ActivityStatusId = ActivityStatus.ActiveId, StockTrackingTypeId = LotTrackingId,
             EggGradeId = EggGrade.AId, EggProductionSystemId = system.Id, ExpirationDays = 28 });
+        // Packing materials: a box on the BOM (counted per egg) and a label on the packaging.
+        var (box, label) = (await products.AddAsync(Material($"{tag}-BOX")), await products.AddAsync(Material($"{tag}-LBL")));
         var gtin = $"560000000000{systemCode}";
         await products.AddAsync(new Product { Reference = $"{tag}-M6", Name = "Eggs M x6", ProductTypeId = ProductType.PackagedEggId,
             UOMId = UOM.BaseUnitId, ActivityStatusId = ActivityStatus.ActiveId, StockTrackingTypeId = LotTrackingId,
-            BOMs = [new BOM { Name = "M x6", FreshEggQuantity = 1, ActivityStatusId = ActivityStatus.ActiveId, Lines = [] }],
-            ProductPackagings = [new ProductPackaging { Name = "Box 6", Quantity = 6, GTIN = gtin }] });
+            BOMs = [new BOM { Name = "M x6", FreshEggQuantity = 1, ActivityStatusId = ActivityStatus.ActiveId,
+                Lines = [new BOMLine { LineNumber = 1, ProductId = box.Id, ProductQuantity = 1, UOMId = UOM.BaseUnitId }] }],
+            ProductPackagings = [new ProductPackaging { Name = "Box 6", Quantity = 6, GTIN = gtin,
+                ProductPackagingLines = [new ProductPackagingLine { LineNumber = 1, ProductId = label.Id, Quantity = 1, UOMId = UOM.BaseUnitId }] }] });
         var packed = await products.FindByReferenceAsync($"{tag}-M6",
             ["ProductType", "UOM", "StockTrackingType", "BOMs", "BOMs.Lines", "ProductPackagings"]);
         return new World(api, events, series, packingCentre, warehouse, grader, packed, packed.BOMs!.Single(),
             packed.ProductPackagings!.Single(), rawEgg, system, producer);
     }
+
+    private static Product Material(string reference) => new() { Reference = reference, Name = reference, ProductTypeId = PackingMaterialTypeId,
+        UOMId = UOM.BaseUnitId, ActivityStatusId = ActivityStatus.ActiveId, StockTrackingTypeId = NoTrackingId };
 
     /// <summary>A complete batch, numbered by the server's lot sequence counter.</summary>
     private static async Task<ProductionBatch> CreateBatchAsync(World w, DateTime day)
@@ -163,6 +173,52 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         await runs.SaveAsync(run);
         Assert.Null(await runs.FindUnfinishedByEggGraderIdAsync(w.Grader.Id.Value));
         Assert.DoesNotContain(await runs.GetUnfinishedAsync(), r => r.Id == saved.Id);
+    }
+
+    [Fact]
+    public async Task ProductionRun_CountsByGtinConsumingFromTheOriginWarehouseOnly()
+    {
+        var world = await CreateWorldAsync("PR3", "3");
+        var extra = await new ApiLocationService(world.Api, world.Events).AddAsync(new Location { Code = "PR3-WH2", Name = "Warehouse 2",
+            TypeId = LocationType.WarehouseId, ParentId = Location.ProductionId, Active = true, CanReceiveEggs = true });
+        // The same raw eggs in a second warehouse, which the run does not take from. Stock of every
+        // warehouse lists them by Id, so the run's origin is the one listed last.
+        var (w, second) = string.CompareOrdinal(extra.Id.ToString(), world.Warehouse.Id.ToString()) > 0
+            ? (world with { Warehouse = extra }, world.Warehouse) : (world, extra);
+        var day = DateTime.Today;
+        var batch = await CreateBatchAsync(w, day);
+        var order = await CreateProductionOrderAsync(w, batch, day);
+        await ReceiveRawEggsAsync(w with { Warehouse = second }, day.AddDays(-1));
+        await ReceiveRawEggsAsync(w, day.AddDays(-1));
+        var runs = new ApiProductionRunService(w.Api);
+        await runs.SaveAsync(new ProductionRun
+        {
+            Date = day, StartDateTime = DateTime.Now, EggGrader = w.Grader, PackingCenterLocation = w.PackingCentre,
+            OriginLocation = w.Warehouse, DestinationLocation = w.Warehouse, LayDate = day.AddDays(-1),
+            ProductionRunStatus = (await new ApiProductionRunStatusService(w.Api).GetAllAsync()).Single(s => s.Code == "in_progress"),
+            ProductionBatches = [batch], ProductionRunProducts = [new ProductionRunProduct { Product = w.Packed, BOM = w.Bom,
+                ProductPackaging = w.Packaging, ProductionOrderDocument = order, PlannedQuantity = 100, LanesStr = "1" }],
+            ProductionRunSupplies = [new ProductionRunSupply { InfeedTypeCode = InfeedTypeCode.Loader, ZonesStr = "1",
+                EggProducerTypeCode = EggProducerTypeCode.External, EggProductionSystem = w.System, EggProducerCode = w.Producer, LayDate = day.AddDays(-1),
+                ProductionRunSupplyStatus = (await new ApiProductionRunSupplyStatusService(w.Api).GetAllAsync()).Single(s => s.Code == "active") }],
+        });
+
+        for (var i = 0; i < 3; i++)
+            await runs.IncrementProductionRunProductQuantityByEggGraderIdAsync(w.Grader.Id!.Value, w.Packaging.GTIN!);
+        await Assert.ThrowsAnyAsync<Exception>(() => runs.IncrementProductionRunProductQuantityByEggGraderIdAsync(w.Grader.Id!.Value, "5600000000000"));
+
+        var counted = (await new ApiDocumentService(w.Api, w.Events).FindByIdAsync(order.Id!.Value, DocumentUtil.DocumentOPIncludes))!;
+        Assert.Equal(3, counted.QuantityProduced);
+        Assert.Equal(3, Assert.Single(counted.DocumentProductionBatches!).Quantity);
+        var eggs = Assert.Single(counted.DocumentLines!.Single(l => l.DocumentLineType == DocumentLineType.EggInputComponent).DocumentLineAllocations!);
+        Assert.Equal((18m, w.Warehouse.Id), (eggs.Quantity, eggs.OriginLocationId));
+        // The box per egg (3 × 6) and one label per pack.
+        Assert.Equal(new Dictionary<string, decimal> { ["PR3-BOX"] = 18, ["PR3-LBL"] = 3 }, counted.DocumentLines!
+            .Where(l => l.DocumentLineType == DocumentLineType.ProductAndPackaging).ToDictionary(l => l.Product!.Reference!, l => l.Quantity));
+        var inventory = new ApiInventoryService(w.Api);
+        async Task<decimal> AvailableAsync(Location at) =>
+            (await inventory.GetStockLevelsAsync(new InventoryFilter { LocationId = at.Id, ProductId = w.RawEgg.Id })).Sum(s => s.Available);
+        Assert.Equal((342m, 360m), (await AvailableAsync(w.Warehouse), await AvailableAsync(second)));
     }
 
     [Fact]
