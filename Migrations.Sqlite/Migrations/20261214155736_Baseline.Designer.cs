@@ -4047,6 +4047,9 @@ namespace Migrations.Sqlite.Migrations
                         .IsRequired()
                         .HasColumnType("TEXT");
 
+                    b.Property<string>("Password")
+                        .HasColumnType("TEXT");
+
                     b.Property<string>("PinCode")
                         .IsRequired()
                         .HasColumnType("TEXT");

@@ -101,6 +101,26 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
     }
 
     [Fact]
+    public async Task Login_ReturnsTheUserForTheRightPasswordOnly()
+    {
+        var (api, events) = await server.ConnectAsync();
+        var user = await new ApiUserService(api, events).AddAsync(new User { Username = "pw-user", Name = "Pw User", PinCode = "5812", Password = "s3cret" });
+        var auth = new ApiAuthService(api);
+
+        Assert.Equal(user.Id, (await auth.Login("pw-user", "s3cret"))?.Item1.Id);
+        Assert.Null(await auth.Login("pw-user", "wrong"));
+        Assert.Null(await auth.Login("nobody", "s3cret"));
+    }
+
+    [Fact]
+    public async Task Country_FindByIso2_ReturnsTheSeededCountry()
+    {
+        var (api, _) = await server.ConnectAsync();
+
+        Assert.Equal("Portugal", (await new ApiCountryService(api).FindByIso2Async("PT"))?.Name);
+    }
+
+    [Fact]
     public async Task LoginWithPinCode_WrongPin_IsRefused()
     {
         var (api, _) = await server.ConnectAsync();

@@ -9,9 +9,12 @@ namespace Shared.DB.Services;
 /// </summary>
 public class DBAuthService(IUserRepository userRepository) : IAuthService
 {
-  // User stores no password, so no password can be checked and Login never succeeds.
-  public Task<(User user, string documentSerieCode)?> Login(string username, string password) =>
-    Task.FromResult<(User user, string documentSerieCode)?>(null);
+  public async Task<(User user, string documentSerieCode)?> Login(string username, string password)
+  {
+    if (string.IsNullOrEmpty(password)) return null;
+    var user = await userRepository.FindByUsernameAsync(username);
+    return user == null || user.Password != password ? null : (user, string.Empty);
+  }
 
   public async Task<(User user, string documentSerieCode)?> LoginWithPinCode(string pinCode)
   {

@@ -6,4 +6,5 @@ public class User : BaseDBEntity
     public string Name { get; set; } = string.Empty;
     public string Email { get; set; } = string.Empty;
     public string PinCode { get; set; } = string.Empty;
+    public string? Password { get; set; }
 }
