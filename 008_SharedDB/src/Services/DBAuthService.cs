@@ -11,7 +11,6 @@ public class DBAuthService(IUserRepository userRepository) : IAuthService
 {
   public async Task<(User user, string documentSerieCode)?> Login(string username, string password)
   {
-    if (string.IsNullOrEmpty(password)) return null;
     var user = await userRepository.FindByUsernameAsync(username);
     return user == null || user.Password != password ? null : (user, string.Empty);
   }
