@@ -24,10 +24,10 @@ namespace Shared.Services
         }
 
         /// <summary>
-        /// Builds an unsaved document that moves the whole quantity of one stock level to the
-        /// destination, with one line and one allocation.
+        /// Builds an unsaved document that moves the given quantity (by default the whole quantity)
+        /// of one stock level to the destination, with one line and one allocation.
         /// </summary>
-        public async Task<Document> CreateMSDocumentAsync(Series series, StockLevel stockLevel, Location destinationLocation)
+        public async Task<Document> CreateMSDocumentAsync(Series series, StockLevel stockLevel, Location destinationLocation, decimal? quantity = null)
         {
             var documentTypes = await _documentTypeService.GetAllAsync();
             var msDocumentType = documentTypes!.FirstOrDefault(dt => dt.Code == "MS");
@@ -56,13 +56,13 @@ namespace Shared.Services
                     new DocumentLine
                     {
                         Product = stockLevel.Product,
-                        Quantity = stockLevel.Quantity,
+                        Quantity = quantity ?? stockLevel.Quantity,
                         UOM = stockLevel.UOM,
                         DocumentLineAllocations = [
                             new DocumentLineAllocation
                             {
                                 Product = stockLevel.Product,
-                                Quantity = stockLevel.Quantity,
+                                Quantity = quantity ?? stockLevel.Quantity,
                                 UOM = stockLevel.UOM,
                                 OriginLocation = stockLevel.Location,
                                 DestinationLocation = destinationLocation,

@@ -1,3 +1,8 @@
+using Bunit;
+using MudBlazor;
+using Server.Client.Components;
+using Server.Client.Dialogs;
+using Server.Client.Pages;
 using Shared.Client.Network;
 using Shared.Client.Services;
 using Shared.Data.Entities;
@@ -10,14 +15,17 @@ namespace Backend.Tests;
 
 /// <summary>
 /// Issue 5 end to end: production runs, production orders and lots through the running server
-/// (see <see cref="TestServer"/>) and the Api*Service classes the terminal uses.
+/// (see <see cref="TestServer"/>) and the Api*Service classes the terminal uses. In the terminal tests'
+/// collection: the production-run page's session sets the static ServiceLocator.
 /// </summary>
+[Collection(nameof(TerminalTests))]
 public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestServer>
 {
     private static readonly Guid PackingCentreTypeId = new("1ffe4ebb-001e-4f62-84ae-466665ff6620");
     private static readonly Guid LotTrackingId = new("7f162576-0291-499b-b893-c90d45c52b16");
     private static readonly Guid NoTrackingId = new("b850ab42-e99c-4a5b-b5a5-6b9d330d085b");
     private static readonly Guid PackingMaterialTypeId = new("2ada8bc1-88f7-42a7-8914-c2bdbf6a1fb4");
+    private static readonly Guid PalletTypeId = new("b32d37aa-86d2-49ca-a233-bccd26b950b0");
     /// <summary>
     /// Seeded production systems by code. Each test takes its own: a supply's raw eggs are the one
     /// grade A raw-egg product of its system, and a second one would make the match ambiguous.
@@ -25,7 +33,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
     private static readonly Dictionary<string, Guid> Systems = new()
     {
         ["1"] = new("0bd5ca39-2d49-4a13-a272-00b17d92e2d2"), ["2"] = new("0b895690-9c81-48ea-a8c0-8209c86b3baa"),
-        ["3"] = new("1ff59cca-cda7-49c8-aad9-bceb0e667323"),
+        ["3"] = new("1ff59cca-cda7-49c8-aad9-bceb0e667323"), ["0"] = new("22d00a39-55a7-40c9-9b3d-725ee3cc0e26"),
     };
 
     /// <summary>The includes ProductionRunPage and the increment read, plus what a save needs back.</summary>
@@ -106,8 +114,8 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
     }
 
     /// <summary>
-    /// A finished RM receipt of raw eggs into the warehouse whose allocation carries a new hatchery
-    /// lot with neither Id nor code, as the reception screen sends it.
+    /// A finished RM receipt of raw eggs into the warehouse on a new pallet, whose allocation carries
+    /// a new hatchery lot with neither Id nor code, as the reception screen sends it.
     /// </summary>
     private static async Task<Document> ReceiveRawEggsAsync(World w, DateTime layDate)
     {
@@ -121,6 +129,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
             Series = w.Series, Date = DateTime.Today, Supplier = supplier, DestinationLocation = w.Warehouse,
             DocumentLines = [new DocumentLine { DocumentLineType = DocumentLineType.Detail, Product = rawEgg, UOM = rawEgg.UOM, Quantity = 360,
                 DocumentLineAllocations = [new DocumentLineAllocation { Product = rawEgg, UOM = rawEgg.UOM, Quantity = 360, DestinationLocation = w.Warehouse,
+                    DestinationHandlingUnit = new HandlingUnit { HandlingUnitTypeId = PalletTypeId },
                     Lot = new Lot { LotType = hatchery, Series = w.Series, Product = rawEgg, LayDate = layDate, EggProducerCode = w.Producer } }] }],
         });
     }
@@ -205,7 +214,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
 
         for (var i = 0; i < 3; i++)
             await runs.IncrementProductionRunProductQuantityByEggGraderIdAsync(w.Grader.Id!.Value, w.Packaging.GTIN!);
-        await Assert.ThrowsAnyAsync<Exception>(() => runs.IncrementProductionRunProductQuantityByEggGraderIdAsync(w.Grader.Id!.Value, "5600000000000"));
+        await Assert.ThrowsAnyAsync<Exception>(() => runs.IncrementProductionRunProductQuantityByEggGraderIdAsync(w.Grader.Id!.Value, "5609999999999"));
 
         var counted = (await new ApiDocumentService(w.Api, w.Events).FindByIdAsync(order.Id!.Value, DocumentUtil.DocumentOPIncludes))!;
         Assert.Equal(3, counted.QuantityProduced);
@@ -245,5 +254,51 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         Assert.Equal(batch.BatchCode, finished.Code);
         Assert.Equal(batch.LotSequenceNumber, finished.SequenceNumber);
         Assert.Equal(batch.TradeLotCode, finished.TradeLot?.Code);
+    }
+
+    [Fact]
+    public async Task ProductionRunPage_ReturnsTheQuantityEnteredOfASuppliedPallet()
+    {
+        var w = await CreateWorldAsync("RT0", "0");
+        var day = DateTime.Today;
+        var line = (await new ApiLocationService(w.Api, w.Events).AddAsync(new Location { Code = "RT0-LN", Name = "Line",
+            TypeId = LocationType.WarehouseId, ParentId = Location.ProductionId, Active = true }))!;
+        var handheld = (await new ApiTerminalService(w.Api, w.Events).AddAsync(new Terminal { Code = "RT0", Name = "RT0 handheld",
+            TerminalTypeId = TerminalTests.HandheldTypeId, SeriesId = w.Series.Id, Active = true }))!;
+        await ReceiveRawEggsAsync(w, day.AddDays(-1));
+        var inventory = new ApiInventoryService(w.Api);
+        var pallet = (await inventory.GetStockLevelsAsync(new InventoryFilter { LocationId = w.Warehouse.Id })).Single().HandlingUnit;
+        var run = await new ApiProductionRunService(w.Api).SaveAsync(new ProductionRun
+        {
+            Date = day, StartDateTime = DateTime.Now, EggGrader = w.Grader, PackingCenterLocation = w.PackingCentre, OriginLocation = line,
+            DestinationLocation = w.Warehouse, LayDate = day.AddDays(-1), ProductionBatches = [await CreateBatchAsync(w, day)],
+            ProductionRunStatus = (await new ApiProductionRunStatusService(w.Api).GetAllAsync()).Single(s => s.Code == "in_progress"),
+            ProductionRunSupplies = [new ProductionRunSupply { InfeedTypeCode = InfeedTypeCode.Loader, ZonesStr = "1",
+                EggProducerTypeCode = EggProducerTypeCode.External, EggProductionSystem = w.System, EggProducerCode = w.Producer, LayDate = day.AddDays(-1),
+                ProductionRunSupplyStatus = (await new ApiProductionRunSupplyStatusService(w.Api).GetAllAsync()).Single(s => s.Code == "active") }],
+        });
+
+        await using (var supplying = new TerminalContext(server.Port, handheld.Id))
+        {
+            supplying.Render<ProductionRunPage>(("Id", run.Id!.Value));
+            await supplying.WaitForAsync<ProductionReplenishmentComponent>();
+            await supplying.ScanAsync(pallet.LabelCode!); // supplied: the whole pallet to the line
+            await supplying.Layout.WaitForAssertionAsync(() => Assert.Contains("Movimento de entrada realizado com sucesso.", supplying.Layout.Markup));
+        }
+
+        // After a reload (the page's own refresh runs off bUnit's dispatcher and does not re-render here).
+        await using var terminal = new TerminalContext(server.Port, handheld.Id);
+        terminal.Render<ProductionRunPage>(("Id", run.Id.Value));
+        await terminal.Layout.WaitForAssertionAsync(() =>
+            Assert.Equal(360, terminal.Layout.FindComponent<ProductionReplenishmentComponent>().Instance.ProductionReplenishmentModel.Stock));
+        await terminal.ScanAsync(pallet.LabelCode!); // rescanned: returned
+        var dialog = await terminal.WaitForAsync<ProductionMovementDialog>();
+        await dialog.InvokeAsync(() => dialog.FindComponent<MudNumericField<decimal>>().Instance.ValueChanged.InvokeAsync(100m));
+        await TerminalTests.ClickAsync(terminal.Layout, ".mud-dialog button", "Confirmar");
+        await terminal.Layout.WaitForAssertionAsync(() => Assert.Contains("Movimento de saida realizado com sucesso.", terminal.Layout.Markup));
+
+        var levels = await inventory.GetStockLevelsAsync(new InventoryFilter { HandlingUnitId = pallet.Id });
+        decimal At(Location location) => levels.Where(l => l.Location.Id == location.Id).Sum(l => l.Quantity);
+        Assert.Equal((100m, 260m), (At(w.Warehouse), At(line)));
     }
 }

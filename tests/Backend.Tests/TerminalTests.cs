@@ -27,7 +27,7 @@ public sealed class TerminalCollection;
 [Collection(nameof(TerminalTests))]
 public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
 {
-    private static readonly Guid HandheldTypeId = new("310d05b5-0217-45f5-be41-1ad235537ea1");
+    internal static readonly Guid HandheldTypeId = new("310d05b5-0217-45f5-be41-1ad235537ea1");
     private static readonly Guid FixedTypeId = new("521d5cea-21ee-4dfb-93fb-56c510e4a40e");
     private static readonly Guid PrintServerTypeId = new("1f1cf5d7-a15b-49fd-9e64-fc1f271fc4bb");
     private static readonly Guid NoStockTrackingId = new("b850ab42-e99c-4a5b-b5a5-6b9d330d085b");
@@ -88,7 +88,7 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
     /// Clicks the first <paramref name="selector"/> element whose text or markup holds <paramref name="text"/>,
     /// once it is rendered; a click on an element a re-render replaced meanwhile reached no handler and is repeated.
     /// </summary>
-    private static Task ClickAsync(IRenderedComponent<MainLayout> layout, string selector, string text, int nth = 0) =>
+    internal static Task ClickAsync(IRenderedComponent<MainLayout> layout, string selector, string text, int nth = 0) =>
         layout.WaitForAssertionAsync(() =>
         {
             var element = layout.FindAll(selector).Where(e => e.TextContent.Contains(text) || e.InnerHtml.Contains(text)).ElementAtOrDefault(nth);

@@ -25,6 +25,9 @@ public partial class DocumentECFulfillmentViewModel : ObservableObject
 
     public ObservableCollection<Document> Documents { get; } = new();
 
+    [ObservableProperty]
+    private Document? selectedDocument;
+
     public event Action<bool, Document?>? RequestClose;
 
     public DocumentECFulfillmentViewModel()
@@ -97,6 +100,7 @@ public partial class DocumentECFulfillmentViewModel : ObservableObject
     [RelayCommand(CanExecute = nameof(CanConfirm))]
     public async Task Confirm()
     {
+        RequestClose?.Invoke(true, SelectedDocument);
         await Task.CompletedTask;
     }
 

@@ -47,18 +47,9 @@ namespace Shared.Client.ViewModels
             _reportFile = reportFile;
 
             Warehouses = warehouses;
-            // Setting SelectedWarehouse runs OnSelectedWarehouseChanged, which already starts a
-            // refresh before InitializeAsync runs its own.
+            // Setting SelectedWarehouse runs OnSelectedWarehouseChanged, which starts the one
+            // refresh; with no default warehouse there is nothing to list.
             SelectedWarehouse = defaultWarehouse;
-
-            _ = InitializeAsync();
-        }
-
-        async Task InitializeAsync()
-        {
-            await Task.WhenAll(
-                RefreshDocuments()
-            );
         }
 
         public async Task  RefreshDocuments()

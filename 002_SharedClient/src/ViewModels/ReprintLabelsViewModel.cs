@@ -44,8 +44,8 @@ namespace Shared.Client.ViewModels
         public partial KeyValuePair<DocumentModel, HandlingUnit>? SelectedHandlingUnit { get; set; }
 
         /// <summary>
-        /// Setting SelectedWarehouse here runs OnSelectedWarehouseChanged, which starts a refresh,
-        /// and InitializeAsync then starts another; the two can overlap on the same collection.
+        /// Setting SelectedWarehouse here runs OnSelectedWarehouseChanged, which starts the one
+        /// refresh, not awaited: the constructor returns before the list is loaded.
         /// </summary>
         public ReprintLabelsViewModel(DocumentType documentType, string printer, string reportFile, List<Location> warehouses, Location defaultWarehouse)
         {
@@ -56,14 +56,6 @@ namespace Shared.Client.ViewModels
             _reportFile = reportFile;
             Warehouses = warehouses;
             SelectedWarehouse = defaultWarehouse;
-            // Not awaited, so the constructor returns before the list is loaded and any exception
-            // in the load goes unobserved.
-            InitializeAsync();
-        }
-
-        private async Task InitializeAsync()
-        {
-            await Task.WhenAll(RefreshHandlingUnits());
         }
 
         public async Task RefreshHandlingUnits()

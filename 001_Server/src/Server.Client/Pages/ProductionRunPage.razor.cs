@@ -382,12 +382,11 @@ public partial class ProductionRunPage : ComponentBase, IDisposable
         {
             // The document is created only when the dialog returns a decimal. Closing or
             // cancelling the dialog skips it but still returns true, so the scan text is cleared
-            // either way. The returned quantity is not passed on: the document is built from the
-            // whole stock level.
+            // either way.
             if (result.Data is decimal quantity)
             {
                 // Create the stock movement document
-                var document = await StockMovementHelperService.CreateMSDocumentAsync(CurrentTerminal.Series, stockLevel, destinationLocation);
+                var document = await StockMovementHelperService.CreateMSDocumentAsync(CurrentTerminal.Series, stockLevel, destinationLocation, quantity);
 
                 await DocumentService.SaveDocumentAsync(document);
                 Snackbar.Add($"Movimento de saida realizado com sucesso.", Severity.Info, c => c.SnackbarVariant = Variant.Filled);
