@@ -13,12 +13,11 @@ using Shared.Interfaces;
 
 namespace Backend.Tests;
 
-/// <summary>The view models take their services from the process-wide ServiceLocator, so these tests run alone.</summary>
-[CollectionDefinition(nameof(ViewModelTests), DisableParallelization = true)]
-public sealed class ViewModelCollection;
-
-/// <summary>Issue 17: Shared.Client's view models on the real Api*Service classes against the running server.</summary>
-[Collection(nameof(ViewModelTests))]
+/// <summary>
+/// Issue 17: Shared.Client's view models on the real Api*Service classes against the running server.
+/// They take their services from the process-wide ServiceLocator, so they run alone with the printing tests.
+/// </summary>
+[Collection(nameof(PrintingTests))]
 public sealed class ViewModelTests(TestServer server) : IClassFixture<TestServer>
 {
     private static readonly Guid NoStockTrackingId = new("b850ab42-e99c-4a5b-b5a5-6b9d330d085b");
