@@ -12,6 +12,7 @@ using Shared.Data.Entities;
 using Shared.Data.Enums;
 using Shared.Data.Filters;
 using Shared.Events.Services;
+using Shared.QR;
 
 namespace Backend.Tests;
 
@@ -53,13 +54,13 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
     }
 
     /// <summary>A document of the given type and status, with the world's parties, from and to the warehouse.</summary>
-    private static async Task<Document> CreateDocumentAsync(World w, Guid typeId, string statusCode) =>
+    private static async Task<Document> CreateDocumentAsync(World w, Guid typeId, string statusCode, List<DocumentLine>? lines = null) =>
         await new ApiDocumentService(w.Api, w.Events).SaveDocumentAsync(new Document
         {
             DocumentType = (await new ApiDocumentTypeService(w.Api).GetAllAsync()).Single(t => t.Id == typeId),
             DocumentStatus = await new ApiDocumentStatusService(w.Api).FindByCodeAsync(statusCode),
             Series = w.Series, Date = DateTime.Today, Supplier = w.Supplier, Customer = w.Customer, Driver = w.Driver, Vehicle = w.Vehicle,
-            OriginLocation = w.Warehouse, DestinationLocation = w.Warehouse,
+            OriginLocation = w.Warehouse, DestinationLocation = w.Warehouse, DocumentLines = lines,
         });
 
     /// <summary>A product of the given type, as the terminal loads it for a line (type, unit, tracking).</summary>
@@ -192,6 +193,28 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
         });
         var received = await new ApiDocumentService(w.Api, w.Events).FindByBarcodeAsync(gt.Barcode!, ["DocumentStatus"]);
         Assert.Equal("finished", received!.DocumentStatus!.Code);
+    }
+
+    [Fact]
+    public async Task Transport_IntegratesAQrSeriesOfTenOrMoreParts()
+    {
+        var w = await CreateWorldAsync("tt-qr");
+        var product = await CreateProductAsync(w, "tt-qr-P", ProductType.RawEggId);
+        var documents = new ApiDocumentService(w.Api, w.Events);
+        var gt = await CreateDocumentAsync(w, DocumentType.GTId, "open", Enumerable.Range(1, 200).Select(_ =>
+            new DocumentLine { DocumentLineType = DocumentLineType.Detail, Product = product, UOM = product.UOM }).ToList());
+        // As DocumentPrintingService builds the codes it prints with printQR.
+        var parts = new DocumentQRService().SerializeDocuments(await documents.GetDocumentWithRelatedList(gt.Id!.Value, [nameof(Document.DocumentLines)])).GetParts();
+        Assert.True(parts.Count >= 10);
+
+        await using var terminal = await OpenAsync<Transport>(w.Handheld.Id);
+        await ClickAsync(terminal.Layout, "a", "fa-qrcode");
+        await terminal.WaitForAsync<DocumentIntegrationDialog>();
+        foreach (var part in parts.Skip(1).Reverse().Append(parts[^1]).Append(parts[0]))
+            await terminal.ScanAsync(part.Code);
+
+        await terminal.Layout.WaitForAssertionAsync(() => Assert.Contains("Documento já integrado", terminal.Layout.Markup));
+        Assert.DoesNotContain("Erro", terminal.Layout.Markup);
     }
 
     [Fact]

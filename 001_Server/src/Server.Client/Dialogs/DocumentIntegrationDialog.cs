@@ -89,11 +89,11 @@ namespace Server.Client.Dialogs
                 // catch and closes the dialog.
                 int equalsIndex = text.IndexOf('=');
                 string metadata = text.Substring(0, equalsIndex);
-                // Part number and total are single digits at fixed offsets 5 and 7, e.g.
-                // "mpQR-2-3=..." gives part 2 of 3; a series of ten or more parts cannot be
-                // expressed.
-                int partNumber = int.Parse(text.Substring(5, 1));
-                int totalParts = int.Parse(text.Substring(7, 1));
+                // Part number and total stand between the '|' separators that QRCodePart.Code
+                // writes, e.g. "mpQR|2|13=..." gives part 2 of 13.
+                string[] fields = metadata.Split('|');
+                int partNumber = int.Parse(fields[1]);
+                int totalParts = int.Parse(fields[2]);
                 string qrData = text.Substring(equalsIndex + 1);
                 QRCodePart qrPart = new QRCodePart(partNumber, totalParts, qrData); // Reconstruct QR Code part from metadata
 
