@@ -3,11 +3,10 @@
 // Terminal_PrintDocumentAsync through the real DocumentPrintingService; the Reporting.Stub renderer
 // writes each print to a JSON file instead of a printer.
 //
-// Settings (argument, else environment variable, else default):
-//   --url http://HOST:PORT      PRINTSERVER_URL          (or --host/--port, PRINTSERVER_HOST/PRINTSERVER_PORT;
-//                                                          default 127.0.0.1:5000)
-//   --terminal-id GUID          PRINTSERVER_TERMINAL_ID  (required: a terminal of type printServer)
-//   --output DIR                PRINTSERVER_OUTPUT       (default: <temp>/PrintServer.Stub)
+// Arguments:
+//   --url http://HOST:PORT      (default 127.0.0.1:5000)
+//   --terminal-id GUID          (required: a terminal of type printServer)
+//   --output DIR                (default: <temp>/PrintServer.Stub)
 // Stop with Ctrl+C.
 using Microsoft.Extensions.DependencyInjection;
 using PrintServer.Stub;
@@ -21,30 +20,26 @@ using Shared.Events.Interfaces;
 using Shared.Events.Services;
 using Shared.Interfaces;
 
-string? Setting(string arg, string env)
+string? Setting(string arg)
 {
     var i = Array.IndexOf(args, arg);
-    if (i >= 0 && i + 1 < args.Length) return args[i + 1];
-    var value = Environment.GetEnvironmentVariable(env);
-    return string.IsNullOrWhiteSpace(value) ? null : value;
+    return i >= 0 && i + 1 < args.Length ? args[i + 1] : null;
 }
 
 string host = "127.0.0.1";
 int port = 5000;
-if (Setting("--url", "PRINTSERVER_URL") is { } url)
+if (Setting("--url") is { } url)
 {
     var uri = new Uri(url);
     (host, port) = (uri.Host, uri.Port);
 }
-host = Setting("--host", "PRINTSERVER_HOST") ?? host;
-if (Setting("--port", "PRINTSERVER_PORT") is { } p) port = int.Parse(p);
 
-if (!Guid.TryParse(Setting("--terminal-id", "PRINTSERVER_TERMINAL_ID"), out var terminalId))
+if (!Guid.TryParse(Setting("--terminal-id"), out var terminalId))
 {
-    Console.Error.WriteLine("A terminal id is needed: --terminal-id GUID or PRINTSERVER_TERMINAL_ID (a terminal of type printServer).");
+    Console.Error.WriteLine("A terminal id is needed: --terminal-id GUID (a terminal of type printServer).");
     return 2;
 }
-var outputDirectory = Setting("--output", "PRINTSERVER_OUTPUT") ?? Path.Combine(Path.GetTempPath(), "PrintServer.Stub");
+var outputDirectory = Setting("--output") ?? Path.Combine(Path.GetTempPath(), "PrintServer.Stub");
 
 // What the real classes take: ApiClient resolves IApiHubClient from the ServiceLocator in InitAsync;
 // DocumentPrintingService takes ICompany/IDocument/IReportFileService and resolves IReportManager

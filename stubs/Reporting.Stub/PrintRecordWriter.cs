@@ -29,8 +29,8 @@ public sealed class PrintRecordWriter
         Directory.CreateDirectory(OutputDirectory);
     }
 
-    public string Write(string action, ReportFile? reportFile, string? reportFileName, string printer,
-        int copies, IReadOnlyDictionary<string, IEnumerable> data)
+    public string Write(string action, ReportFile reportFile, string printer, int copies,
+        IReadOnlyDictionary<string, IEnumerable> data)
     {
         var now = DateTime.UtcNow;
         var dataNode = new JsonObject();
@@ -42,22 +42,20 @@ public sealed class PrintRecordWriter
             ["stub"] = "Reporting.Stub: stand-in renderer; nothing was rendered or sent to a printer",
             ["action"] = action,
             ["timeUtc"] = now.ToString("O"),
-            ["reportFile"] = reportFile is null
-                ? new JsonObject { ["fileName"] = reportFileName }
-                : new JsonObject
-                {
-                    ["id"] = reportFile.Id,
-                    ["name"] = reportFile.Name,
-                    ["reportTypeId"] = reportFile.ReportTypeId,
-                    ["size"] = reportFile.Size,
-                    ["contentBytes"] = reportFile.Content?.Length,
-                },
+            ["reportFile"] = new JsonObject
+            {
+                ["id"] = reportFile.Id,
+                ["name"] = reportFile.Name,
+                ["reportTypeId"] = reportFile.ReportTypeId,
+                ["size"] = reportFile.Size,
+                ["contentBytes"] = reportFile.Content?.Length,
+            },
             ["printer"] = printer,
             ["copies"] = copies,
             ["data"] = dataNode,
         };
 
-        var label = reportFile?.Id ?? reportFileName ?? "report";
+        var label = reportFile.Id ?? "report";
         var safe = string.Concat(label.Select(c => char.IsLetterOrDigit(c) || c is '-' or '.' ? c : '_'));
         var path = Path.Combine(OutputDirectory,
             $"{now:yyyyMMdd-HHmmss-fff}-{action.ToLowerInvariant()}-{safe}-{Guid.NewGuid().ToString("N")[..8]}.json");

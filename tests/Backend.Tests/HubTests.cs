@@ -95,9 +95,10 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
         var (api, events) = await server.ConnectAsync();
         var user = await new ApiUserService(api, events).AddAsync(new User { Username = "pin-user", Name = "Pin User", PinCode = "4711" });
 
-        var login = await new ApiAuthService(api).LoginWithPinCode("4711");
+        var auth = new ApiAuthService(api);
 
-        Assert.Equal(user.Id, login?.Item1.Id);
+        Assert.Equal(user.Id, (await auth.LoginWithPinCode("4711"))?.Item1.Id);
+        Assert.Null(await auth.LoginWithPinCode("0000000"));
     }
 
     [Fact]
@@ -121,35 +122,17 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
     }
 
     [Fact]
-    public async Task LoginWithPinCode_WrongPin_IsRefused()
-    {
-        var (api, _) = await server.ConnectAsync();
-
-        Assert.Null(await new ApiAuthService(api).LoginWithPinCode("0000000"));
-    }
-
-    [Fact]
-    public async Task ConnectedTerminals_ListAClientConnectedWithATerminalId()
-    {
-        var (observer, _) = await server.ConnectAsync();
-        var terminalId = Guid.NewGuid();
-
-        await server.ConnectAsync(terminalId);
-
-        Assert.Contains(terminalId, await new ApiHubService(observer).GetConnectedTerminalIdsAsync());
-    }
-
-    [Fact]
-    public async Task ConnectedTerminals_DoNotListAClientConnectedWithoutTerminalId()
+    public async Task ConnectedTerminals_ListOnlyClientsConnectedWithATerminalId()
     {
         var (observer, _) = await server.ConnectAsync();
         var hub = new ApiHubService(observer);
         var before = await hub.GetConnectedTerminalIdsAsync();
+        var terminalId = Guid.NewGuid();
 
-        var (plain, _) = await server.ConnectAsync();
+        await server.ConnectAsync();
+        await server.ConnectAsync(terminalId);
 
-        Assert.True(plain.IsConnected);
-        Assert.Equal(before.Order(), (await hub.GetConnectedTerminalIdsAsync()).Order());
+        Assert.Equal(before.Append(terminalId).Order(), (await hub.GetConnectedTerminalIdsAsync()).Order());
     }
 
     [Fact]

@@ -1,7 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Microsoft.Extensions.DependencyInjection;
 using Shared.Client.Hubs;
@@ -16,6 +13,7 @@ using Shared.DI.Infrastructure;
 using Shared.Events.Interfaces;
 using Shared.Events.Services;
 using Shared.Interfaces;
+using Shared.Services;
 
 namespace Backend.Tests;
 
@@ -86,11 +84,11 @@ public sealed class PrintingTests(TestServer server) : IClassFixture<TestServer>
     {
         var (api, events) = await server.ConnectAsync();
         var terminalId = await AddPrintServerTerminalAsync(api, events);
-        var appHelper = DispatchProxy.Create<IAppHelperService, PrintServerAppHelper>();
+        IAppHelperService appHelper = new AppHelperService(ApplicationType.PrintServer, isInstalled: false);
         ServiceLocator.ServiceProvider = new ServiceCollection()
             .AddSingleton<IEntityEventStore, EntityEventStore>().AddSingleton<IApiHubClient, BaseApiHubClient>()
             .AddSingleton<IApiClient, ApiClient>().AddSingleton(appHelper).BuildServiceProvider();
-        var vm = new ConfigurationViewModel(new Settings { ApiHost = "127.0.0.1", ApiPort = ClosedPort() });
+        var vm = new ConfigurationViewModel(new Settings { ApiHost = "127.0.0.1", ApiPort = TestServer.FreePort() });
         IClientSettings? confirmed = null;
         vm.RequestClose = (ok, settings) => confirmed = ok ? settings : null;
 
@@ -146,13 +144,6 @@ public sealed class PrintingTests(TestServer server) : IClassFixture<TestServer>
         return (saved, series, warehouse);
     }
 
-    private static int ClosedPort()
-    {
-        using var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        return ((IPEndPoint)listener.LocalEndpoint).Port;
-    }
-
     /// <summary>
     /// PrintServer.Stub started as its program runs (its own build output), as a new printServer
     /// terminal with a private output folder; ready once the server lists the terminal as connected.
@@ -167,10 +158,7 @@ public sealed class PrintingTests(TestServer server) : IClassFixture<TestServer>
         public static async Task<PrintServer> StartAsync(TestServer server, ApiClient api, EntityEventStore events)
         {
             var printServer = new PrintServer { TerminalId = await AddPrintServerTerminalAsync(api, events) };
-            // tests/Backend.Tests/bin/<Configuration>/net10.0/ -> stubs/PrintServer.Stub/bin/<Configuration>/net10.0/
-            var testBin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            var root = testBin.Parent!.Parent!.Parent!.Parent!.Parent!.FullName;
-            var dll = Path.Combine(root, "stubs", "PrintServer.Stub", "bin", testBin.Parent.Name, testBin.Name, "PrintServer.Stub.dll");
+            var dll = Path.Combine(TestServer.BuildOutput("stubs", "PrintServer.Stub"), "PrintServer.Stub.dll");
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { RedirectStandardOutput = true };
             foreach (var arg in new[] { dll, "--url", $"http://127.0.0.1:{server.Port}", "--terminal-id", $"{printServer.TerminalId}", "--output", printServer._output })
                 start.ArgumentList.Add(arg);
@@ -204,12 +192,5 @@ public sealed class PrintingTests(TestServer server) : IClassFixture<TestServer>
         public string ApiHost { get; set; } = "";
         public int ApiPort { get; set; }
         public string TerminalId { get; set; } = "";
-    }
-
-    /// <summary>IAppHelperService that answers only ApplicationType: the print server's.</summary>
-    public class PrintServerAppHelper : DispatchProxy
-    {
-        protected override object? Invoke(MethodInfo? method, object?[]? args) =>
-            method!.Name == "get_ApplicationType" ? ApplicationType.PrintServer : throw new NotImplementedException(method.Name);
     }
 }

@@ -1,29 +1,19 @@
-using System.Reflection;
 using Microsoft.Extensions.Logging.Abstractions;
 using Reporting.Services;
 using Shared.Data.Entities;
-using Shared.Interfaces;
+using Shared.Common.Enums;
+using Shared.Services;
 
 namespace Backend.Tests;
 
 public sealed class ReportFileServiceTests : IDisposable
 {
-    /// <summary>IAppHelperService fake that only answers PermanentDataDirectory.</summary>
-    public class AppHelperFake : DispatchProxy
-    {
-        public string Directory = "";
-
-        protected override object? Invoke(MethodInfo? method, object?[]? args) =>
-            method!.Name == "get_PermanentDataDirectory" ? Directory : throw new NotImplementedException(method.Name);
-    }
-
     private readonly string _root = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
     private readonly LocalReportFileService _service;
 
     public ReportFileServiceTests()
     {
-        var appHelper = DispatchProxy.Create<IAppHelperService, AppHelperFake>();
-        ((AppHelperFake)(object)appHelper).Directory = _root;
+        var appHelper = new AppHelperService(ApplicationType.Server, isInstalled: false) { PermanentDataDirectory = _root };
         _service = new LocalReportFileService(appHelper, NullLogger<LocalReportFileService>.Instance, new ReportTypeService());
     }
 

@@ -28,11 +28,7 @@ public sealed class TestServer : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        // tests/Backend.Tests/bin/<Configuration>/net10.0/ -> 001_Server/src/Server/bin/<Configuration>/net10.0/
-        var testBin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-        var root = testBin.Parent!.Parent!.Parent!.Parent!.Parent!.FullName;
-        var serverBin = Path.Combine(root, "001_Server", "src", "Server", "bin", testBin.Parent.Name, testBin.Name);
-        CopyDirectory(serverBin, ServerDirectory);
+        CopyDirectory(BuildOutput("001_Server", "src", "Server"), ServerDirectory);
 
         var data = Path.Combine(ServerDirectory, "data");
         Directory.CreateDirectory(data);
@@ -126,7 +122,15 @@ public sealed class TestServer : IAsyncLifetime
         lock (_output) return string.Join('\n', _output);
     }
 
-    private static int FreePort()
+    /// <summary>A project's build output beside the tests': tests/Backend.Tests/bin/&lt;Configuration&gt;/net10.0/ -> &lt;project&gt;/bin/&lt;Configuration&gt;/net10.0/.</summary>
+    internal static string BuildOutput(params string[] project)
+    {
+        var testBin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+        var root = testBin.Parent!.Parent!.Parent!.Parent!.Parent!.FullName;
+        return Path.Combine([root, .. project, "bin", testBin.Parent.Name, testBin.Name]);
+    }
+
+    internal static int FreePort()
     {
         using var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();

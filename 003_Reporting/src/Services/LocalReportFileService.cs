@@ -108,7 +108,7 @@ public class LocalReportFileService : IReportFileService
       throw new InvalidOperationException("Resolved path escapes the report root.");
     }
 
-    return fullPath;
+    return MatchOnDiskCasing(fullPath);
   }
 
   /// <summary>
@@ -264,7 +264,7 @@ public class LocalReportFileService : IReportFileService
   {
     // The name comes straight from the caller, so the path is checked against the root before
     // anything is created.
-    string path = MatchOnDiskCasing(EnsureInsideReportDirectory(Path.Combine(Path.Combine(_reportDirectory, reportFile.ReportTypeId), reportFile.Name + ".frx")));
+    string path = EnsureInsideReportDirectory(Path.Combine(Path.Combine(_reportDirectory, reportFile.ReportTypeId), reportFile.Name + ".frx"));
     string id = NormalizeId(Path.GetRelativePath(_reportDirectory, path));
 
     // CreateEmptyFile swallows its own errors, so a failed create shows up as a null from
@@ -352,7 +352,7 @@ public class LocalReportFileService : IReportFileService
 
     string newFileName = $"{reportName}.frx";
 
-    string destinationPath = MatchOnDiskCasing(EnsureInsideReportDirectory(Path.Combine(directory, newFileName)));
+    string destinationPath = EnsureInsideReportDirectory(Path.Combine(directory, newFileName));
 
     try
     {

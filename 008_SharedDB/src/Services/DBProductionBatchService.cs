@@ -28,35 +28,12 @@ public class DBProductionBatchService(AppDbContext dbContext, IProductionBatchRe
         }
         // Chosen from the Id before saving, because the save assigns an Id to a new batch.
         var isNew = productionBatch.Id == null;
-        var result = await _saveAsync(productionBatch);
+        var result = await DBProductionRunService.SaveProductionBatchAsync(_productionBatchRepository, productionBatch);
         if (isNew) {
             await _entityEventStore.Raise(new EntityCreatedEvent<ProductionBatch>(result));
         } else {
             await _entityEventStore.Raise(new EntityUpdatedEvent<ProductionBatch>(result));
         }
         return result;
-    }
-
-    private async Task<ProductionBatch> _saveAsync(ProductionBatch productionBatch) {
-        // The back-reference is cleared so the batch save does not also write the run; the link
-        // is kept only through ProductionRunId. Navigation objects become foreign keys and are
-        // cleared, so the referenced entities are not inserted or attached.
-        productionBatch.ProductionRun = null;
-        if (productionBatch.Series != null) {
-            productionBatch.SeriesId = productionBatch.Series.Id;
-            productionBatch.Series = null;
-        }
-        if (productionBatch.PackingCenterLocation != null) {
-            productionBatch.PackingCenterLocationId = productionBatch.PackingCenterLocation.Id;
-            productionBatch.PackingCenterLocation = null;
-        }
-        if (productionBatch.EggProductionSystem != null) {
-            productionBatch.EggProductionSystemId = productionBatch.EggProductionSystem.Id;
-            productionBatch.EggProductionSystem = null;
-        }
-        if (productionBatch.Id == null) {
-            return await _productionBatchRepository.AddAsync(productionBatch);
-        }
-        return await _productionBatchRepository.UpdateAsync(productionBatch);
     }
 }

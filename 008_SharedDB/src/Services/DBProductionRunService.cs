@@ -143,7 +143,11 @@ public class DBProductionRunService(AppDbContext dbContext, IDocumentService doc
         }
     }
 
-    public async Task SaveProductionBatchAsync(ProductionBatch productionBatch) {
+    public async Task SaveProductionBatchAsync(ProductionBatch productionBatch) =>
+        await SaveProductionBatchAsync(_productionBatchRepository, productionBatch);
+
+    /// <summary>Also saves single batches for DBProductionBatchService; returns the saved batch.</summary>
+    internal static async Task<ProductionBatch> SaveProductionBatchAsync(IProductionBatchRepository productionBatchRepository, ProductionBatch productionBatch) {
         // The back-reference is cleared so the batch save does not also write the run. The link is
         // kept only through ProductionRunId.
         productionBatch.ProductionRun = null;
@@ -160,9 +164,9 @@ public class DBProductionRunService(AppDbContext dbContext, IDocumentService doc
             productionBatch.EggProductionSystem = null;
         }
         if (productionBatch.Id == null) {
-            await _productionBatchRepository.AddAsync(productionBatch);
+            return await productionBatchRepository.AddAsync(productionBatch);
         } else {
-            await _productionBatchRepository.UpdateAsync(productionBatch);
+            return await productionBatchRepository.UpdateAsync(productionBatch);
         }
     }
 

@@ -8,7 +8,5 @@ namespace Shared.Common.Models;
 /// </summary>
 public class TerminalTemplateScreenModel(TerminalTemplateScreen terminalTemplateScreen) : ObservableObject
 {
-    public TerminalScreen? TerminalScreen => terminalTemplateScreen.TerminalScreen;
-
     public TerminalTemplateScreen GetTerminalTemplateScreen() => terminalTemplateScreen;
 }

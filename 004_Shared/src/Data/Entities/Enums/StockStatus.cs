@@ -3,6 +3,4 @@ namespace Data.Entities.Enums;
 public enum StockStatus
 {
     Available,
-    Reserved,
-    Blocked,
 }
