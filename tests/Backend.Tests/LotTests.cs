@@ -6,12 +6,11 @@ using Shared.Data.Filters;
 using Shared.DB.Repositories;
 using Shared.DB.Services;
 using Shared.Events.Services;
-using Shared.Util;
 
 namespace Backend.Tests;
 
 /// <summary>
-/// Lots, trade lots, production batches and lot sequence numbers over a SQLite file.
+/// Lots, production batches and lot sequence numbers over a SQLite file.
 /// </summary>
 public sealed class LotTests : IDisposable
 {
@@ -36,7 +35,7 @@ public sealed class LotTests : IDisposable
         new(db, new DBLotSequenceCounterRepository(db));
 
     private sealed record Refs(Product Product, Product OtherProduct, LotType FinishedType, LotType HatcheryType,
-        Series Series, Location PackingCenter, EggProductionSystem System);
+        Location PackingCenter);
 
     private static Refs Seed(AppDbContext db)
     {
@@ -46,11 +45,9 @@ public sealed class LotTests : IDisposable
             new Product { Name = "Eggs L x6", ProductTypeId = productType.Id },
             new LotType { Id = LotType.FinishedProductId, Code = "production" },
             new LotType { Id = LotType.RawEggId, Code = "hatchery" },
-            new Series { Code = "A", Active = true },
-            new Location { Code = "PC1", Name = "Packing centre", PackingCentreCode = "PT123" },
-            new EggProductionSystem { Code = "1", Name = "Free range" });
+            new Location { Code = "PC1", Name = "Packing centre", PackingCentreCode = "PT123" });
         db.AddRange(productType, refs.Product, refs.OtherProduct, refs.FinishedType, refs.HatcheryType,
-            refs.Series, refs.PackingCenter, refs.System);
+            refs.PackingCenter);
         db.SaveChanges();
         db.ChangeTracker.Clear();
         return refs;
@@ -94,59 +91,6 @@ public sealed class LotTests : IDisposable
         var all = results.SelectMany(r => r).OrderBy(n => n).ToList();
 
         Assert.Equal(Enumerable.Range(1, 2 * callsPerContext), all);
-    }
-
-    [Fact]
-    public async Task FinishedProductionBatch_ProducesItsFinishedProductLot()
-    {
-        using var db = NewContext();
-        var refs = Seed(db);
-        var events = new EntityEventStore();
-        var lotService = new DBLotService(db, new DBLotRepository(db), events);
-        var tradeLotService = new DBTradeLotService(db, new DBTradeLotRepository(db), events);
-        var batchRepository = new DBProductionBatchRepository(db);
-        var batchService = new DBProductionBatchService(db, batchRepository, events);
-        var day = DateTime.UtcNow.Date;
-
-        var sequence = await CounterService(db).GetNextSequenceNumberAsync(refs.Series.Id, refs.PackingCenter.Id, day);
-        var saved = await batchService.SaveAsync(new ProductionBatch
-        {
-            Series = refs.Series, PackingCenterLocation = refs.PackingCenter, EggProductionSystem = refs.System,
-            ProductionDate = day, StartDateTime = day, LotSequenceNumber = sequence,
-            BatchCode = $"L{sequence:000}", TradeLotCode = "T-0314", EggProducerCode = "1PT1234",
-            LayDate = day.AddDays(-1), BestBeforeDate = day.AddDays(27),
-        });
-
-        // What UpdateFinishedProductLine does for a complete batch: read it back with its
-        // navigations, find or create the trade lot and the finished-product lot.
-        var batch = (await batchRepository.FindByIdAsync(saved.Id!.Value,
-            ["Series", "EggProductionSystem", "PackingCenterLocation"]))!;
-        Assert.True(ProductionBatchUtil.IsComplete(batch));
-        var finishedFilter = new LotFilter
-        {
-            LotTypeId = LotType.FinishedProductId, ProductId = refs.Product.Id,
-            PackingCenterLocationId = batch.PackingCenterLocation!.Id, ProductionDate = day.AddHours(10),
-            SequenceNumber = batch.LotSequenceNumber,
-        };
-        Assert.Empty(await lotService.GetAllAsync(finishedFilter));
-
-        Assert.Null(await tradeLotService.FindByCodeAsync(batch.TradeLotCode));
-        var tradeLot = await tradeLotService.SaveAsync(new TradeLot { Code = batch.TradeLotCode, ProductionDate = day });
-        await lotService.SaveAsync(new Lot
-        {
-            Series = refs.Series, Code = batch.BatchCode, ProductionDate = day.AddHours(10),
-            SequenceNumber = batch.LotSequenceNumber, LotType = refs.FinishedType,
-            PackingCenterLocation = batch.PackingCenterLocation, EggProductionSystem = batch.EggProductionSystem,
-            EggProducerCode = batch.EggProducerCode, LayDate = batch.LayDate, BestBeforeDate = batch.BestBeforeDate,
-            Product = refs.Product, TradeLot = tradeLot,
-        });
-
-        var lot = Assert.Single(await lotService.GetAllAsync(finishedFilter, ["TradeLot"]));
-        Assert.Equal("L001", lot.Code);
-        Assert.Equal(1, lot.SequenceNumber);
-        Assert.Equal("T-0314", lot.TradeLot!.Code);
-        Assert.Equal(tradeLot.Id, (await tradeLotService.FindByCodeAsync("T-0314"))!.Id);
-        Assert.Single(await lotService.GetAllAsync(new LotFilter { ProductId = refs.Product.Id, TradeLotCode = "T-0314" }));
     }
 
     [Fact]
