@@ -131,8 +131,12 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
 
         await server.ConnectAsync();
         await server.ConnectAsync(terminalId);
+        // The hub records the id in OnConnectedAsync, after the handshake that ConnectAsync waits for.
+        var listed = await hub.GetConnectedTerminalIdsAsync();
+        for (var deadline = DateTime.UtcNow.AddSeconds(10); !listed.Contains(terminalId) && DateTime.UtcNow < deadline; listed = await hub.GetConnectedTerminalIdsAsync())
+            await Task.Delay(100);
 
-        Assert.Equal(before.Append(terminalId).Order(), (await hub.GetConnectedTerminalIdsAsync()).Order());
+        Assert.Equal(before.Append(terminalId).Order(), listed.Order());
     }
 
     [Fact]
