@@ -344,12 +344,12 @@ public class DocumentLineComponent : ComponentBase
     }
 
     /// <summary>
-    /// Sets the allocation to the full ordered quantity, then recomputes the line total from all
-    /// allocations. With ordered 10 and another allocation holding 3, the line total becomes 13.
+    /// Adds the remaining quantity to the allocation, then recomputes the line total from all
+    /// allocations. With ordered 10 and another allocation holding 3, the line total becomes 10.
     /// </summary>
     protected void AddRemainingQuantity(DocumentLineAllocationModel documentLineAllocation)
     {
-        documentLineAllocation.Quantity = DocumentLine.OrderedQuantity;
+        documentLineAllocation.Quantity += RemainingQuantity;
         // Every quantity change ends by setting DocumentLine.Quantity to the sum of its
         // allocations. The line total is always derived from the allocations and never adjusted on
         // its own.
