@@ -292,6 +292,7 @@ namespace Server.Client.Dialogs
                 // Cleared before any await so destinations from a previous origin are never
                 // offered. For Outgoing no branch below refills it, so it stays empty.
                 DestinationLocations = new Dictionary<Location, List<Location>>();
+                DocumentModel.DestinationLocation = null;
 
                 if (DocumentModel.OriginLocation == null)
                 {
@@ -326,9 +327,9 @@ namespace Server.Client.Dialogs
                         HasStock = true
                     }, new[] { "Parent" });
                     
-                    // For External, destinations are every stocked location whose parent differs
+                    // For External, destinations are every stocked location with a parent that differs
                     // from the origin's parent, so a transfer always leaves the origin's site.
-                    DestinationLocations = _.Where(l => DocumentModel.OriginLocation.ParentId != l.ParentId)
+                    DestinationLocations = _.Where(l => l.Parent != null && DocumentModel.OriginLocation.ParentId != l.ParentId)
                         .GroupBy(l => l.Parent!.Id)
                         .ToDictionary(
                             g => g.First().Parent!,
