@@ -111,10 +111,11 @@ namespace Server.Client.Dialogs
                     foreach (Document document in documents)
                     {
                         // Only "GT" documents trigger the already-integrated warning, and it is
-                        // shown after the lookup whatever the lookup returns.
+                        // shown only when the lookup finds the document.
                         if (document.DocumentTypeCode == "GT")
                         {
                             var existingDocument = await documentService.FindByIdAsync(document.Id.Value, null);
+                            if (existingDocument != null)
                             snackbar.Add("Documento já integrado", Severity.Warning, options =>
                             {
                                 options.SnackbarVariant = Variant.Filled;
