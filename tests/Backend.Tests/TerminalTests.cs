@@ -299,6 +299,23 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
     }
 
     [Fact]
+    public async Task DocumentNew_OffersAGtTheStockedLocationsUnderAnotherParent()
+    {
+        var w = await CreateWorldAsync("tt-new-gt");
+        var bay = (await new ApiLocationService(w.Api, w.Events).AddAsync(new Location { Code = "tt-new-gt-B", Name = "tt-new-gt bay",
+            TypeId = LocationType.WarehouseId, ParentId = w.Warehouse.Id, Active = true }))!;
+
+        await using var terminal = await OpenAsync<DocumentNew>(w.Handheld.Id, ("DocTypeCode", "GT"));
+        List<IRenderedComponent<MudSelect<Location>>> Selects() => terminal.Layout.FindComponents<MudSelect<Location>>().ToList();
+        await terminal.Layout.WaitForAssertionAsync(() => Assert.Equal(2, Selects().Count));
+        await ChooseAsync(Selects()[0], w.Warehouse); // Armazem Origem
+
+        await terminal.Layout.WaitForAssertionAsync(() =>
+            Assert.Contains(Selects()[1].FindComponents<MudSelectItem<Location>>(), i => i.Instance.Value?.Id == bay.Id)); // Armazem Destino
+        Assert.DoesNotContain("Erro interno", terminal.Layout.Markup);
+    }
+
+    [Fact]
     public async Task DocumentEdit_AddsALineByScanningAProductBarcode_AndSavesIt()
     {
         var w = await CreateWorldAsync("tt-edit");

@@ -220,9 +220,10 @@ namespace Server.Client.Pages
             {
                 Console.WriteLine($"OnOriginLocationChanged - Document.OriginLocation: {DocumentModel.OriginLocation?.Name}");
 
-                // Destination options are cleared first, so clearing the origin or choosing a new
-                // one never leaves options built for the previous origin.
+                // Destination options and the chosen destination are cleared first, so clearing the
+                // origin or choosing a new one never leaves a destination built for the previous origin.
                 DestinationLocations = new Dictionary<Location, List<Location>>();
+                DocumentModel.DestinationLocation = null;
                 if (DocumentModel.OriginLocation == null)
                 {
                     StateHasChanged();
@@ -254,7 +255,7 @@ namespace Server.Client.Pages
                     var locations = await LocationService.GetAllAsync(filter: new LocationFilter
                         { HasStock = true }, includes: ["Parent"]);
                     DestinationLocations = locations
-                        .Where(l => l.ParentId != DocumentModel.OriginLocation.ParentId)
+                        .Where(l => l.Parent != null && l.ParentId != DocumentModel.OriginLocation.ParentId)
                         .GroupBy(l => l.Parent.Id)
                         .Select(g => new { Parent = g.First().Parent, Children = g.ToList() })
                         .ToDictionary(key => key.Parent, value => value.Children);
