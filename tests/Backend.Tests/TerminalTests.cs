@@ -107,7 +107,7 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
         var w = await CreateWorldAsync("tt-home");
         var documents = new ApiDocumentService(w.Api, w.Events);
         var openRms = await documents.GetCountAsync(new DocumentFilter { DocumentTypeId = DocumentType.RMId, DocumentStatusId = DocumentStatus.OpenId });
-        var exs = await documents.GetCountAsync(new DocumentFilter { DocumentTypeId = DocumentType.EXId });
+        var openExs = await documents.GetCountAsync(new DocumentFilter { DocumentTypeId = DocumentType.EXId, DocumentStatusId = DocumentStatus.OpenId });
         await CreateDocumentAsync(w, DocumentType.RMId, "open");
         await CreateDocumentAsync(w, DocumentType.RMId, "open");
         await CreateDocumentAsync(w, DocumentType.EXId, "open");
@@ -118,7 +118,7 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
         {
             Assert.Equal(6, terminal.Layout.FindComponents<OperationCardComponent>().Count);
             Assert.Equal(openRms + 2, CountOn(terminal.Layout, "Recepções de Mercadoria"));
-            Assert.Equal(exs + 1, CountOn(terminal.Layout, "Expedições"));
+            Assert.Equal(openExs + 1, CountOn(terminal.Layout, "Expedições"));
         });
     }
 

@@ -220,9 +220,10 @@ namespace Server.Client.Pages
         {
             var filter = new DocumentFilter
             {
-                DocumentTypeId = DocumentType.EXId
+                DocumentTypeId = DocumentType.EXId,
+                DocumentStatusId = DocumentStatus.OpenId
             };
-            // There is no status filter here, so every EX document is counted whatever its status.
+            // Only EX documents with the Open status are counted.
             numEXs = await DocumentService.GetCountAsync(filter);
         }
 
