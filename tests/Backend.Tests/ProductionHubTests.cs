@@ -268,6 +268,9 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         await ReceiveRawEggsAsync(w, day.AddDays(-1));
         var inventory = new ApiInventoryService(w.Api);
         var pallet = (await inventory.GetStockLevelsAsync(new InventoryFilter { LocationId = w.Warehouse.Id })).Single().HandlingUnit;
+        await ReceiveRawEggsAsync(w with { Producer = "0PT9999" }, day.AddDays(-1)); // a pallet from another producer
+        var other = (await inventory.GetStockLevelsAsync(new InventoryFilter { LocationId = w.Warehouse.Id }))
+            .Single(l => l.HandlingUnit.Id != pallet.Id).HandlingUnit;
         var run = await new ApiProductionRunService(w.Api).SaveAsync(new ProductionRun
         {
             Date = day, StartDateTime = DateTime.Now, EggGrader = w.Grader, PackingCenterLocation = w.PackingCentre, OriginLocation = line,
@@ -291,6 +294,8 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         terminal.Render<ProductionRunPage>(("Id", run.Id.Value));
         await terminal.Layout.WaitForAssertionAsync(() =>
             Assert.Equal(360, terminal.Layout.FindComponent<ProductionReplenishmentComponent>().Instance.ProductionReplenishmentModel.Stock));
+        await terminal.ScanAsync(other.LabelCode!); // another producer than the supplied line: refused
+        await terminal.Layout.WaitForAssertionAsync(() => Assert.Contains("O produtor não pode ser diferente do definido para esta produção", terminal.Layout.Markup));
         await terminal.ScanAsync(pallet.LabelCode!); // rescanned: returned
         var dialog = await terminal.WaitForAsync<ProductionMovementDialog>();
         await dialog.InvokeAsync(() => dialog.FindComponent<MudNumericField<decimal>>().Instance.ValueChanged.InvokeAsync(100m));
@@ -300,5 +305,6 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         var levels = await inventory.GetStockLevelsAsync(new InventoryFilter { HandlingUnitId = pallet.Id });
         decimal At(Location location) => levels.Where(l => l.Location.Id == location.Id).Sum(l => l.Quantity);
         Assert.Equal((100m, 260m), (At(w.Warehouse), At(line)));
+        Assert.Equal(0m, (await inventory.GetStockLevelsAsync(new InventoryFilter { HandlingUnitId = other.Id })).Where(l => l.Location.Id == line.Id).Sum(l => l.Quantity));
     }
 }

@@ -488,9 +488,9 @@ public partial class ProductionRunPage : ComponentBase, IDisposable
                 return false;
             }
 
-            // The producer check runs only when the replenishment has more than one line. With a
-            // single line, the first line's producer is not compared against the scanned lot.
-            if (replenishment.Lines.Count > 1)
+            // The producer check runs whenever the replenishment already has a supplied line. The
+            // first line's producer is compared against the scanned lot.
+            if (replenishment.Lines.Count > 0)
             {
                 var firstReplenishmentLine = replenishment.Lines.First();
                 if (stockLevel.Lot.EggProducerCode != firstReplenishmentLine.StockLevel.Lot.EggProducerCode)
