@@ -33,11 +33,11 @@ namespace Shared.Client.Services
 
             if (isNew)
             {
-                await _entityEventStore.Raise(new EntityCreatedEvent<ProductionBatch>(productionBatch));
+                await _entityEventStore.Raise(new EntityCreatedEvent<ProductionBatch>(result));
             }
             else
             {
-                await _entityEventStore.Raise(new EntityUpdatedEvent<ProductionBatch>(productionBatch));
+                await _entityEventStore.Raise(new EntityUpdatedEvent<ProductionBatch>(result));
             }
             return result;
         }
