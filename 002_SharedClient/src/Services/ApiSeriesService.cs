@@ -71,7 +71,8 @@ public class ApiSeriesService : ISeriesService
         var result = await _apiClient.Hub.Series_AddAsync(series);
 
         // Emit event after successful save
-        _entityEventStore.Raise(new EntityCreatedEvent<Series>(series));
+        if (result != null)
+            _entityEventStore.Raise(new EntityCreatedEvent<Series>(result));
 
         return result;
     }
