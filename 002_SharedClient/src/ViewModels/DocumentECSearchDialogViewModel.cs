@@ -24,6 +24,7 @@ public partial class DocumentECSearchDialogViewModel : ObservableObject
     private readonly Guid _seriesId;
     private readonly Guid _customerId;
     private DocumentType _ecDocumentType;
+    private bool _suppressSeriesRefresh;
 
     public ObservableCollection<Document> Documents { get; } = [];
     public ObservableCollection<Customer> Customers { get; } = [];
@@ -115,9 +116,11 @@ public partial class DocumentECSearchDialogViewModel : ObservableObject
 
         // Selecionar cliente e série
         SelectedCustomer = Customers.FirstOrDefault(s => s.Id == _customerId);
-        // The customer is set first because setting the series fires OnSelectedSeriesChanged,
-        // which starts RefreshDocuments unawaited and needs both selections to list anything.
+        // The customer is set first because RefreshDocuments needs both selections to list
+        // anything; the series handler's own refresh is skipped here, as the awaited call below loads.
+        _suppressSeriesRefresh = true;
         SelectedSeries = Series.FirstOrDefault(s => s.Id == _seriesId);
+        _suppressSeriesRefresh = false;
 
         // Carregar faturas
         await RefreshDocuments();
@@ -276,7 +279,7 @@ public partial class DocumentECSearchDialogViewModel : ObservableObject
     partial void OnSelectedSeriesChanged(Series? oldValue, Series? newValue)
     {
         // This compares by reference, so reselecting the same instance does not reload.
-        if (oldValue == newValue) return;
+        if (oldValue == newValue || _suppressSeriesRefresh) return;
         _ = RefreshDocuments();
     }
 
