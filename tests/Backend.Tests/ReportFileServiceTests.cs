@@ -33,6 +33,9 @@ public sealed class ReportFileServiceTests : IDisposable
         var found = await _service.FindByIdAsync("palletlabels/pallet.frx", includeContent: true);
         Assert.Equal(new byte[] { 1, 2, 3 }, found!.Content);
         Assert.Equal(3, found.Size);
+        // Adding again under the same name leaves the stored layout as it was.
+        await _service.AddAsync(new ReportFile { ReportTypeId = "palletlabels", Name = "pallet" });
+        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(ReportsPath("palletlabels", "pallet.frx")));
 
         Assert.True(await _service.DeleteAsync(found));
         Assert.Null(await _service.FindByIdAsync(found.Id));

@@ -293,8 +293,8 @@ public class LocalReportFileService : IReportFileService
         Directory.CreateDirectory(directory);
       }
 
-      // File.Create truncates an existing file, so adding under an existing name empties it.
-      File.Create(filePath).Dispose(); // Dispose to release file handle immediately
+      // FileMode.CreateNew fails on an existing file, so adding under an existing name leaves it intact.
+      File.Open(filePath, FileMode.CreateNew).Dispose(); // Dispose to release file handle immediately
     }
     catch (Exception ex)
     {
