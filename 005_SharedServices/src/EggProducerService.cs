@@ -46,9 +46,11 @@ namespace Shared.Services
                 internalLocations = internalLocations
                     .Where(p => p.Parent is not null && !p.Parent.IsDeleted)
                     .ToList();
-                // The first character of the producer code must match a production system code,
-                // otherwise First throws when the sequence is enumerated.
-                internalProducers = internalLocations.Select(p => new EggProducer
+                // Locations with a missing producer code, or whose first character matches no
+                // production system code, are skipped.
+                internalProducers = internalLocations
+                    .Where(p => !string.IsNullOrEmpty(p.EggProducerCode) && eggProductionSystems.Any(eps => eps.Code.ToString() == p.EggProducerCode!.Substring(0, 1)))
+                    .Select(p => new EggProducer
                 {
                     Code = p.EggProducerCode!,
                     EggProducerTypeCode = EggProducerTypeCode.Internal,
@@ -62,7 +64,9 @@ namespace Shared.Services
             {
                 // Suppliers whose laying-house collection is null contribute no producers.
                 var supplierLayingHouses = (await _supplierService.GetAllAsync(null, ["SupplierLayingHouses"])).SelectMany(s => s.SupplierLayingHouses ?? new List<SupplierLayingHouse>()).ToList();
-                externalProducers = supplierLayingHouses.Select(lh => new EggProducer
+                externalProducers = supplierLayingHouses
+                    .Where(lh => !string.IsNullOrEmpty(lh.EggProducerCode) && eggProductionSystems.Any(eps => eps.Code.ToString() == lh.EggProducerCode!.Substring(0, 1)))
+                    .Select(lh => new EggProducer
                 {
                     Code = lh.EggProducerCode!,
                     EggProducerTypeCode = EggProducerTypeCode.External,
@@ -72,8 +76,7 @@ namespace Shared.Services
                 });
             }
 
-            // Producers whose code fails validation are dropped after both sources are merged, so
-            // the production system lookup above still runs for them first.
+            // Producers whose code fails validation are dropped after both sources are merged.
             var eggProducerCodeValidator = new EggProducerCodeValidator();
             var allProducers = internalProducers
                 .Concat(externalProducers)
