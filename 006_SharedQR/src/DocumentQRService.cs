@@ -50,9 +50,6 @@ namespace Shared.QR
 
             byte[] serializedData = MessagePackSerializer.Serialize(mpCollection, options);
 
-            File.WriteAllText($"qrCodeMP.bin", Encoding.UTF8.GetString(serializedData));
-
-
             // Base64 keeps the payload as plain text for QR codes and makes it about four thirds
             // the byte size, so 1035 bytes become 1380 characters.
             string base64FullData = Convert.ToBase64String(serializedData);
@@ -79,14 +76,6 @@ namespace Shared.QR
                 qrSeries.AddPart(qrCodePart);
 
             }
-            int fileNumber = 1;
-            foreach (QRCodePart codePart in qrSeries.GetParts())
-            {
-                File.WriteAllText($"qrCode{fileNumber}.json", codePart.Code);
-                fileNumber++;
-
-            }
-
             return qrSeries;
         }
 
@@ -98,8 +87,6 @@ namespace Shared.QR
         {
             string base64FullData = qrCodeSeries.GetData();
             byte[] serializedData = Convert.FromBase64String(base64FullData);
-
-            File.WriteAllText($"qrCodeMPDescoded.bin", Encoding.UTF8.GetString(serializedData));
 
 
             var resolver = CompositeResolver.Create(
