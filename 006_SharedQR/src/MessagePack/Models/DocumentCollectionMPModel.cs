@@ -101,10 +101,10 @@ public class DocumentCollectionMPModel
 
     public bool AddDocument(Document document)
     {
-        // A document whose Id is already in the Guids table is skipped and still reported as
-        // added. The Id may also match a Guid stored for another field, such as a line or product
-        // Id.
-        if (Guids.ContainsValue(document.Id!.Value))
+        // A document whose Id already belongs to a stored document is skipped and still reported
+        // as added. A Guid stored only for another field, such as a line or product Id, does not
+        // count.
+        if (Documents.Values.Any(p => GetGuidValue(p.Id) == document.Id!.Value))
             return true; //DOCUMENT ALREADY EXISTS...
 
         var documentModel = new DocumentMPModel
