@@ -7,8 +7,6 @@ using Shared.Data.DbContexts;
 namespace Migrations.SqlServer.Data.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250527091342_MakePackingMaterialTransportTerminalScreenInactive")]
     public partial class MakePackingMaterialTransportTerminalScreenInactive : Migration
     {
         /// <inheritdoc />
