@@ -115,6 +115,25 @@ public sealed class LotTests : IDisposable
     }
 
     [Fact]
+    public async Task SyncingASoftDeletedLot_UpdatesItInsteadOfInsertingItAgain()
+    {
+        using var db = NewContext();
+        var refs = Seed(db);
+        var lot = new Lot { Code = "synced", ProductId = refs.Product.Id, LotTypeId = refs.FinishedType.Id };
+        db.Lots.Add(lot);
+        await db.SaveChangesAsync();
+        var service = new DBLotService(db, new DBLotRepository(db), new EntityEventStore());
+        Assert.True(await service.DeleteAsync(lot));
+        db.ChangeTracker.Clear();
+
+        // A newer copy from another site, as the hub's Lot_SyncManyAsync passes it on.
+        await service.SyncManyAsync([new Lot { Id = lot.Id, Code = "synced", ProductId = refs.Product.Id,
+            LotTypeId = refs.FinishedType.Id, UpdatedAt = DateTime.UtcNow.AddMinutes(1) }]);
+
+        Assert.Equal("synced", (await service.FindByIdAsync(lot.Id!.Value))!.Code);
+    }
+
+    [Fact]
     public async Task InvalidProductionBatch_IsRefusedWithItsReason()
     {
         using var db = NewContext();

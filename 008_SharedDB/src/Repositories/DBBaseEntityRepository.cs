@@ -498,9 +498,10 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
     public async Task<TEntity> AddOrUpdateAsync(
         TEntity entity)
     {
-        // A null Id throws. A soft-deleted match is treated as absent, so AddAsync is attempted
-        // with an id that already exists.
-        var current = await FindByIdAsync(entity.Id!.Value);
+        // A null Id throws. A soft-deleted match counts as present and is updated.
+        var current = await _dbSet.AsNoTracking()
+            .IgnoreQueryFilters()
+            .FirstOrDefaultAsync(e => e.Id == entity.Id!.Value);
         if (current != null)
         {
             var updated = await UpdateAsync(entity);
@@ -519,9 +520,11 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
     public async Task<TEntity> SyncAsync(
         TEntity entity)
     {
-        // FindByIdAsync goes through the query filters, so a soft-deleted stored row counts as
-        // absent and falls into the add branch. A null Id throws.
-        var current = await FindByIdAsync(entity.Id!.Value);
+        // The lookup ignores the query filters, so a soft-deleted stored row counts as present
+        // and goes through the update branch. A null Id throws.
+        var current = await _dbSet.AsNoTracking()
+            .IgnoreQueryFilters()
+            .FirstOrDefaultAsync(e => e.Id == entity.Id!.Value);
         if (current != null)
         {
             // Last write wins by UpdatedAt. An incoming record that is equal or older leaves the
@@ -783,9 +786,9 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
 
     /// <summary>
     /// Builds the keyset filter for "rows after (or before) the current one" in the given order.
-    /// Each later criterion is OR-ed in as "equal on this key and beyond it". For criteria A, B
-    /// this gives A &gt; a OR (A == a AND B &gt; b). The equality only tests the current key, not
-    /// every earlier one, so the result is exact only for one or two criteria. Returns null when no
+    /// Each later criterion is OR-ed in as "equal on every earlier key and beyond on this one". For
+    /// criteria A, B this gives A &gt; a OR (A == a AND B &gt; b). The equality tests every earlier
+    /// key that gave a value. Returns null when no
     /// criterion gives a value, and callers then return null.
     /// </summary>
     protected Expression<Func<TEntity, bool>>? BuildComparisonPredicate(
@@ -795,6 +798,7 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
     {
         var parameter = Expression.Parameter(typeof(TEntity), "e");
         Expression? predicate = null;
+        Expression? earlierEqual = null;
 
         foreach (var criterion in criteria)
         {
@@ -852,8 +856,11 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
             }
             else
             {
-                predicate = Expression.OrElse(predicate, Expression.AndAlso(Expression.Equal(currentMemberExpression, currentConstant), comparison));
+                predicate = Expression.OrElse(predicate, Expression.AndAlso(earlierEqual!, comparison));
             }
+
+            var equal = Expression.Equal(currentMemberExpression, currentConstant);
+            earlierEqual = earlierEqual == null ? equal : Expression.AndAlso(earlierEqual, equal);
         }
 
         if (predicate == null)
