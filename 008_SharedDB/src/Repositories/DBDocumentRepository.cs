@@ -219,9 +219,10 @@ namespace Shared.DB.Repositories
             if (currentEntity == null) return null;
 
             IQueryable<Document> query = _dbSet.AsQueryable().AsNoTracking()
-                .Where(d => d.DocumentTypeId == documentTypeId && d.SeriesId == seriesId && d.Number == currentEntity.Number + 1);
+                .Where(d => d.DocumentTypeId == documentTypeId && d.SeriesId == seriesId && d.Number > currentEntity.Number);
+            if (includes != null) foreach (string include in includes) query = query.Include(include);
 
-            Document? nextEntity = await query.FirstOrDefaultAsync();
+            Document? nextEntity = await query.OrderBy(d => d.Number).FirstOrDefaultAsync();
             return nextEntity;
         }
 
@@ -230,10 +231,12 @@ namespace Shared.DB.Repositories
             Document? currentEntity = await FindByIdAsync(currentId);
             if (currentEntity == null) return null;
 
-            Document? nextEntity = await _dbSet
-                .AsQueryable()
-                .AsNoTracking()
-                .Where(d => d.DocumentTypeId == documentTypeId && d.SeriesId == seriesId && d.Number == currentEntity.Number - 1)
+            IQueryable<Document> query = _dbSet.AsQueryable().AsNoTracking();
+            if (includes != null) foreach (string include in includes) query = query.Include(include);
+
+            Document? nextEntity = await query
+                .Where(d => d.DocumentTypeId == documentTypeId && d.SeriesId == seriesId && d.Number < currentEntity.Number)
+                .OrderByDescending(d => d.Number)
                 .FirstOrDefaultAsync();
 
             return nextEntity;
