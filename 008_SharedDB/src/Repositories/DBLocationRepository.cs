@@ -79,7 +79,9 @@ namespace Shared.DB.Repositories
 
             if (filter.IsRoot != null)
             {
-                query = query.Where(l => l.ParentId == null);
+                query = filter.IsRoot == true
+                    ? query.Where(l => l.ParentId == null)
+                    : query.Where(l => l.ParentId != null);
             }
 
             if (filter.Active != null)
