@@ -77,8 +77,8 @@ public class DBPackagingMaterialService : IPackagingMaterialService
             else
             {
                 // Each item on this level holds material.Quantity items of the level below, so 12
-                // packs times 6 gives 72.
-                requiredQuantity = previousLayerQuantity * material.Quantity; 
+                // packs divided by 6 gives 2.
+                requiredQuantity = Math.Floor(previousLayerQuantity / material.Quantity); 
             }
             
             var stockModel = new PackagingMaterialStockModel()
@@ -128,7 +128,7 @@ public class DBPackagingMaterialService : IPackagingMaterialService
 
             packagingMaterialsStock.Add(stockModel);
 
-            // This carries the quantity up so the next level can multiply from it.
+            // This carries the quantity up so the next level can divide from it.
             previousLayerQuantity = requiredQuantity;
         }
         
