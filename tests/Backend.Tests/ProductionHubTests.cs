@@ -48,7 +48,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         EggGrader Grader, Product Packed, BOM Bom, ProductPackaging Packaging, Product RawEgg, EggProductionSystem System, string Producer);
 
     /// <summary>Master data a production needs, created through the hub with a unique tag.</summary>
-    private async Task<World> CreateWorldAsync(string tag, string systemCode)
+    private async Task<World> CreateWorldAsync(string tag, string systemCode, decimal labels = 1)
     {
         var producer = $"{systemCode}PT1234";
         var (api, events) = await server.ConnectAsync();
@@ -75,7 +75,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
             BOMs = [new BOM { Name = "M x6", FreshEggQuantity = 1, ActivityStatusId = ActivityStatus.ActiveId,
                 Lines = [new BOMLine { LineNumber = 1, ProductId = box.Id, ProductQuantity = 1, UOMId = UOM.BaseUnitId }] }],
             ProductPackagings = [new ProductPackaging { Name = "Box 6", Quantity = 6, GTIN = gtin,
-                ProductPackagingLines = [new ProductPackagingLine { LineNumber = 1, ProductId = label.Id, Quantity = 1, UOMId = UOM.BaseUnitId }] }] });
+                ProductPackagingLines = [new ProductPackagingLine { LineNumber = 1, ProductId = label.Id, Quantity = labels, UOMId = UOM.BaseUnitId }] }] });
         var packed = await products.FindByReferenceAsync($"{tag}-M6",
             ["ProductType", "UOM", "StockTrackingType", "BOMs", "BOMs.Lines", "ProductPackagings"]);
         return new World(api, events, series, packingCentre, warehouse, grader, packed, packed.BOMs!.Single(),
@@ -187,7 +187,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
     [Fact]
     public async Task ProductionRun_CountsByGtinConsumingFromTheOriginWarehouseOnly()
     {
-        var world = await CreateWorldAsync("PR3", "3");
+        var world = await CreateWorldAsync("PR3", "3", labels: 2);
         var extra = await new ApiLocationService(world.Api, world.Events).AddAsync(new Location { Code = "PR3-WH2", Name = "Warehouse 2",
             TypeId = LocationType.WarehouseId, ParentId = Location.ProductionId, Active = true, CanReceiveEggs = true });
         // The same raw eggs in a second warehouse, which the run does not take from. Stock of every
@@ -200,7 +200,8 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         await ReceiveRawEggsAsync(w with { Warehouse = second }, day.AddDays(-1));
         await ReceiveRawEggsAsync(w, day.AddDays(-1));
         var runs = new ApiProductionRunService(w.Api);
-        await runs.SaveAsync(new ProductionRun
+        var active = (await new ApiProductionRunSupplyStatusService(w.Api).GetAllAsync()).Single(s => s.Code == "active");
+        var saved = await runs.SaveAsync(new ProductionRun
         {
             Date = day, StartDateTime = DateTime.Now, EggGrader = w.Grader, PackingCenterLocation = w.PackingCentre,
             OriginLocation = w.Warehouse, DestinationLocation = w.Warehouse, LayDate = day.AddDays(-1),
@@ -209,7 +210,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
                 ProductPackaging = w.Packaging, ProductionOrderDocument = order, PlannedQuantity = 100, LanesStr = "1" }],
             ProductionRunSupplies = [new ProductionRunSupply { InfeedTypeCode = InfeedTypeCode.Loader, ZonesStr = "1",
                 EggProducerTypeCode = EggProducerTypeCode.External, EggProductionSystem = w.System, EggProducerCode = w.Producer, LayDate = day.AddDays(-1),
-                ProductionRunSupplyStatus = (await new ApiProductionRunSupplyStatusService(w.Api).GetAllAsync()).Single(s => s.Code == "active") }],
+                ProductionRunSupplyStatus = active }],
         });
 
         for (var i = 0; i < 3; i++)
@@ -221,13 +222,25 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         Assert.Equal(3, Assert.Single(counted.DocumentProductionBatches!).Quantity);
         var eggs = Assert.Single(counted.DocumentLines!.Single(l => l.DocumentLineType == DocumentLineType.EggInputComponent).DocumentLineAllocations!);
         Assert.Equal((18m, w.Warehouse.Id), (eggs.Quantity, eggs.OriginLocationId));
-        // The box per egg (3 × 6) and one label per pack.
-        Assert.Equal(new Dictionary<string, decimal> { ["PR3-BOX"] = 18, ["PR3-LBL"] = 3 }, counted.DocumentLines!
+        // The box per egg (3 × 6) and the packaging line's 2 labels per pack.
+        Assert.Equal(new Dictionary<string, decimal> { ["PR3-BOX"] = 18, ["PR3-LBL"] = 6 }, counted.DocumentLines!
             .Where(l => l.DocumentLineType == DocumentLineType.ProductAndPackaging).ToDictionary(l => l.Product!.Reference!, l => l.Quantity));
         var inventory = new ApiInventoryService(w.Api);
         async Task<decimal> AvailableAsync(Location at) =>
             (await inventory.GetStockLevelsAsync(new InventoryFilter { LocationId = at.Id, ProductId = w.RawEgg.Id })).Sum(s => s.Available);
         Assert.Equal((342m, 360m), (await AvailableAsync(w.Warehouse), await AvailableAsync(second)));
+
+        // Two accumulators join the stock: the next pack's 6 eggs are split in three, 2 per source.
+        var run = (await runs.FindByIdAsync(saved.Id!.Value, RunIncludes))!;
+        foreach (var code in new[] { "PR3-PV1", "PR3-PV2" })
+            run.ProductionRunSupplies!.Add(new ProductionRunSupply { InfeedTypeCode = InfeedTypeCode.Accumulator, ZonesStr = "1",
+                EggProducerTypeCode = EggProducerTypeCode.Internal, EggProductionSystem = w.System, LayDate = day, ProductionRunSupplyStatus = active,
+                Pavillion = await new ApiLocationService(w.Api, w.Events).AddAsync(new Location { Code = code, Name = code,
+                    TypeId = LocationType.WarehouseId, ParentId = Location.ProductionId, EggProducerCode = w.Producer, Active = true }) });
+        await runs.SaveAsync(run);
+        await runs.IncrementProductionRunProductQuantityByEggGraderIdAsync(w.Grader.Id!.Value, w.Packaging.GTIN!);
+        counted = (await new ApiDocumentService(w.Api, w.Events).FindByIdAsync(order.Id!.Value, DocumentUtil.DocumentOPIncludes))!;
+        Assert.Equal(24, counted.DocumentLines!.Single(l => l.DocumentLineType == DocumentLineType.EggInputComponent).Quantity);
     }
 
     [Fact]

@@ -371,6 +371,7 @@ public class DBProductionRunService(AppDbContext dbContext, IDocumentService doc
                 }
                 var productionRunSupplies = productionRunModel.ProductionRunSupplies ?? [];
                 var productionLocation = await _locationService.FindByIdAsync(Location.ProductionId);
+                List<DocumentLineAllocation> accumulatorAllocations = [];
                 foreach (var productionRunSupply in productionRunSupplies.Where(s => s.ProductionRunSupplyStatus.Code == "active")) {
                     // Zones are stored as strings and parsed here. A value that is not an integer
                     // makes int.Parse throw, which rolls back the whole increment. Only supplies
@@ -424,11 +425,14 @@ public class DBProductionRunService(AppDbContext dbContext, IDocumentService doc
                             // unit's eggs are split evenly across every raw-egg source. Example: a
                             // BOM of 1 fresh egg, packaging of 6 and one replenished raw-egg stock
                             // plus one accumulator supply gives rawEggDiv 2 and adds 3 to each
-                            // allocation.
-                            eggInputComponentAllocationOfSameLot.Quantity += (bomQuantity * packagingQuantity) / (decimal)rawEggDiv;
-                            eggInputComponentLine.Quantity = eggInputComponentLine.DocumentLineAllocations.Sum(dla => dla.Quantity);
+                            // allocation. The share is added once all sources are counted.
+                            accumulatorAllocations.Add(eggInputComponentAllocationOfSameLot);
                         }
                     }
+                }
+                foreach (var accumulatorAllocation in accumulatorAllocations) {
+                    accumulatorAllocation.Quantity += (bomQuantity * packagingQuantity) / (decimal)rawEggDiv;
+                    eggInputComponentLine.Quantity = eggInputComponentLine.DocumentLineAllocations.Sum(dla => dla.Quantity);
                 }
                 foreach (var cps in rawEggReplenishments) {
                     // Any raw-egg replenishment with no stock lines aborts the increment, so no
@@ -584,10 +588,10 @@ public class DBProductionRunService(AppDbContext dbContext, IDocumentService doc
                                 packagingMaterialDocumentLineAllocation = documentProductionBatch;
                                 packagingMaterialLine.DocumentLineAllocations.Add(packagingMaterialDocumentLineAllocation);
                             }
-                            // Packaging-line material adds exactly 1 per packed unit, whatever
-                            // productPackagingLine.Quantity is. Its planned quantity, however,
-                            // uses that Quantity × planned.
-                            packagingMaterialDocumentLineAllocation.Quantity += 1;
+                            // Packaging-line material adds productPackagingLine.Quantity per
+                            // packed unit, matching its planned quantity of that Quantity ×
+                            // planned.
+                            packagingMaterialDocumentLineAllocation.Quantity += productPackagingLine.Quantity;
                             packagingMaterialLine.Quantity = packagingMaterialLine.DocumentLineAllocations.Sum(dla => dla.Quantity);
                         }
                     }
