@@ -179,7 +179,7 @@ public class DBEggGraderService : DBBaseEntityService<EggGrader>, IEggGraderServ
     private async Task SyncEggGraderProductMappings(EggGrader eggGrader, List<EggGraderProductMapping> eggGraderProductMappings)
     {
         // check for duplicates
-        if (eggGraderProductMappings.GroupBy(ps => ps.ProductId).Any(g => g.Count() > 1))
+        if (eggGraderProductMappings.GroupBy(ps => ps.Product != null ? ps.Product.Id : ps.ProductId).Any(g => g.Count() > 1))
         {
             throw new InvalidOperationException("Cannot have duplicate ProductId values for the same EggGrader.");
         }
