@@ -35,12 +35,13 @@ public sealed class CustomerModel : BaseEntityModel<Customer, CustomerModel>, IF
             customer.CustomerAddresses.Add(fiscalAddress);
         }
 
-        // The change set is keyed on CustomerAddressTypeCode, so when an address's type changes it
+        // The change set is refreshed on CustomerAddressTypeCode, so when an address's type changes it
         // is re-filtered. Because of this, an address switched to or from Shipping moves into or
         // out of ShippingAddresses. The subscription is never disposed and lives as long as this
         // model.
         CustomerAddresses
-            .ToObservableChangeSet(t => t.CustomerAddressTypeCode)
+            .ToObservableChangeSet()
+            .AutoRefresh(t => t.CustomerAddressTypeCode)
             .Filter(a => a.CustomerAddressTypeCode == CustomerAddressTypeCode.Shipping)
             .Bind(out _shippingAddresses)
             .Subscribe();
