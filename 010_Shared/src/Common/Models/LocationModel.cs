@@ -225,19 +225,19 @@ public class LocationModel : ObservableValidator
     {
         get => _location.Parent;
         // The id call uses its own property name, so bindings to ParentId get their own notice.
-        set { SetProperty(_location.Parent, value, _location, (u, n) => { u.Parent = n; }); SetProperty(_location.ParentId, value?.Id, _location, (u, n) => { u.ParentId = n; }); }
+        set { SetProperty(_location.Parent, value, _location, (u, n) => { u.Parent = n; }); SetProperty(_location.ParentId, value?.Id, _location, (u, n) => { u.ParentId = n; }, nameof(ParentId)); }
     }
 
     public Data.Entities.LocationType? Type
     {
         get => _location.Type;
-        set { SetProperty(_location.Type, value, _location, (u, n) => { u.Type = n; }); SetProperty(_location.TypeId, value?.Id, _location, (u, n) => { u.TypeId = n; }); }
+        set { SetProperty(_location.Type, value, _location, (u, n) => { u.Type = n; }); SetProperty(_location.TypeId, value?.Id, _location, (u, n) => { u.TypeId = n; }, nameof(TypeId)); }
     }
 
     public Country? Country
     {
         get => _location.Country;
-        set { SetProperty(_location.Country, value, _location, (u, n) => { u.Country = n; }); SetProperty(_location.CountryId, value?.Id, _location, (u, n) => { u.CountryId = n; }); }
+        set { SetProperty(_location.Country, value, _location, (u, n) => { u.Country = n; }); SetProperty(_location.CountryId, value?.Id, _location, (u, n) => { u.CountryId = n; }, nameof(CountryId)); }
     }
 
    
