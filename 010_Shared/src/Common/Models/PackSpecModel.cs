@@ -57,6 +57,12 @@ namespace Shared.Common.Models
             if (_entity.PackSpecLevels == null) {
                 _entity.PackSpecLevels = new List<PackSpecLevel>();
             }
+            if (e.Action == NotifyCollectionChangedAction.Reset) {
+                _entity.PackSpecLevels.Clear();
+                foreach (var level in PackSpecLevels) {
+                    _entity.PackSpecLevels.Add(level.GetEntity());
+                }
+            }
             if (e.NewItems != null) {
                 foreach (PackSpecLevelModel added in e.NewItems) {
                     _entity.PackSpecLevels.Add(added.GetEntity());
