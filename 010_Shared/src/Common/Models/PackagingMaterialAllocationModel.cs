@@ -131,10 +131,10 @@ namespace Shared.Common.Models
             get => _entity.Lot;
             set
             {
-                // Lot feeds OriginName, but this setter does not raise a change for OriginName, so
-                // a view bound to it is not refreshed when only the lot changes.
+                // Lot feeds OriginName, so binding views must be told it changed.
                 SetProperty(_entity.Lot, value, _entity, (u, n) => u.Lot = n);
                 LotId = value?.Id;
+                OnPropertyChanged(nameof(OriginName));
             }
         }
         public HandlingUnit DestinationHandlingUnit
