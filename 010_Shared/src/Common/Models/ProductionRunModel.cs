@@ -266,7 +266,7 @@ public class ProductionRunModel : BaseEntityModel<ProductionRun, ProductionRunMo
         }
 
         var minSize = eggSizes.Min(x => x.MinWeight);
-        var maxSize = eggSizes.Max(x => x.MaxWeight);
+        var maxSize = eggSizes.Any(x => x.MaxWeight == null) ? null : eggSizes.Max(x => x.MaxWeight);
 
         // A null maximum means at least one size in the mapping has no upper weight limit.
         if (maxSize == null)
