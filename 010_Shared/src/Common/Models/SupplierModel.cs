@@ -54,8 +54,17 @@ public class SupplierModel : BaseEntityModel<Supplier, SupplierModel>, IFactory<
             _entity.SupplierProductTypes = new List<SupplierProductType>();
         }
 
-        // A Clear on the collection raises a Reset event with no NewItems or OldItems. That leaves
-        // the entity's list unchanged.
+        // A Clear on the collection raises a Reset event with no NewItems or OldItems. The entity's
+        // list is then rebuilt from the collection so the two match.
+        if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset)
+        {
+            _entity.SupplierProductTypes.Clear();
+            foreach (var item in SupplierProductTypes)
+            {
+                _entity.SupplierProductTypes.Add(item);
+            }
+        }
+
         if (e.NewItems != null)
         {
             foreach (var item in e.NewItems.OfType<SupplierProductType>())
