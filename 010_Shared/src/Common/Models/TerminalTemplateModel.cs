@@ -17,6 +17,7 @@ public class TerminalTemplateModel : ObservableValidator
     public TerminalTemplateModel()
     {
         _terminalTemplate = new();
+        TerminalTemplateScreens.CollectionChanged += TerminalTemplateScreens_CollectionChanged;
     }
 
     public TerminalTemplateModel(TerminalTemplate terminalTemplate)
@@ -42,6 +43,11 @@ public class TerminalTemplateModel : ObservableValidator
         if (_terminalTemplate.TerminalTemplateScreens == null)
         {
             _terminalTemplate.TerminalTemplateScreens = new();
+        }
+
+        if (e.Action == NotifyCollectionChangedAction.Reset)
+        {
+            _terminalTemplate.TerminalTemplateScreens.Clear();
         }
 
         if (e.NewItems != null)
