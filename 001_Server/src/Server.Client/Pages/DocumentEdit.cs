@@ -456,9 +456,9 @@ namespace Server.Client.Pages
 
             var result = await (await DialogService.ShowAsync<StockLevelSearchDialog>(null, parameters, options)).Result;
 
-            if (result != null && result.Data != null && result.Data is StockLevel updatecStockLevel)
+            if (result != null && result.Data != null && result.Data is StockLevel selectedStockLevel)
             {
-                return updatecStockLevel;
+                return selectedStockLevel;
             }
 
             return null;
@@ -551,9 +551,9 @@ namespace Server.Client.Pages
 
         protected async Task RefreshDocumentTypes()
         {
-            var dateTypes = await this.DocumentTypeService.GetAllAsync(null, false);
+            var documentTypes = await this.DocumentTypeService.GetAllAsync(null, false);
 
-            this.DocumentType = dateTypes.First(dt => dt.Code == this.DocTypeCode);
+            this.DocumentType = documentTypes.First(dt => dt.Code == this.DocTypeCode);
         }
 
         protected async Task RefreshDocumentStatuses()
@@ -568,9 +568,9 @@ namespace Server.Client.Pages
 
         protected async Task RefreshHandlingUnitTypes()
         {
-            var handingUnitTypes = await this.HandlingUnitTypeService.GetAllAsync(null, false);
+            var handlingUnitTypes = await this.HandlingUnitTypeService.GetAllAsync(null, false);
 
-            this._palletHandlingUnitType = handingUnitTypes.First(hut => hut.Code == HandlingUnitType.Pallet);
+            this._palletHandlingUnitType = handlingUnitTypes.First(hut => hut.Code == HandlingUnitType.Pallet);
         }
 
         protected async Task RefreshLotTypes()
@@ -823,10 +823,10 @@ namespace Server.Client.Pages
             }
 
             // Check if the barcode is a product reference
-            var lotProduct = await this.ProductService.FindByReferenceAsync(barcodeText);
-            if (lotProduct != null)
+            var productByReference = await this.ProductService.FindByReferenceAsync(barcodeText);
+            if (productByReference != null)
             {
-                await this.LoadProductAsync(lotProduct.Id.Value, null, null, null, 1);
+                await this.LoadProductAsync(productByReference.Id.Value, null, null, null, 1);
                 return true;
             }
 
@@ -857,8 +857,8 @@ namespace Server.Client.Pages
             decimal lineQuantity = 1;
             string lotCode = dict.TryGetValue("10", out var lotCodeVal) && lotCodeVal != null ? lotCodeVal : string.Empty;
 
-            if (dict.TryGetValue("37", out var qtyStr1) && qtyStr1 != null && decimal.TryParse(qtyStr1, out var qty37))
-                lineQuantity = qty37;
+            if (dict.TryGetValue("37", out var ai37Text) && ai37Text != null && decimal.TryParse(ai37Text, out var ai37Quantity))
+                lineQuantity = ai37Quantity;
 
             if (documentLineAllocation == null && string.IsNullOrWhiteSpace(gtin))
             {
@@ -920,13 +920,13 @@ namespace Server.Client.Pages
             if (dict.TryGetValue("01", out var gtinVal) && gtinVal != null)
                 gtin = gtinVal;
 
-            if (dict.TryGetValue("37", out var qtyStr1) && qtyStr1 != null && decimal.TryParse(qtyStr1, out var qty37))
-                lineQuantity = qty37;
+            if (dict.TryGetValue("37", out var ai37Text) && ai37Text != null && decimal.TryParse(ai37Text, out var ai37Quantity))
+                lineQuantity = ai37Quantity;
 
             // AI 30 is read after AI 37, so when a code carries both, AI 30 wins. For example,
             // "(37) 12" and "(30) 40" give a line quantity of 40.
-            if (dict.TryGetValue("30", out var qtyStr2) && qtyStr2 != null && decimal.TryParse(qtyStr2, out var qty30))
-                lineQuantity = qty30;
+            if (dict.TryGetValue("30", out var ai30Text) && ai30Text != null && decimal.TryParse(ai30Text, out var ai30Quantity))
+                lineQuantity = ai30Quantity;
 
             if (dict.TryGetValue("10", out var lotCodeVal) && lotCodeVal != null)
                 lotCode = lotCodeVal;
@@ -978,15 +978,15 @@ namespace Server.Client.Pages
 
                 // The lot must resolve to exactly one match by trade lot code for this product.
                 // Zero or several matches stop the scan before the allocation is touched.
-                var lostResult = await this.LotService.GetAllAsync(lotFilter);
+                var lotsByTradeLotCode = await this.LotService.GetAllAsync(lotFilter);
 
-                if (lostResult.Count == 0)
+                if (lotsByTradeLotCode.Count == 0)
                 {
                     await this.ShowErrorWithSound($"Lote não encontrado");
                     return false;
                 }
 
-                if (lostResult.Count > 1)
+                if (lotsByTradeLotCode.Count > 1)
                 {
                     await this.ShowErrorWithSound($"Mais do que um lote encontrado, contactar suporte tecnico");
                     return false;
@@ -1003,21 +1003,21 @@ namespace Server.Client.Pages
                     Code = lotCode
                 };
 
-                var lostResultWithCode = await this.LotService.GetAllAsync(lotFilterWithCode);
+                var lotsByCode = await this.LotService.GetAllAsync(lotFilterWithCode);
 
-                if (lostResultWithCode.Count == 0)
+                if (lotsByCode.Count == 0)
                 {
                     await this.ShowErrorWithSound($"Lote não encontrado");
                     return false;
                 }
 
-                if (lostResultWithCode.Count > 1)
+                if (lotsByCode.Count > 1)
                 {
                     await this.ShowErrorWithSound($"Mais do que um lote encontrado, contactar suporte tecnico");
                     return false;
                 }
 
-                var lostResultTmp = lostResultWithCode.First();
+                var foundLot = lotsByCode.First();
 
                 if (lineQuantity == 0)
                 {
@@ -1029,7 +1029,7 @@ namespace Server.Client.Pages
                 }
 
                 // replace lot
-                documentLineAllocation.Lot = lostResultTmp;
+                documentLineAllocation.Lot = foundLot;
                 documentLineAllocation.Quantity = lineQuantity;
                 this.StateHasChanged();
                 return true;
@@ -1218,34 +1218,34 @@ namespace Server.Client.Pages
             }
 
             // Check if the barcode is a product supplier reference
-            var productSupplier = await ProductService.FindBySupplierReferenceAsync(this.documentModel.Supplier.Id.Value, barcodeText);
+            var product = await ProductService.FindBySupplierReferenceAsync(this.documentModel.Supplier.Id.Value, barcodeText);
 
-            if (productSupplier == null)
+            if (product == null)
             {
-                productSupplier = await ProductService.FindByBarcodeAsync(barcodeText);
+                product = await ProductService.FindByBarcodeAsync(barcodeText);
             }
 
-            if (productSupplier == null)
+            if (product == null)
             {
-                productSupplier = await ProductService.FindByReferenceAsync(barcodeText);
+                product = await ProductService.FindByReferenceAsync(barcodeText);
             }
 
             // When no product matches, the text is tried as a lot for the selected line.
-            if (productSupplier == null)
+            if (product == null)
             {
                 return await this.TrySetLot(barcodeText);
             }
 
             // Scanning the selected product again keeps the selection and adds nothing, which lets
             // the next lot scans go to that same line.
-            if (this.selectedLine != null && this.selectedLine.ProductId == productSupplier.Id)
+            if (this.selectedLine != null && this.selectedLine.ProductId == product.Id)
             {
                 // if you read the same product as selected, maintain it.
                 // this allows you to read many products from the same supplier carrier
                 return true;
             }
 
-            await this.LoadProductAsync(productSupplier.Id.Value, null, null, null, 1);
+            await this.LoadProductAsync(product.Id.Value, null, null, null, 1);
 
             return true;
         }
