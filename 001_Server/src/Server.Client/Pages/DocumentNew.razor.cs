@@ -143,10 +143,10 @@ namespace Server.Client.Pages
             // so the route parameter must match an existing type code.
             DocumentType = documentTypes.First(dt => dt.Code == DocTypeCode);
 
-            var documentStatus = await DocumentStatusService.GetAllAsync();
+            var documentStatuses = await DocumentStatusService.GetAllAsync();
             // A document status with the code "open" must exist. Every new draft starts in that
             // status.
-            openDocumentStatus = documentStatus.First(ds => ds.Code == "open");
+            openDocumentStatus = documentStatuses.First(ds => ds.Code == "open");
             
             DocumentModel = new DocumentModel(new Document
             {
@@ -173,11 +173,11 @@ namespace Server.Client.Pages
 
             if (DocumentModel.DocumentType.OperationType == OperationType.Outgoing)
             {
-                var allOriginLocation = OriginLocations.SelectMany(l => l.Value).ToList();
+                var allOriginLocations = OriginLocations.SelectMany(l => l.Value).ToList();
                 // Outgoing documents preselect an origin that can store finished products, else
                 // the first stocked location, else null when there are none. The user can still
                 // change it.
-                DocumentModel.OriginLocation = allOriginLocation.FirstOrDefault(l => l.CanStoreFinishedProducts) ?? allOriginLocation.FirstOrDefault();
+                DocumentModel.OriginLocation = allOriginLocations.FirstOrDefault(l => l.CanStoreFinishedProducts) ?? allOriginLocations.FirstOrDefault();
             }
             
             if (DocumentModel.DocumentType.OperationType == OperationType.Incoming)
@@ -282,7 +282,7 @@ namespace Server.Client.Pages
 
             // The supplier search is limited to the product types loaded at start. Every product
             // type must have an Id, because Value is read directly.
-            var SupplierFilter = new SupplierFilter()
+            var supplierFilter = new SupplierFilter()
             {
                 ProductTypeIds = _productTypes.Select(pt => pt.Id.Value).ToList()
             };
@@ -290,7 +290,7 @@ namespace Server.Client.Pages
             
             var parameters = new DialogParameters<SupplierSearchDialog>
             {
-                { o => o.SupplierFilter, SupplierFilter }
+                { o => o.SupplierFilter, supplierFilter }
             };
             
             var selectSupplierDialog = await DialogService.ShowAsync<SupplierSearchDialog>(null, parameters, options);
@@ -323,8 +323,8 @@ namespace Server.Client.Pages
                 { o => o.ShowHasPendingOrdersFilter, true }
             };
             
-            var selectSupplierDialog = await DialogService.ShowAsync<CustomerSearchDialog>(null, parameters, options);
-            var result = await selectSupplierDialog.Result;
+            var customerDialog = await DialogService.ShowAsync<CustomerSearchDialog>(null, parameters, options);
+            var result = await customerDialog.Result;
             if (result == null || result.Data == null || result.Data is not Customer)
                 return;
 
@@ -344,8 +344,8 @@ namespace Server.Client.Pages
                 { o => o.Customer, DocumentModel.Customer?.GetEntity() }
             };
             
-            var selectSupplierDialog = await DialogService.ShowAsync<DocumentECSearchDialog>(null, parameters, options);
-            var result = await selectSupplierDialog.Result;
+            var originDocumentDialog = await DialogService.ShowAsync<DocumentECSearchDialog>(null, parameters, options);
+            var result = await originDocumentDialog.Result;
             if (result == null || result.Data == null || result.Data is not Document)
                 return;
 
