@@ -275,11 +275,11 @@ namespace Server.Client.Dialogs
             // Destinations are therefore loaded here, grouped like the origin list.
             if (DocumentModel.DocumentType.OperationType == OperationType.Incoming)
             {
-                var _ = await LocationService.GetAllAsync(new LocationFilter()
+                var locations = await LocationService.GetAllAsync(new LocationFilter()
                 {
                     HasStock = true
                 }, new[] { "Parent" });
-                DestinationLocations = _.Where(l => l.Parent != null).GroupBy(l => l.Parent!.Id).ToDictionary(g => g.First().Parent!, g => g.ToList());
+                DestinationLocations = locations.Where(l => l.Parent != null).GroupBy(l => l.Parent!.Id).ToDictionary(g => g.First().Parent!, g => g.ToList());
             }
         }
 
@@ -302,7 +302,7 @@ namespace Server.Client.Dialogs
 
                 if (DocumentModel.DocumentType.OperationType == OperationType.Internal)
                 {
-                    var _ = await LocationService.GetAllAsync(new LocationFilter()
+                    var locations = await LocationService.GetAllAsync(new LocationFilter()
                     {
                         ParentId = DocumentModel.OriginLocation.ParentId,
                         HasStock = true
@@ -311,7 +311,7 @@ namespace Server.Client.Dialogs
                     // For Internal, destinations are siblings under the origin's parent, excluding
                     // the origin itself. For example, if S holds A1, A2 and A3 and the origin is
                     // A1, the result is { S: [A2, A3] }.
-                    DestinationLocations = _.Where(l => l.Id != DocumentModel.OriginLocation.Id).GroupBy(l => l.Parent!.Id)
+                    DestinationLocations = locations.Where(l => l.Id != DocumentModel.OriginLocation.Id).GroupBy(l => l.Parent!.Id)
                         .ToDictionary(g => g.First().Parent!, g => g.ToList());
                     
                     Console.WriteLine($"DestinationLocations.Count: {DestinationLocations.Count}");
@@ -322,14 +322,14 @@ namespace Server.Client.Dialogs
 
                 if (DocumentModel.DocumentType.OperationType == OperationType.External)
                 {
-                    var _ = await LocationService.GetAllAsync(new LocationFilter()
+                    var locations = await LocationService.GetAllAsync(new LocationFilter()
                     {
                         HasStock = true
                     }, new[] { "Parent" });
                     
                     // For External, destinations are every stocked location with a parent that differs
                     // from the origin's parent, so a transfer always leaves the origin's site.
-                    DestinationLocations = _.Where(l => l.Parent != null && DocumentModel.OriginLocation.ParentId != l.ParentId)
+                    DestinationLocations = locations.Where(l => l.Parent != null && DocumentModel.OriginLocation.ParentId != l.ParentId)
                         .GroupBy(l => l.Parent!.Id)
                         .ToDictionary(
                             g => g.First().Parent!,

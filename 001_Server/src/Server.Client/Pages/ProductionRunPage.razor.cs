@@ -443,16 +443,16 @@ public partial class ProductionRunPage : ComponentBase, IDisposable
         // comparison repeats the inequality test and only runs when both ids hold the same value.
         var replenishment = replenishments.FirstOrDefault(r =>
         {
-            var pID = stockLevel.Product.Id;
+            var stockLevelProductId = stockLevel.Product.Id;
             var productId = r.Product.Id;
 
-            if (productId != pID)
+            if (productId != stockLevelProductId)
                 return false;
 
-            if (!productId.HasValue || !pID.HasValue)
+            if (!productId.HasValue || !stockLevelProductId.HasValue)
                 return true;
 
-            return productId.GetValueOrDefault() == pID.GetValueOrDefault();
+            return productId.GetValueOrDefault() == stockLevelProductId.GetValueOrDefault();
         });
 
         if (replenishment == null)
