@@ -264,9 +264,7 @@ namespace Server.Client.Dialogs
             // instance of the group's first item, so the dictionary holds one entry per parent id.
             // Locations without a parent are dropped. For example, A1 and A2 under site S give {
             // S: [A1, A2] }.
-            var _children = allLocations.Where(l => l.Parent != null).GroupBy(l => l.Parent!.Id).ToDictionary(g=>g.First().Parent!, g=>g.ToList());
-
-            OriginLocations = _children;
+            OriginLocations = allLocations.Where(l => l.Parent != null).GroupBy(l => l.Parent!.Id).ToDictionary(g=>g.First().Parent!, g=>g.ToList());
             
             Drivers = await DriverService.GetAllAsync();
             Vehicles = await VehicleService.GetAllAsync();

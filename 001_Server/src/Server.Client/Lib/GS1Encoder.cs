@@ -20,8 +20,7 @@ public class GS1Encoder
 
     public async Task Init()
     {
-        var jsGS1Encoder = await _jsRuntime.InvokeAsync<IJSObjectReference>("GS1Module.createEncoder");
-        _jsGS1Encoder = jsGS1Encoder;
+        _jsGS1Encoder = await _jsRuntime.InvokeAsync<IJSObjectReference>("GS1Module.createEncoder");
         await _jsGS1Encoder.InvokeVoidAsync("init");
         // Validation 1 is switched off right after init, so every later parse runs without it.
         await SetValidationEnabled(1, false);

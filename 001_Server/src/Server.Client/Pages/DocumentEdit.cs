@@ -575,8 +575,7 @@ namespace Server.Client.Pages
 
         protected async Task RefreshLotTypes()
         {
-            var lostTypes = await this.LotTypeService.GetAllAsync(null, false);
-            this.LotTypes = lostTypes;
+            this.LotTypes = await this.LotTypeService.GetAllAsync(null, false);
         }
 
         /// <summary>
@@ -1621,7 +1620,7 @@ namespace Server.Client.Pages
 
                 await this.DialogService.ShowMessageBox(
                     "Erro",
-                    "Erro: " + sb?.ToString());
+                    "Erro: " + sb.ToString());
 
                 return null;
             }

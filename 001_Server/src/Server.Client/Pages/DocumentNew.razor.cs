@@ -487,7 +487,7 @@ namespace Server.Client.Pages
                 // The whole inner exception chain is gathered, so the message box shows the root
                 // cause and not only the outer message.
                 var sb = new StringBuilder(); while (ex != null) { sb.AppendLine(ex.Message); ex = ex.InnerException; }
-                await DialogService.ShowMessageBox("Erro", "Erro: " + sb?.ToString(), "OK");
+                await DialogService.ShowMessageBox("Erro", "Erro: " + sb.ToString(), "OK");
                 
                 return null;
             }

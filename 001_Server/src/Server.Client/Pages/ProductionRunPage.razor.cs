@@ -231,13 +231,12 @@ public partial class ProductionRunPage : ComponentBase, IDisposable
 
         if (args.Code == "Enter" || args.Key == "Enter")
         {
-            // The text is copied before CloseSettings, which removes the settings component from
-            // the page. The component reference is still used after the await to clear its text.
-            var barcodeTextCopy = barcodeText;
+            // CloseSettings removes the settings component from the page, but the component
+            // reference is still used after the await to clear its text.
             CloseSettings();
 
             // Try Process Barcode
-            var success = await ProcessBarcode(barcodeTextCopy);
+            var success = await ProcessBarcode(barcodeText);
 
             // Clear Barcode Text
             if (success)
