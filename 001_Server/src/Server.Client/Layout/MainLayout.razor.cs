@@ -258,13 +258,11 @@ namespace Server.Client.Layout
 
                 var result = await dialog.Result;
 
-                DialogResult dialogResult = (DialogResult)result;
-
-                if (dialogResult != null)
+                if (result != null)
                 {
-                    if (dialogResult.Data != null)
+                    if (result.Data != null)
                     {
-                        terminal = dialogResult.Data as Terminal;
+                        terminal = result.Data as Terminal;
                         if (terminal != null)
                         {
                             break;

@@ -62,10 +62,10 @@ public class GS1Encoder
 
         if (!str.StartsWith("http", StringComparison.OrdinalIgnoreCase))
         {
-            text = "^" + str.Replace('^'.ToString(), string.Empty).Replace('\u001D', '^');
+            text = "^" + str.Replace("^", string.Empty).Replace('\u001D', '^');
         }
 
-        var aiDataStr = str.Replace('^'.ToString(), string.Empty).Replace('\u001D'.ToString(), string.Empty);
+        var aiDataStr = str.Replace("^", string.Empty).Replace("\u001D", string.Empty);
 
         if (await TrySetDataStr(text))
         {
