@@ -191,9 +191,9 @@ namespace Shared.DB.Services
             var recordsToUpdate = supplierLayingHouses.Where(ps => ps.Id != null).ToList();
             // Deletion compares by Id only, so an entry carrying another supplier's Id is not
             // deleted here and is moved to this supplier by the update.
-            var recordsTodelete = currentLayingHouses.ExceptBy(recordsToUpdate.Select(cps => cps.Id), cps => cps.Id).ToList();
+            var recordsToDelete = currentLayingHouses.ExceptBy(recordsToUpdate.Select(cps => cps.Id), cps => cps.Id).ToList();
 
-            foreach (var recordToDelete in recordsTodelete)
+            foreach (var recordToDelete in recordsToDelete)
             {
                 await _supplierLayingHouseRepository.DeleteAsync(recordToDelete);
             }

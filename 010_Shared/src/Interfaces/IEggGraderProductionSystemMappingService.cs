@@ -19,5 +19,5 @@ public interface IEggGraderProductionSystemMappingService
     /// <summary>
     /// Returns whether the mapping was deleted.
     /// </summary>
-    Task<bool> DeleteAsync(EggGraderProductionSystemMapping eggGraeggGraderProductionSystemMappingder);
+    Task<bool> DeleteAsync(EggGraderProductionSystemMapping eggGraderProductionSystemMapping);
 }
