@@ -11,9 +11,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
 
-        public ApiActivityStatusService(IApiClient apiCLient)
+        public ApiActivityStatusService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         public async Task<List<ActivityStatus>> GetAllAsync(string[]? includes = default, bool includeDeleted = false)

@@ -11,9 +11,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
 
-        public ApiAuthService(IApiClient apiCLient)
+        public ApiAuthService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         /// <summary>

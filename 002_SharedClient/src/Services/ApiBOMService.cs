@@ -12,9 +12,9 @@ public class ApiBOMService : IBOMService
 {
     private readonly IApiClient _apiClient;
 
-    public ApiBOMService(IApiClient apiCLient)
+    public ApiBOMService(IApiClient apiClient)
     {
-        _apiClient = apiCLient;
+        _apiClient = apiClient;
     }
 
     /// <summary>

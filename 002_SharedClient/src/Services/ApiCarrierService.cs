@@ -18,10 +18,10 @@ public class ApiCarrierService : ICarrierService
     private readonly IApiClient _apiClient;
     private readonly IEntityEventStore _entityEventStore;
 
-    public ApiCarrierService(IApiClient apiCLient, 
+    public ApiCarrierService(IApiClient apiClient, 
                              IEntityEventStore entityEventStore)
     {
-        _apiClient = apiCLient;
+        _apiClient = apiClient;
         _entityEventStore = entityEventStore;
     }
 

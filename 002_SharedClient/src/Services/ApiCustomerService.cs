@@ -18,10 +18,10 @@ public class ApiCustomerService : ICustomerService
     private readonly IApiClient _apiClient;
     private readonly IEntityEventStore _entityEventStore;
 
-    public ApiCustomerService(IApiClient apiCLient, 
+    public ApiCustomerService(IApiClient apiClient, 
                               IEntityEventStore entityEventStore)
     {
-        _apiClient = apiCLient;
+        _apiClient = apiClient;
         _entityEventStore = entityEventStore;
     }
 

@@ -11,9 +11,9 @@ public class ApiDocumentLineAllocationService: IDocumentLineAllocationService
 {
     private readonly IApiClient _apiClient;
 
-    public ApiDocumentLineAllocationService(IApiClient apiCLient)
+    public ApiDocumentLineAllocationService(IApiClient apiClient)
     {
-        _apiClient = apiCLient;
+        _apiClient = apiClient;
     }
 
     /// <summary>

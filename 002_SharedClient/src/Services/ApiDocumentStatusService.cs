@@ -13,9 +13,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
 
-        public ApiDocumentStatusService(IApiClient apiCLient)
+        public ApiDocumentStatusService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
         public async Task<DocumentStatus> FindByCodeAsync(string code, string[]? includes = null)
         {

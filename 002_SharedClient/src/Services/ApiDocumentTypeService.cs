@@ -13,9 +13,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
 
-        public ApiDocumentTypeService(IApiClient apiCLient)
+        public ApiDocumentTypeService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
         // The first fetch per key (the includes/includeDeleted combination)
         // is cached and served to every later GetAllAsync call.

@@ -16,9 +16,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
         private readonly IEntityEventStore _entityEventStore;
-        public ApiDriverService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiDriverService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
         }
         public async Task<Driver?> FindByIdAsync(Guid seriesId, string[]? includes = null)

@@ -11,9 +11,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
 
-        public ApiEggGradeService(IApiClient apiCLient)
+        public ApiEggGradeService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
         public async Task<List<EggGrade>> GetAllAsync(string[]? includes = null, bool includeDeleted = false)
         {

@@ -14,9 +14,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
         private readonly IEntityEventStore _entityEventStore;
-        public ApiEggGraderProductService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiEggGraderProductService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
         }
         public async Task<List<EggGraderProduct>> GetAllAsync(string[]? includes = null, bool includeDeleted = false)

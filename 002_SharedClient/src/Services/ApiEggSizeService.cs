@@ -15,9 +15,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
         private readonly IEntityEventStore _entityEventStore;
-        public ApiEggSizeService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiEggSizeService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
         }
         public async Task<EggSize?> FindByIdAsync(Guid id, string[]? includes = null)

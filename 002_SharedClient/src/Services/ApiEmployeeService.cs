@@ -17,9 +17,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
         private readonly IEntityEventStore _entityEventStore;
 
-        public ApiEmployeeService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiEmployeeService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
         }
 

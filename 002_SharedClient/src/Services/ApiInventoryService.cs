@@ -14,9 +14,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
 
-        public ApiInventoryService(IApiClient apiCLient)
+        public ApiInventoryService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         public async Task<List<RawStockLevel>> GetRawStockLevelsAsync(InventoryFilter filter = null)

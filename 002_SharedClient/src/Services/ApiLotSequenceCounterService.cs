@@ -13,9 +13,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
         private readonly IEntityEventStore _entityEventStore;
 
-        public ApiLotSequenceCounterService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiLotSequenceCounterService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
         }
 

@@ -16,9 +16,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
         private readonly IEntityEventStore _entityEventStore;
 
-        public ApiPackSpecMaterialService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiPackSpecMaterialService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
         }
 

@@ -15,9 +15,9 @@ namespace Shared.Client.Services
         private readonly IEntityEventStore _entityEventStore;
 
         /************************************************************************/
-        public ApiPackSpecProductService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiPackSpecProductService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
 
         }

@@ -18,9 +18,9 @@ namespace Shared.Client.Services
         private readonly IEntityEventStore _entityEventStore;
 
         /************************************************************************/
-        public ApiPackSpecService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiPackSpecService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
 
         }

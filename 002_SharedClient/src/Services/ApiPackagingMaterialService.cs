@@ -14,9 +14,9 @@ namespace Shared.Client.Services
     {
         private readonly IApiClient _apiClient;
 
-        public ApiPackagingMaterialService(IApiClient apiCLient)
+        public ApiPackagingMaterialService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         /// <summary>

@@ -18,9 +18,9 @@ namespace Shared.Client.Services
         private readonly IEntityEventStore _entityEventStore;
 
         /************************************************************************/
-        public ApiProductHandlingUnitTypeMappingService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiProductHandlingUnitTypeMappingService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
 
         }

@@ -12,9 +12,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
 
         /************************************************************************/
-        public ApiProductPackagingService(IApiClient apiCLient)
+        public ApiProductPackagingService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         public async Task<List<ProductPackaging>> GetAllAsync(string[] includes = null, bool includeDeleted = false)

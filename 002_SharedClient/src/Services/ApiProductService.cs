@@ -19,9 +19,9 @@ namespace Shared.Client.Services
         private readonly IEntityEventStore _entityEventStore;
 
         /************************************************************************/
-        public ApiProductService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiProductService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
 
         }

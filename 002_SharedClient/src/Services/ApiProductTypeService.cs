@@ -13,9 +13,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
 
         /************************************************************************/
-        public ApiProductTypeService(IApiClient apiCLient)
+        public ApiProductTypeService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         public async Task<List<ProductType>> GetAllAsync(string[] includes = null, bool includeDeleted = false)

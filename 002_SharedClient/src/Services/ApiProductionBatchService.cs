@@ -16,9 +16,9 @@ namespace Shared.Client.Services
         private readonly IEntityEventStore _entityEventStore;
 
         /************************************************************************/
-        public ApiProductionBatchService(IApiClient apiCLient, IEntityEventStore entityEventStore)
+        public ApiProductionBatchService(IApiClient apiClient, IEntityEventStore entityEventStore)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
             _entityEventStore = entityEventStore;
 
         }

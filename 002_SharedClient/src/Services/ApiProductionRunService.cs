@@ -13,9 +13,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
 
         /************************************************************************/
-        public ApiProductionRunService(IApiClient apiCLient)
+        public ApiProductionRunService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         public async Task<ProductionRun> FindByIdAsync(Guid id, string[] includes = null)

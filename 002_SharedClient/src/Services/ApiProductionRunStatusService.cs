@@ -12,9 +12,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
 
         /************************************************************************/
-        public ApiProductionRunStatusService(IApiClient apiCLient)
+        public ApiProductionRunStatusService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         public async Task<List<ProductionRunStatus>> GetAllAsync(string[] includes = null, bool includeDeleted = false)

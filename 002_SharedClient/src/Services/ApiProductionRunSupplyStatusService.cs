@@ -13,9 +13,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
 
         /************************************************************************/
-        public ApiProductionRunSupplyStatusService(IApiClient apiCLient)
+        public ApiProductionRunSupplyStatusService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         public async Task<List<ProductionRunSupplyStatus>> GetAllAsync(string[] includes = null, bool includeDeleted = false)

@@ -12,9 +12,9 @@ namespace Shared.Client.Services
         private readonly IApiClient _apiClient;
 
         /************************************************************************/
-        public ApiProductionStateService(IApiClient apiCLient)
+        public ApiProductionStateService(IApiClient apiClient)
         {
-            _apiClient = apiCLient;
+            _apiClient = apiClient;
         }
 
         public async Task<List<ProductionState>> GetAllAsync(string[] includes = null, bool includeDeleted = false)

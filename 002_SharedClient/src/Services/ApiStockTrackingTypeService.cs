@@ -12,9 +12,9 @@ public class ApiStockTrackingTypeService : IStockTrackingTypeService
     private readonly IApiClient _apiClient;
     private readonly Shared.Events.Interfaces.IEntityEventStore _entityEventStore;
 
-    public ApiStockTrackingTypeService(IApiClient apiCLient, Shared.Events.Interfaces.IEntityEventStore entityEventStore)
+    public ApiStockTrackingTypeService(IApiClient apiClient, Shared.Events.Interfaces.IEntityEventStore entityEventStore)
     {
-        _apiClient = apiCLient;
+        _apiClient = apiClient;
         _entityEventStore = entityEventStore;
     }
 
