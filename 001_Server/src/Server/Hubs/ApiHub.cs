@@ -856,11 +856,11 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<(int, int)> Carrier_SaveManyAsync(List<Carrier> customers)
         {
-            var returnedts = await _carrierService.SaveManyAsync(customers);
+            var counts = await _carrierService.SaveManyAsync(customers);
 
-            Clients.Others.Carriers_Changed(returnedts.Item1, returnedts.Item2, 0);
+            Clients.Others.Carriers_Changed(counts.Item1, counts.Item2, 0);
 
-            return returnedts;
+            return counts;
         }
 
         /// <summary>
@@ -1151,11 +1151,11 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<(int, int)> Customer_SaveManyAsync(List<Customer> customers)
         {
-            var returnedts = await _customerService.SaveManyAsync(customers);
+            var counts = await _customerService.SaveManyAsync(customers);
 
-            Clients.Others.Customers_Changed(returnedts.Item1, returnedts.Item2, 0);
+            Clients.Others.Customers_Changed(counts.Item1, counts.Item2, 0);
 
-            return returnedts;
+            return counts;
         }
 
         /// <summary>
@@ -2275,11 +2275,11 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<(int, int)> Employee_SaveManyAsync(List<Employee> employees)
         {
-            var returnedts = await _employeeService.SaveManyAsync(employees);
+            var counts = await _employeeService.SaveManyAsync(employees);
 
-            Clients.Others.Employees_Changed(returnedts.Item1, returnedts.Item2, 0);
+            Clients.Others.Employees_Changed(counts.Item1, counts.Item2, 0);
 
-            return returnedts;
+            return counts;
         }
 
         /// <summary>
@@ -3407,11 +3407,11 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<(int, int)> Product_SaveManyAsync(List<Product> products)
         {
-            var returnedts = await _productService.SaveManyAsync(products);
+            var counts = await _productService.SaveManyAsync(products);
 
-            Clients.Others.Products_Changed(returnedts.Item1, returnedts.Item2, 0);
+            Clients.Others.Products_Changed(counts.Item1, counts.Item2, 0);
 
-            return returnedts;
+            return counts;
         }
 
         /// <summary>
