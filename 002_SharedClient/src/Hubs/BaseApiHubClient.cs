@@ -148,17 +148,17 @@ namespace Shared.Client.Hubs
         /// Although the parameter is named eggGrader, the event is typed on EggGraderProduct, so
         /// only EggGraderProduct subscribers receive it.
         /// </summary>
-        public virtual async Task EggGraderProduct_Created(EggGraderProduct eggGrader)
+        public virtual async Task EggGraderProduct_Created(EggGraderProduct eggGraderProduct)
         {
-            await _entityEventStore.Raise(new EntityCreatedEvent<EggGraderProduct>(eggGrader));
+            await _entityEventStore.Raise(new EntityCreatedEvent<EggGraderProduct>(eggGraderProduct));
         }
-        public virtual async Task EggGraderProduct_Updated(EggGraderProduct eggGrader)
+        public virtual async Task EggGraderProduct_Updated(EggGraderProduct eggGraderProduct)
         {
-            await _entityEventStore.Raise(new EntityUpdatedEvent<EggGraderProduct>(eggGrader));
+            await _entityEventStore.Raise(new EntityUpdatedEvent<EggGraderProduct>(eggGraderProduct));
         }
-        public virtual async Task EggGraderProduct_Deleted(EggGraderProduct eggGrader)
+        public virtual async Task EggGraderProduct_Deleted(EggGraderProduct eggGraderProduct)
         {
-            await _entityEventStore.Raise(new EntityDeletedEvent<EggGraderProduct>(eggGrader));
+            await _entityEventStore.Raise(new EntityDeletedEvent<EggGraderProduct>(eggGraderProduct));
         }
         public virtual async Task EggSize_Created(EggSize eggSize)
         {
@@ -276,17 +276,17 @@ namespace Shared.Client.Hubs
         /// The parameter name follows HandlingUnitType, but the event is raised for
         /// ProductHandlingUnitTypeMapping.
         /// </summary>
-        public virtual async Task ProductHandlingUnitTypeMapping_Created(ProductHandlingUnitTypeMapping handlingUnitType)
+        public virtual async Task ProductHandlingUnitTypeMapping_Created(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            await _entityEventStore.Raise(new EntityCreatedEvent<ProductHandlingUnitTypeMapping>(handlingUnitType));
+            await _entityEventStore.Raise(new EntityCreatedEvent<ProductHandlingUnitTypeMapping>(productHandlingUnitTypeMapping));
         }
-        public virtual async Task ProductHandlingUnitTypeMapping_Updated(ProductHandlingUnitTypeMapping handlingUnitType)
+        public virtual async Task ProductHandlingUnitTypeMapping_Updated(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            await _entityEventStore.Raise(new EntityUpdatedEvent<ProductHandlingUnitTypeMapping>(handlingUnitType));
+            await _entityEventStore.Raise(new EntityUpdatedEvent<ProductHandlingUnitTypeMapping>(productHandlingUnitTypeMapping));
         }
-        public virtual async Task ProductHandlingUnitTypeMapping_Deleted(ProductHandlingUnitTypeMapping handlingUnitType)
+        public virtual async Task ProductHandlingUnitTypeMapping_Deleted(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            await _entityEventStore.Raise(new EntityDeletedEvent<ProductHandlingUnitTypeMapping>(handlingUnitType));
+            await _entityEventStore.Raise(new EntityDeletedEvent<ProductHandlingUnitTypeMapping>(productHandlingUnitTypeMapping));
         }
         public virtual async Task ProductionRun_Created(ProductionRun productionRun)
         {

@@ -34,18 +34,18 @@ namespace Shared.Client.Proxies
             /// <summary>
             /// Invokes the <see cref="Shared.Interfaces.IApiHub.DocumentLine_AddAsync"/> hub method.
             /// </summary>
-            /// <param name="document">A parameter.</param>
+            /// <param name="documentLine">A parameter.</param>
             /// <returns>A <see cref="Task{DocumentLine}"/> representing the result of the asynchronous operation.</returns>
-            public Task<global::Shared.Data.Entities.DocumentLine> DocumentLine_AddAsync(global::Shared.Data.Entities.DocumentLine document)
-                => connection.InvokeAsync<DocumentLine>("DocumentLine_AddAsync", document);
+            public Task<global::Shared.Data.Entities.DocumentLine> DocumentLine_AddAsync(global::Shared.Data.Entities.DocumentLine documentLine)
+                => connection.InvokeAsync<DocumentLine>("DocumentLine_AddAsync", documentLine);
 
             /// <summary>
             /// Invokes the <see cref="Shared.Interfaces.IApiHub.DocumentLine_UpdateAsync"/> hub method.
             /// </summary>
-            /// <param name="document">A parameter.</param>
+            /// <param name="documentLine">A parameter.</param>
             /// <returns>A <see cref="Task{DocumentLine}"/> representing the result of the asynchronous operation.</returns>
-            public Task<global::Shared.Data.Entities.DocumentLine> DocumentLine_UpdateAsync(global::Shared.Data.Entities.DocumentLine document)
-                => connection.InvokeAsync<DocumentLine>("DocumentLine_UpdateAsync", document);
+            public Task<global::Shared.Data.Entities.DocumentLine> DocumentLine_UpdateAsync(global::Shared.Data.Entities.DocumentLine documentLine)
+                => connection.InvokeAsync<DocumentLine>("DocumentLine_UpdateAsync", documentLine);
 
             /// <summary>
             /// Invokes the <see cref="Shared.Interfaces.IApiHub.DocumentLineAllocation_GetByDocumentLineIdAsync"/> hub method.

@@ -48,18 +48,18 @@ public static partial class HubConnectionExtensions
         /// in the returned PackSpec, so callers should use that result rather than the object they
         /// passed in.
         /// </summary>
-        public global::System.Threading.Tasks.Task<PackSpec> PackSpec_AddAsync(PackSpec driver)
-            => connection.InvokeAsync<PackSpec>("PackSpec_AddAsync", driver);
+        public global::System.Threading.Tasks.Task<PackSpec> PackSpec_AddAsync(PackSpec packSpec)
+            => connection.InvokeAsync<PackSpec>("PackSpec_AddAsync", packSpec);
 
-        public global::System.Threading.Tasks.Task<PackSpec> PackSpec_UpdateAsync(PackSpec driver)
-            => connection.InvokeAsync<PackSpec>("PackSpec_UpdateAsync", driver);
+        public global::System.Threading.Tasks.Task<PackSpec> PackSpec_UpdateAsync(PackSpec packSpec)
+            => connection.InvokeAsync<PackSpec>("PackSpec_UpdateAsync", packSpec);
 
         /// <summary>
         /// The server reports the outcome as a bool. A false result arrives as a normal completion,
         /// while a server error faults the task, so callers must handle both.
         /// </summary>
-        public global::System.Threading.Tasks.Task<bool> PackSpec_DeleteAsync(PackSpec driver)
-            => connection.InvokeAsync<bool>("PackSpec_DeleteAsync", driver);
+        public global::System.Threading.Tasks.Task<bool> PackSpec_DeleteAsync(PackSpec packSpec)
+            => connection.InvokeAsync<bool>("PackSpec_DeleteAsync", packSpec);
 
         public global::System.Threading.Tasks.Task<global::System.Collections.Generic.List<PackSpecLevel>> PackSpecLevel_GetAllAsync(string[] includes, bool includeDeleted)
             => connection.InvokeAsync<global::System.Collections.Generic.List<PackSpecLevel>>("PackSpecLevel_GetAllAsync", includes, includeDeleted);
@@ -175,14 +175,14 @@ public static partial class HubConnectionExtensions
         public global::System.Threading.Tasks.Task<PaginatedResult<ProductHandlingUnitTypeMapping>> ProductHandlingUnitTypeMapping_GetPaginatedAsync(int pageNumber, int pageSize, string search, string[] includes)
             => connection.InvokeAsync<PaginatedResult<ProductHandlingUnitTypeMapping>>("ProductHandlingUnitTypeMapping_GetPaginatedAsync", pageNumber, pageSize, search, includes);
 
-        public global::System.Threading.Tasks.Task<ProductHandlingUnitTypeMapping> ProductHandlingUnitTypeMapping_AddAsync(ProductHandlingUnitTypeMapping handlingUnitType)
-            => connection.InvokeAsync<ProductHandlingUnitTypeMapping>("ProductHandlingUnitTypeMapping_AddAsync", handlingUnitType);
+        public global::System.Threading.Tasks.Task<ProductHandlingUnitTypeMapping> ProductHandlingUnitTypeMapping_AddAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
+            => connection.InvokeAsync<ProductHandlingUnitTypeMapping>("ProductHandlingUnitTypeMapping_AddAsync", productHandlingUnitTypeMapping);
 
-        public global::System.Threading.Tasks.Task<ProductHandlingUnitTypeMapping> ProductHandlingUnitTypeMapping_UpdateAsync(ProductHandlingUnitTypeMapping handlingUnitType)
-            => connection.InvokeAsync<ProductHandlingUnitTypeMapping>("ProductHandlingUnitTypeMapping_UpdateAsync", handlingUnitType);
+        public global::System.Threading.Tasks.Task<ProductHandlingUnitTypeMapping> ProductHandlingUnitTypeMapping_UpdateAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
+            => connection.InvokeAsync<ProductHandlingUnitTypeMapping>("ProductHandlingUnitTypeMapping_UpdateAsync", productHandlingUnitTypeMapping);
 
-        public global::System.Threading.Tasks.Task<bool> ProductHandlingUnitTypeMapping_DeleteAsync(ProductHandlingUnitTypeMapping handlingUnitType)
-            => connection.InvokeAsync<bool>("ProductHandlingUnitTypeMapping_DeleteAsync", handlingUnitType);
+        public global::System.Threading.Tasks.Task<bool> ProductHandlingUnitTypeMapping_DeleteAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
+            => connection.InvokeAsync<bool>("ProductHandlingUnitTypeMapping_DeleteAsync", productHandlingUnitTypeMapping);
 
         public global::System.Threading.Tasks.Task<global::System.Collections.Generic.List<ProductEggSizeMapping>> ProductEggSizeMapping_GetAllAsync(Shared.Data.Filters.ProductEggSizeMappingFilter filter, string[] includes, bool includeDeleted)
             => connection.InvokeAsync<global::System.Collections.Generic.List<ProductEggSizeMapping>>("ProductEggSizeMapping_GetAllAsync", filter, includes, includeDeleted);

@@ -148,14 +148,14 @@ public static partial class HubConnectionExtensions
         /// The parameter is a Terminal despite its name; the value is forwarded as a Terminal under
         /// the Terminal_AddAsync hub method.
         /// </summary>
-        public Task<Terminal> Terminal_AddAsync(Terminal supplier)
-            => connection.InvokeAsync<Terminal>("Terminal_AddAsync", supplier);
+        public Task<Terminal> Terminal_AddAsync(Terminal terminal)
+            => connection.InvokeAsync<Terminal>("Terminal_AddAsync", terminal);
 
-        public Task<Terminal> Terminal_UpdateAsync(Terminal supplier)
-            => connection.InvokeAsync<Terminal>("Terminal_UpdateAsync", supplier);
+        public Task<Terminal> Terminal_UpdateAsync(Terminal terminal)
+            => connection.InvokeAsync<Terminal>("Terminal_UpdateAsync", terminal);
 
-        public Task<bool> Terminal_DeleteAsync(Terminal supplier)
-            => connection.InvokeAsync<bool>("Terminal_DeleteAsync", supplier);
+        public Task<bool> Terminal_DeleteAsync(Terminal terminal)
+            => connection.InvokeAsync<bool>("Terminal_DeleteAsync", terminal);
 
         /// <summary>
         /// The numeric copy count and the printer name are sent as given, with no range or null

@@ -36,9 +36,9 @@ namespace Shared.Client.Proxies
             public Task<User?> User_GetLastAsync(List<OrderCriterion<User>> orderCriteria, string[] includes) { return connection.InvokeAsync<User?>("User_GetLastAsync", orderCriteria, includes);   }
             public Task<User?> User_GetNextAsync(Guid currentId, List<OrderCriterion<User>> orderCriteria, string[] includes) { return connection.InvokeAsync<User?>("User_GetNextAsync", currentId, orderCriteria, includes);   }
             public Task<User?> User_GetPreviousAsync(Guid currentId, List<OrderCriterion<User>> orderCriteria, string[] includes) { return connection.InvokeAsync<User?>("User_GetPreviousAsync", currentId, orderCriteria, includes);   }
-            public Task<User> User_AddAsync(User customer) { return connection.InvokeAsync<User>("User_AddAsync", customer);   }
-            public Task<User> User_UpdateAsync(User customer) { return connection.InvokeAsync<User>("User_UpdateAsync", customer);   }
-            public Task<bool> User_DeleteAsync(User customer) { return connection.InvokeAsync<bool>("User_DeleteAsync", customer);   }
+            public Task<User> User_AddAsync(User user) { return connection.InvokeAsync<User>("User_AddAsync", user);   }
+            public Task<User> User_UpdateAsync(User user) { return connection.InvokeAsync<User>("User_UpdateAsync", user);   }
+            public Task<bool> User_DeleteAsync(User user) { return connection.InvokeAsync<bool>("User_DeleteAsync", user);   }
             public Task<List<Vehicle>> Vehicle_GetAllAsync(string[] includes, bool includeDeleted) { return connection.InvokeAsync<List<Vehicle>>("Vehicle_GetAllAsync", includes, includeDeleted);   }
             public Task<List<Vehicle>> Vehicle_GetUpdatedSinceAsync(DateTime dateTime, string[] includes, bool includeDeleted) { return connection.InvokeAsync<List<Vehicle>>("Vehicle_GetUpdatedSinceAsync", dateTime, includes, includeDeleted);   }
             public Task<PaginatedResult<Vehicle>> Vehicle_GetPaginatedAsync(int pageNumber, int pageSize, string search, string[] includeProperties) { return connection.InvokeAsync<PaginatedResult<Vehicle>>("Vehicle_GetPaginatedAsync", pageNumber, pageSize, search, includeProperties);   }

@@ -164,9 +164,9 @@ public class ApiCarrierService : ICarrierService
     /// Returns (saved, errors) as counted by the hub. One aggregate change event is raised for the
     /// whole batch rather than one event per item.
     /// </summary>
-    public async Task<(int, int)> SaveManyAsync(List<Carrier> customers)
+    public async Task<(int, int)> SaveManyAsync(List<Carrier> carriers)
     {
-        (int savedCount, int errorCount) = await _apiClient.Hub.Carrier_SaveManyAsync(customers);
+        (int savedCount, int errorCount) = await _apiClient.Hub.Carrier_SaveManyAsync(carriers);
 
         // The third count is always passed as 0 here.
         _entityEventStore.Raise(new EntitiesChangedEvent<Carrier>(savedCount, errorCount, 0));

@@ -51,29 +51,29 @@ namespace Shared.Client.Services
         /// The event is raised only once the hub call has completed without throwing. It wraps the
         /// mapping that was passed in, not the returned result.
         /// </summary>
-        public async Task<ProductHandlingUnitTypeMapping> AddAsync(ProductHandlingUnitTypeMapping productProductHandlingUnitTypeMappingMapping)
+        public async Task<ProductHandlingUnitTypeMapping> AddAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            var result = await _apiClient.Hub.ProductHandlingUnitTypeMapping_AddAsync(productProductHandlingUnitTypeMappingMapping);
+            var result = await _apiClient.Hub.ProductHandlingUnitTypeMapping_AddAsync(productHandlingUnitTypeMapping);
             // This Raise is not awaited, so callers may continue before listeners have handled the
             // created event.
-            _entityEventStore.Raise<EntityCreatedEvent<ProductHandlingUnitTypeMapping>>(new EntityCreatedEvent<ProductHandlingUnitTypeMapping>(productProductHandlingUnitTypeMappingMapping));
+            _entityEventStore.Raise<EntityCreatedEvent<ProductHandlingUnitTypeMapping>>(new EntityCreatedEvent<ProductHandlingUnitTypeMapping>(productHandlingUnitTypeMapping));
             return result;
         }
 
-        public async Task<ProductHandlingUnitTypeMapping> UpdateAsync(ProductHandlingUnitTypeMapping productProductHandlingUnitTypeMappingMapping)
+        public async Task<ProductHandlingUnitTypeMapping> UpdateAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            var result = await _apiClient.Hub.ProductHandlingUnitTypeMapping_UpdateAsync(productProductHandlingUnitTypeMappingMapping);
-            _entityEventStore.Raise<EntityUpdatedEvent<ProductHandlingUnitTypeMapping>>(new EntityUpdatedEvent<ProductHandlingUnitTypeMapping>(productProductHandlingUnitTypeMappingMapping));
+            var result = await _apiClient.Hub.ProductHandlingUnitTypeMapping_UpdateAsync(productHandlingUnitTypeMapping);
+            _entityEventStore.Raise<EntityUpdatedEvent<ProductHandlingUnitTypeMapping>>(new EntityUpdatedEvent<ProductHandlingUnitTypeMapping>(productHandlingUnitTypeMapping));
             return result;
         }
 
         /// <summary>
         /// The deleted event is raised whatever bool the server returns.
         /// </summary>
-        public async Task<bool> DeleteAsync(ProductHandlingUnitTypeMapping productProductHandlingUnitTypeMappingMapping)
+        public async Task<bool> DeleteAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            var result = await _apiClient.Hub.ProductHandlingUnitTypeMapping_DeleteAsync(productProductHandlingUnitTypeMappingMapping);
-            _entityEventStore.Raise<EntityDeletedEvent<ProductHandlingUnitTypeMapping>>(new EntityDeletedEvent<ProductHandlingUnitTypeMapping>(productProductHandlingUnitTypeMappingMapping));
+            var result = await _apiClient.Hub.ProductHandlingUnitTypeMapping_DeleteAsync(productHandlingUnitTypeMapping);
+            _entityEventStore.Raise<EntityDeletedEvent<ProductHandlingUnitTypeMapping>>(new EntityDeletedEvent<ProductHandlingUnitTypeMapping>(productHandlingUnitTypeMapping));
             return result;
         }
     }

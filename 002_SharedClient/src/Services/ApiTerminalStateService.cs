@@ -53,15 +53,15 @@ public class ApiTerminalStateService : ITerminalStateService
         return result;
     }
 
-    public async Task<TerminalState?> SaveAsync(TerminalState terminal)
+    public async Task<TerminalState?> SaveAsync(TerminalState terminalState)
     {
-        if (!terminal.Id.HasValue)
+        if (!terminalState.Id.HasValue)
         {
-            return await AddAsync(terminal);
+            return await AddAsync(terminalState);
         }
         else
         {
-            return await UpdateAsync(terminal);
+            return await UpdateAsync(terminalState);
         }
     }
 }

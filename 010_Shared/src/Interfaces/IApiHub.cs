@@ -222,8 +222,8 @@ public interface IApiHub
     #region DocumentLine
 
     Task<List<DocumentLine>> DocumentLine_GetByDocumentIdAsync(Guid documentId, string[]? includes = null);
-    Task<DocumentLine?> DocumentLine_AddAsync(DocumentLine document);
-    Task<DocumentLine?> DocumentLine_UpdateAsync(DocumentLine document);
+    Task<DocumentLine?> DocumentLine_AddAsync(DocumentLine documentLine);
+    Task<DocumentLine?> DocumentLine_UpdateAsync(DocumentLine documentLine);
 
     #endregion
 
@@ -631,9 +631,9 @@ public interface IApiHub
     Task<PackSpec?> PackSpec_GetLastAsync(List<OrderCriterion<PackSpec>>? orderCriteria = null, string[]? includes = null);
     Task<PackSpec?> PackSpec_GetNextAsync(Guid currentId, List<OrderCriterion<PackSpec>>? orderCriteria = null, string[]? includes = null);
     Task<PackSpec?> PackSpec_GetPreviousAsync(Guid currentId, List<OrderCriterion<PackSpec>>? orderCriteria = null, string[]? includes = null);
-    Task<PackSpec?> PackSpec_AddAsync(PackSpec driver);
-    Task<PackSpec?> PackSpec_UpdateAsync(PackSpec driver);
-    Task<bool> PackSpec_DeleteAsync(PackSpec driver);
+    Task<PackSpec?> PackSpec_AddAsync(PackSpec packSpec);
+    Task<PackSpec?> PackSpec_UpdateAsync(PackSpec packSpec);
+    Task<bool> PackSpec_DeleteAsync(PackSpec packSpec);
 
     #endregion
 
@@ -734,11 +734,11 @@ public interface IApiHub
         string? search = null,
         string[]? includes = null);
     Task<ProductHandlingUnitTypeMapping?> ProductHandlingUnitTypeMapping_AddAsync(
-        ProductHandlingUnitTypeMapping handlingUnitType);
+        ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping);
     Task<ProductHandlingUnitTypeMapping?> ProductHandlingUnitTypeMapping_UpdateAsync(
-        ProductHandlingUnitTypeMapping handlingUnitType);
+        ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping);
     Task<bool> ProductHandlingUnitTypeMapping_DeleteAsync(
-        ProductHandlingUnitTypeMapping handlingUnitType);
+        ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping);
 
     #endregion
 
@@ -881,9 +881,9 @@ public interface IApiHub
     Task<Terminal?> Terminal_GetLastAsync(List<OrderCriterion<Terminal>>? orderCriteria = null, string[]? includes = null);
     Task<Terminal?> Terminal_GetNextAsync(Guid currentId, List<OrderCriterion<Terminal>>? orderCriteria = null, string[]? includes = null);
     Task<Terminal?> Terminal_GetPreviousAsync(Guid currentId, List<OrderCriterion<Terminal>>? orderCriteria = null, string[]? includes = null);
-    Task<Terminal?> Terminal_AddAsync(Terminal supplier);
-    Task<Terminal?> Terminal_UpdateAsync(Terminal supplier);
-    Task<bool> Terminal_DeleteAsync(Terminal supplier);
+    Task<Terminal?> Terminal_AddAsync(Terminal terminal);
+    Task<Terminal?> Terminal_UpdateAsync(Terminal terminal);
+    Task<bool> Terminal_DeleteAsync(Terminal terminal);
 
     /// <summary>
     /// reportId is a string, matching the string id type of ReportFile_FindByIdAsync, not a Guid.
@@ -1036,13 +1036,13 @@ public interface IApiHub
         string[]? includes = null);
 
     Task<User?> User_AddAsync(
-        User customer);
+        User user);
 
     Task<User?> User_UpdateAsync(
-        User customer);
+        User user);
 
     Task<bool> User_DeleteAsync(
-        User customer);
+        User user);
 
     #endregion
 

@@ -50,9 +50,9 @@ namespace Shared.Interfaces
         /// <summary>
         /// The parameter is named eggGrader but carries an EggGraderProduct.
         /// </summary>
-        public Task EggGraderProduct_Created(EggGraderProduct eggGrader);
-        public Task EggGraderProduct_Updated(EggGraderProduct eggGrader);
-        public Task EggGraderProduct_Deleted(EggGraderProduct eggGrader);
+        public Task EggGraderProduct_Created(EggGraderProduct eggGraderProduct);
+        public Task EggGraderProduct_Updated(EggGraderProduct eggGraderProduct);
+        public Task EggGraderProduct_Deleted(EggGraderProduct eggGraderProduct);
 
         public Task EggSize_Created(EggSize eggSize);
         public Task EggSize_Updated(EggSize eggSize);
@@ -88,9 +88,9 @@ namespace Shared.Interfaces
         public Task Product_Deleted(Product product);
         public Task Products_Changed(int createdCount, int updatedCount, int deletedCount);
 
-        public Task ProductHandlingUnitTypeMapping_Created(ProductHandlingUnitTypeMapping handlingUnitType);
-        public Task ProductHandlingUnitTypeMapping_Updated(ProductHandlingUnitTypeMapping handlingUnitType);
-        public Task ProductHandlingUnitTypeMapping_Deleted(ProductHandlingUnitTypeMapping handlingUnitType);
+        public Task ProductHandlingUnitTypeMapping_Created(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping);
+        public Task ProductHandlingUnitTypeMapping_Updated(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping);
+        public Task ProductHandlingUnitTypeMapping_Deleted(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping);
 
         public Task ProductionRun_Created(ProductionRun productionRun);
         public Task ProductionRun_Updated(ProductionRun productionRun);

@@ -34,18 +34,18 @@ namespace Shared.Interfaces
         /// </summary>
         public Task<Carrier> GetNextAsync(Guid currentId, List<OrderCriterion<Carrier>> orderCriteria = null, string[] includes = null);
         public Task<Carrier> GetPreviousAsync(Guid currentId, List<OrderCriterion<Carrier>> orderCriteria = null, string[] includes = null);
-        public Task<Carrier> AddAsync(Carrier customer);
-        public Task<Carrier> UpdateAsync(Carrier customer);
+        public Task<Carrier> AddAsync(Carrier carrier);
+        public Task<Carrier> UpdateAsync(Carrier carrier);
         /// <summary>
         /// Adds or updates a single record.
         /// </summary>
-        public Task<Carrier> SaveAsync(Carrier customer);
+        public Task<Carrier> SaveAsync(Carrier carrier);
         /// <summary>
         /// Returns how many were created and how many updated, which matches the counts in
         /// Carriers_Changed.
         /// </summary>
-        public Task<(int created, int updated)> SaveManyAsync(List<Carrier> customers);
-        public Task<bool> DeleteAsync(Carrier customer);
+        public Task<(int created, int updated)> SaveManyAsync(List<Carrier> carriers);
+        public Task<bool> DeleteAsync(Carrier carrier);
 
     }
 }

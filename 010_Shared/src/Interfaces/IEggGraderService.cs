@@ -23,6 +23,6 @@ public interface IEggGraderService
     /// <summary>
     /// Single entry point that callers can use instead of choosing between add and update.
     /// </summary>
-    Task<EggGrader> SaveAsync(EggGrader customer);
+    Task<EggGrader> SaveAsync(EggGrader eggGrader);
     Task<bool> DeleteAsync(EggGrader eggGrader);
 }

@@ -56,9 +56,9 @@ namespace Shared.Interfaces
         Task<Series> UpdateAsync(Series series);
 
         /// <summary>
-        /// Saves the series whether or not it already exists; the parameter keeps the name vehicle.
+        /// Saves the series whether or not it already exists.
         /// </summary>
-        Task<Series> SaveAsync(Series vehicle);
+        Task<Series> SaveAsync(Series series);
 
         /// <summary>
         /// Reports through the returned flag whether the series was deleted.

@@ -852,11 +852,11 @@ namespace Server.Hubs
         /// <summary>
         /// Save many carriers (insert or update based on existence)
         /// </summary>
-        /// <param name="customers"></param>
+        /// <param name="carriers"></param>
         /// <returns></returns>
-        public async Task<(int, int)> Carrier_SaveManyAsync(List<Carrier> customers)
+        public async Task<(int, int)> Carrier_SaveManyAsync(List<Carrier> carriers)
         {
-            var counts = await _carrierService.SaveManyAsync(customers);
+            var counts = await _carrierService.SaveManyAsync(carriers);
 
             Clients.Others.Carriers_Changed(counts.Item1, counts.Item2, 0);
 
@@ -2613,13 +2613,13 @@ namespace Server.Hubs
         /// <summary>
         /// Adds a product and handling unit type mapping
         /// </summary>
-        /// <param name="handlingUnitType"></param>
+        /// <param name="productHandlingUnitTypeMapping"></param>
         /// <returns></returns>
-        public async Task<ProductHandlingUnitTypeMapping> ProductHandlingUnitTypeMapping_AddAsync(ProductHandlingUnitTypeMapping handlingUnitType)
+        public async Task<ProductHandlingUnitTypeMapping> ProductHandlingUnitTypeMapping_AddAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            var result = await _productHandlingUnitTypeMappingService.AddAsync(handlingUnitType);
+            var result = await _productHandlingUnitTypeMappingService.AddAsync(productHandlingUnitTypeMapping);
 
-            Clients.Others.ProductHandlingUnitTypeMapping_Created(handlingUnitType);
+            Clients.Others.ProductHandlingUnitTypeMapping_Created(productHandlingUnitTypeMapping);
 
             return result;
         }
@@ -2627,13 +2627,13 @@ namespace Server.Hubs
         /// <summary>
         /// Updates a product and handling unit type mapping
         /// </summary>
-        /// <param name="handlingUnitType"></param>
+        /// <param name="productHandlingUnitTypeMapping"></param>
         /// <returns></returns>
-        public async Task<ProductHandlingUnitTypeMapping> ProductHandlingUnitTypeMapping_UpdateAsync(ProductHandlingUnitTypeMapping handlingUnitType)
+        public async Task<ProductHandlingUnitTypeMapping> ProductHandlingUnitTypeMapping_UpdateAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            var result = await _productHandlingUnitTypeMappingService.UpdateAsync(handlingUnitType);
+            var result = await _productHandlingUnitTypeMappingService.UpdateAsync(productHandlingUnitTypeMapping);
 
-            Clients.Others.ProductHandlingUnitTypeMapping_Updated(handlingUnitType);
+            Clients.Others.ProductHandlingUnitTypeMapping_Updated(productHandlingUnitTypeMapping);
 
             return result;
         }
@@ -2641,13 +2641,13 @@ namespace Server.Hubs
         /// <summary>
         /// Deletes a product and handling unit type mapping
         /// </summary>
-        /// <param name="handlingUnitType"></param>
+        /// <param name="productHandlingUnitTypeMapping"></param>
         /// <returns></returns>
-        public async Task<bool> ProductHandlingUnitTypeMapping_DeleteAsync(ProductHandlingUnitTypeMapping handlingUnitType)
+        public async Task<bool> ProductHandlingUnitTypeMapping_DeleteAsync(ProductHandlingUnitTypeMapping productHandlingUnitTypeMapping)
         {
-            var deleted = await _productHandlingUnitTypeMappingService.DeleteAsync(handlingUnitType);
+            var deleted = await _productHandlingUnitTypeMappingService.DeleteAsync(productHandlingUnitTypeMapping);
 
-            Clients.Others.ProductHandlingUnitTypeMapping_Deleted(handlingUnitType);
+            Clients.Others.ProductHandlingUnitTypeMapping_Deleted(productHandlingUnitTypeMapping);
 
             return deleted;
         }
@@ -3102,13 +3102,13 @@ namespace Server.Hubs
         /// <summary>
         /// Add PackSpec
         /// </summary>
-        /// <param name="driver"></param>
+        /// <param name="packSpec"></param>
         /// <returns></returns>
-        public async Task<PackSpec> PackSpec_AddAsync(PackSpec driver)
+        public async Task<PackSpec> PackSpec_AddAsync(PackSpec packSpec)
         {
-            var result = await _packSpecService.AddAsync(driver);
+            var result = await _packSpecService.AddAsync(packSpec);
 
-            Clients.Others.PackSpec_Created(driver);
+            Clients.Others.PackSpec_Created(packSpec);
 
             return result;
         }
@@ -3116,13 +3116,13 @@ namespace Server.Hubs
         /// <summary>
         /// Update PackSpec
         /// </summary>
-        /// <param name="driver"></param>
+        /// <param name="packSpec"></param>
         /// <returns></returns>
-        public async Task<PackSpec> PackSpec_UpdateAsync(PackSpec driver)
+        public async Task<PackSpec> PackSpec_UpdateAsync(PackSpec packSpec)
         {
-            var result = await _packSpecService.UpdateAsync(driver);
+            var result = await _packSpecService.UpdateAsync(packSpec);
 
-            Clients.Others.PackSpec_Updated(driver);
+            Clients.Others.PackSpec_Updated(packSpec);
 
             return result;
         }
@@ -3130,13 +3130,13 @@ namespace Server.Hubs
         /// <summary>
         /// Delete PackSpec
         /// </summary>
-        /// <param name="driver"></param>
+        /// <param name="packSpec"></param>
         /// <returns></returns>
-        public async Task<bool> PackSpec_DeleteAsync(PackSpec driver)
+        public async Task<bool> PackSpec_DeleteAsync(PackSpec packSpec)
         {
-            var deleted = await _packSpecService.DeleteAsync(driver);
+            var deleted = await _packSpecService.DeleteAsync(packSpec);
 
-            Clients.Others.PackSpec_Deleted(driver);
+            Clients.Others.PackSpec_Deleted(packSpec);
 
             return deleted;
         }
@@ -4852,13 +4852,13 @@ namespace Server.Hubs
         /// <summary>
         /// Update user
         /// </summary>
-        /// <param name="customer"></param>
+        /// <param name="user"></param>
         /// <returns></returns>
-        public async Task<User> User_UpdateAsync(User customer)
+        public async Task<User> User_UpdateAsync(User user)
         {
-            var result = await _userService.UpdateAsync(customer);
+            var result = await _userService.UpdateAsync(user);
 
-            Clients.Others.User_Updated(customer);
+            Clients.Others.User_Updated(user);
 
             return result;
         }
@@ -4866,13 +4866,13 @@ namespace Server.Hubs
         /// <summary>
         /// Delete user
         /// </summary>
-        /// <param name="customer"></param>
+        /// <param name="user"></param>
         /// <returns></returns>
-        public async Task<bool> User_DeleteAsync(User customer)
+        public async Task<bool> User_DeleteAsync(User user)
         {
-            var deleted = await _userService.DeleteAsync(customer);
+            var deleted = await _userService.DeleteAsync(user);
 
-            Clients.Others.User_Deleted(customer);
+            Clients.Others.User_Deleted(user);
 
             return deleted;
         }

@@ -7,7 +7,7 @@ namespace Shared.Common.Models;
 /// Wraps a CustomerAddress record. A change to CustomerAddressTypeCode changes what Name returns,
 /// but it raises no notification for Name.
 /// </summary>
-public class CustomerAddressModel(CustomerAddress customer) : BaseEntityModel<CustomerAddress, CustomerAddressModel>(customer), IFactory<CustomerAddress, CustomerAddressModel>
+public class CustomerAddressModel(CustomerAddress customerAddress) : BaseEntityModel<CustomerAddress, CustomerAddressModel>(customerAddress), IFactory<CustomerAddress, CustomerAddressModel>
 {
     public CustomerAddressModel() : this(new CustomerAddress())
     {

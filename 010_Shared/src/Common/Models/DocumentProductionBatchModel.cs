@@ -6,8 +6,8 @@ namespace Shared.Common.Models;
 /// Wraps a DocumentProductionBatch so edits go straight to the entity and raise change
 /// notifications; the id properties can only change through their navigation setters.
 /// </summary>
-public class DocumentProductionBatchModel(DocumentProductionBatch productionBatch)
-    : BaseEntityModel<DocumentProductionBatch, DocumentProductionBatchModel>(productionBatch),
+public class DocumentProductionBatchModel(DocumentProductionBatch documentProductionBatch)
+    : BaseEntityModel<DocumentProductionBatch, DocumentProductionBatchModel>(documentProductionBatch),
         IFactory<DocumentProductionBatch, DocumentProductionBatchModel>
 {
     public DocumentProductionBatchModel()
