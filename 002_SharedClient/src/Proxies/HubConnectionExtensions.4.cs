@@ -204,14 +204,14 @@ public static partial class HubConnectionExtensions
         /// The parameter shares its type's name. That is legal in C#, and the call sends only the
         /// value.
         /// </summary>
-        public global::System.Threading.Tasks.Task<ProductEggSizeMapping> ProductEggSizeMapping_AddAsync(ProductEggSizeMapping ProductEggSizeMapping)
-            => connection.InvokeAsync<ProductEggSizeMapping>("ProductEggSizeMapping_AddAsync", ProductEggSizeMapping);
+        public global::System.Threading.Tasks.Task<ProductEggSizeMapping> ProductEggSizeMapping_AddAsync(ProductEggSizeMapping productEggSizeMapping)
+            => connection.InvokeAsync<ProductEggSizeMapping>("ProductEggSizeMapping_AddAsync", productEggSizeMapping);
 
-        public global::System.Threading.Tasks.Task<ProductEggSizeMapping> ProductEggSizeMapping_UpdateAsync(ProductEggSizeMapping ProductEggSizeMapping)
-            => connection.InvokeAsync<ProductEggSizeMapping>("ProductEggSizeMapping_UpdateAsync", ProductEggSizeMapping);
+        public global::System.Threading.Tasks.Task<ProductEggSizeMapping> ProductEggSizeMapping_UpdateAsync(ProductEggSizeMapping productEggSizeMapping)
+            => connection.InvokeAsync<ProductEggSizeMapping>("ProductEggSizeMapping_UpdateAsync", productEggSizeMapping);
 
-        public global::System.Threading.Tasks.Task<bool> ProductEggSizeMapping_DeleteAsync(ProductEggSizeMapping ProductEggSizeMapping)
-            => connection.InvokeAsync<bool>("ProductEggSizeMapping_DeleteAsync", ProductEggSizeMapping);
+        public global::System.Threading.Tasks.Task<bool> ProductEggSizeMapping_DeleteAsync(ProductEggSizeMapping productEggSizeMapping)
+            => connection.InvokeAsync<bool>("ProductEggSizeMapping_DeleteAsync", productEggSizeMapping);
 
         /// <summary>
         /// Batches and runs use a single save call instead of separate add and update calls. The

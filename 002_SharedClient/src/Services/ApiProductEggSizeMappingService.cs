@@ -50,17 +50,17 @@ namespace Shared.Client.Services
         /// The created event wraps the argument rather than the server's result, so any
         /// server-assigned values are only in the returned object.
         /// </summary>
-        public async Task<ProductEggSizeMapping> AddAsync(ProductEggSizeMapping ProductEggSizeMapping)
+        public async Task<ProductEggSizeMapping> AddAsync(ProductEggSizeMapping productEggSizeMapping)
         {
-            var result = await _apiClient.Hub.ProductEggSizeMapping_AddAsync(ProductEggSizeMapping);
-            await _entityEventStore.Raise(new EntityCreatedEvent<ProductEggSizeMapping>(ProductEggSizeMapping));
+            var result = await _apiClient.Hub.ProductEggSizeMapping_AddAsync(productEggSizeMapping);
+            await _entityEventStore.Raise(new EntityCreatedEvent<ProductEggSizeMapping>(productEggSizeMapping));
             return result;
         }
 
-        public async Task<ProductEggSizeMapping> UpdateAsync(ProductEggSizeMapping ProductEggSizeMapping)
+        public async Task<ProductEggSizeMapping> UpdateAsync(ProductEggSizeMapping productEggSizeMapping)
         {
-            var result = await _apiClient.Hub.ProductEggSizeMapping_UpdateAsync(ProductEggSizeMapping);
-            await _entityEventStore.Raise(new EntityUpdatedEvent<ProductEggSizeMapping>(ProductEggSizeMapping));
+            var result = await _apiClient.Hub.ProductEggSizeMapping_UpdateAsync(productEggSizeMapping);
+            await _entityEventStore.Raise(new EntityUpdatedEvent<ProductEggSizeMapping>(productEggSizeMapping));
             return result;
         }
 
@@ -68,10 +68,10 @@ namespace Shared.Client.Services
         /// The deleted event follows even when the server reports false, because the result is not
         /// checked before raising.
         /// </summary>
-        public async Task<bool> DeleteAsync(ProductEggSizeMapping ProductEggSizeMapping)
+        public async Task<bool> DeleteAsync(ProductEggSizeMapping productEggSizeMapping)
         {
-            var result = await _apiClient.Hub.ProductEggSizeMapping_DeleteAsync(ProductEggSizeMapping);
-            await _entityEventStore.Raise(new EntityDeletedEvent<ProductEggSizeMapping>(ProductEggSizeMapping));
+            var result = await _apiClient.Hub.ProductEggSizeMapping_DeleteAsync(productEggSizeMapping);
+            await _entityEventStore.Raise(new EntityDeletedEvent<ProductEggSizeMapping>(productEggSizeMapping));
             return result;
         }
     }

@@ -10,21 +10,21 @@ namespace Shared.DB.Services
         /// Kept as the specific repository type so the product lookup and filtered listing can be
         /// called, which the base repository type does not offer.
         /// </summary>
-        private DB.Interfaces.IProductEggSizeMappingRepository _ProductEggSizeMappingRepository;
+        private DB.Interfaces.IProductEggSizeMappingRepository _productEggSizeMappingRepository;
 
         public DBProductEggSizeMappingService(
             Data.DbContexts.AppDbContext dbContext,
-            Interfaces.IProductEggSizeMappingRepository ProductEggSizeMappingRepository,
+            Interfaces.IProductEggSizeMappingRepository productEggSizeMappingRepository,
             Events.Interfaces.IEntityEventStore entityEventStore
-        ) : base(dbContext, ProductEggSizeMappingRepository, entityEventStore)
+        ) : base(dbContext, productEggSizeMappingRepository, entityEventStore)
         {
             // The same repository instance is passed to the base, so both share one data source.
-            _ProductEggSizeMappingRepository = ProductEggSizeMappingRepository;
+            _productEggSizeMappingRepository = productEggSizeMappingRepository;
         }
 
         public async Task<List<Data.Entities.ProductEggSizeMapping>> GetByProductIdAsync(Guid productId, string[] includes = null)
         {
-            var mapping = await _ProductEggSizeMappingRepository.GetByProductIdAsync(productId, includes);
+            var mapping = await _productEggSizeMappingRepository.GetByProductIdAsync(productId, includes);
             return mapping;
         }
         /// <summary>
@@ -33,7 +33,7 @@ namespace Shared.DB.Services
         /// </summary>
         public async Task<List<Data.Entities.ProductEggSizeMapping>> GetAllAsync(Data.Filters.ProductEggSizeMappingFilter filter = null, string[] includes = null, bool includeDeleted = false)
         {
-            var mapping = await _ProductEggSizeMappingRepository.GetAllAsync(filter, includes, includeDeleted);
+            var mapping = await _productEggSizeMappingRepository.GetAllAsync(filter, includes, includeDeleted);
             return mapping;
         }
     }

@@ -758,11 +758,11 @@ public interface IApiHub
 
     Task<List<ProductEggSizeMapping>> ProductEggSizeMapping_GetByProductIdAsync(Guid id, string[]? includes = null);
 
-    Task<ProductEggSizeMapping?> ProductEggSizeMapping_AddAsync(ProductEggSizeMapping ProductEggSizeMapping);
+    Task<ProductEggSizeMapping?> ProductEggSizeMapping_AddAsync(ProductEggSizeMapping productEggSizeMapping);
 
-    Task<ProductEggSizeMapping?> ProductEggSizeMapping_UpdateAsync(ProductEggSizeMapping ProductEggSizeMapping);
+    Task<ProductEggSizeMapping?> ProductEggSizeMapping_UpdateAsync(ProductEggSizeMapping productEggSizeMapping);
 
-    Task<bool> ProductEggSizeMapping_DeleteAsync(ProductEggSizeMapping ProductEggSizeMapping);
+    Task<bool> ProductEggSizeMapping_DeleteAsync(ProductEggSizeMapping productEggSizeMapping);
 
     #endregion
 

@@ -21,10 +21,10 @@ public interface IProductEggSizeMappingService
     /// Returns every egg size mapping held for one product.
     /// </summary>
     Task<List<ProductEggSizeMapping>> GetByProductIdAsync(Guid productId, string[] includes = null);
-    Task<ProductEggSizeMapping> AddAsync(ProductEggSizeMapping ProductEggSizeMapping);
-    Task<ProductEggSizeMapping> UpdateAsync(ProductEggSizeMapping ProductEggSizeMapping);
+    Task<ProductEggSizeMapping> AddAsync(ProductEggSizeMapping productEggSizeMapping);
+    Task<ProductEggSizeMapping> UpdateAsync(ProductEggSizeMapping productEggSizeMapping);
     /// <summary>
     /// Returns a flag rather than throwing, so callers must check the result.
     /// </summary>
-    Task<bool> DeleteAsync(ProductEggSizeMapping ProductEggSizeMapping);
+    Task<bool> DeleteAsync(ProductEggSizeMapping productEggSizeMapping);
 }

@@ -228,7 +228,7 @@ namespace Server.Hubs
         /// <summary>
         /// Product egg size mapping service
         /// </summary>
-        private readonly IProductEggSizeMappingService _ProductEggSizeMappingService;
+        private readonly IProductEggSizeMappingService _productEggSizeMappingService;
 
         /// <summary>
         /// Product handling unit type mapping service
@@ -404,7 +404,7 @@ namespace Server.Hubs
             IProductionRunStatusService productionRunStatusService,
             IProductionRunSupplyStatusService productionRunSupplyStatusService,
             IProductionStateService productionStateService,
-            IProductEggSizeMappingService ProductEggSizeMappingService,
+            IProductEggSizeMappingService productEggSizeMappingService,
             IProductService productService,
             ISeriesService seriesService,
             IStockTrackingTypeService stockTrackingTypeService,
@@ -467,7 +467,7 @@ namespace Server.Hubs
             _packSpecService = packSpecService;
             _productPackagingService = productPackagingService;
             _productTypeService = productTypeService;
-            _ProductEggSizeMappingService = ProductEggSizeMappingService;
+            _productEggSizeMappingService = productEggSizeMappingService;
             _productService = productService;
             _productionBatchService = productionBatchService;
             _productionRunService = productionRunService;
@@ -3420,7 +3420,7 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<List<ProductEggSizeMapping>> ProductEggSizeMapping_GetAllAsync(ProductEggSizeMappingFilter? filter = null, string[]? includes = null, bool includeDeleted = false)
         {
-            return await _ProductEggSizeMappingService.GetAllAsync(filter, includes, includeDeleted);
+            return await _productEggSizeMappingService.GetAllAsync(filter, includes, includeDeleted);
         }
 
         /// <summary>
@@ -3432,7 +3432,7 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<List<ProductEggSizeMapping>> ProductEggSizeMapping_GetUpdatedSinceAsync(DateTime dateTime, string[]? includes = null, bool includeDeleted = false)
         {
-            return await _ProductEggSizeMappingService.GetUpdatedSinceAsync(dateTime, includes, includeDeleted);
+            return await _productEggSizeMappingService.GetUpdatedSinceAsync(dateTime, includes, includeDeleted);
         }
 
         /// <summary>
@@ -3442,7 +3442,7 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<ProductEggSizeMapping?> ProductEggSizeMapping_FindByIdAsync(Guid id, string[]? includes = null)
         {
-            return await _ProductEggSizeMappingService.FindByIdAsync(id, includes);
+            return await _productEggSizeMappingService.FindByIdAsync(id, includes);
         }
 
         /// <summary>
@@ -3452,17 +3452,17 @@ namespace Server.Hubs
         /// <returns></returns>
         public async Task<List<ProductEggSizeMapping>> ProductEggSizeMapping_GetByProductIdAsync(Guid productId, string[]? includes = null)
         {
-            return await _ProductEggSizeMappingService.GetByProductIdAsync(productId, includes);
+            return await _productEggSizeMappingService.GetByProductIdAsync(productId, includes);
         }
 
         /// <summary>
         /// Add ProductEggSizeMapping
         /// </summary>
-        /// <param name="ProductEggSizeMapping"></param>
+        /// <param name="productEggSizeMapping"></param>
         /// <returns></returns>
-        public async Task<ProductEggSizeMapping> ProductEggSizeMapping_AddAsync(ProductEggSizeMapping ProductEggSizeMapping)
+        public async Task<ProductEggSizeMapping> ProductEggSizeMapping_AddAsync(ProductEggSizeMapping productEggSizeMapping)
         {
-            var returned = await _ProductEggSizeMappingService.AddAsync(ProductEggSizeMapping);
+            var returned = await _productEggSizeMappingService.AddAsync(productEggSizeMapping);
 
             return returned;
         }
@@ -3470,11 +3470,11 @@ namespace Server.Hubs
         /// <summary>
         /// Update ProductEggSizeMapping
         /// </summary>
-        /// <param name="ProductEggSizeMapping"></param>
+        /// <param name="productEggSizeMapping"></param>
         /// <returns></returns>
-        public async Task<ProductEggSizeMapping> ProductEggSizeMapping_UpdateAsync(ProductEggSizeMapping ProductEggSizeMapping)
+        public async Task<ProductEggSizeMapping> ProductEggSizeMapping_UpdateAsync(ProductEggSizeMapping productEggSizeMapping)
         {
-            var returned = await _ProductEggSizeMappingService.UpdateAsync(ProductEggSizeMapping);
+            var returned = await _productEggSizeMappingService.UpdateAsync(productEggSizeMapping);
 
             return returned;
         }
@@ -3482,11 +3482,11 @@ namespace Server.Hubs
         /// <summary>
         /// Delete ProductEggSizeMapping
         /// </summary>
-        /// <param name="ProductEggSizeMapping"></param>
+        /// <param name="productEggSizeMapping"></param>
         /// <returns></returns>
-        public async Task<bool> ProductEggSizeMapping_DeleteAsync(ProductEggSizeMapping ProductEggSizeMapping)
+        public async Task<bool> ProductEggSizeMapping_DeleteAsync(ProductEggSizeMapping productEggSizeMapping)
         {
-            var deleted = await _ProductEggSizeMappingService.DeleteAsync(ProductEggSizeMapping);
+            var deleted = await _productEggSizeMappingService.DeleteAsync(productEggSizeMapping);
 
             return deleted;
         }
