@@ -26,14 +26,14 @@ public class DBProductService : DBBaseEntityService<Product>, IProductService
     private readonly IProductPackagingLineRepository _productPackagingLineRepository;
     private readonly IProductSupplierRepository _productSupplierRepository;
 
-    public DBProductService(AppDbContext dbContext, IBOMRepository bomRepository, IBOMLineRepository bomLineRepository, IPackSpecProductRepository packSpecProductRepository, IProductRepository productRepository, IProductEggSizeMappingRepository productEggSizeMappingRepository, IProductHandlingUnitTypeMappingRepository productHandlingUnitTypeMappingService, IProductPackagingRepository productPackagingRepository, IProductPackagingLineRepository productPackagingLineRepository, IProductSupplierRepository productSupplierRepository, IEntityEventStore entityEventStore) : base(dbContext, productRepository, entityEventStore)
+    public DBProductService(AppDbContext dbContext, IBOMRepository bomRepository, IBOMLineRepository bomLineRepository, IPackSpecProductRepository packSpecProductRepository, IProductRepository productRepository, IProductEggSizeMappingRepository productEggSizeMappingRepository, IProductHandlingUnitTypeMappingRepository productHandlingUnitTypeMappingRepository, IProductPackagingRepository productPackagingRepository, IProductPackagingLineRepository productPackagingLineRepository, IProductSupplierRepository productSupplierRepository, IEntityEventStore entityEventStore) : base(dbContext, productRepository, entityEventStore)
     {
         _bomRepository = bomRepository;
         _bomLineRepository = bomLineRepository;
         _packSpecProductRepository = packSpecProductRepository;
         _productRepository = productRepository;
         _productEggSizeMappingRepository = productEggSizeMappingRepository;
-        _productHandlingUnitTypeMappingRepository = productHandlingUnitTypeMappingService;
+        _productHandlingUnitTypeMappingRepository = productHandlingUnitTypeMappingRepository;
         _productPackagingRepository = productPackagingRepository;
         _productPackagingLineRepository = productPackagingLineRepository;
         _productSupplierRepository = productSupplierRepository;
