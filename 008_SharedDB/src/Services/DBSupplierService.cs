@@ -46,7 +46,7 @@ namespace Shared.DB.Services
 
             // Rounds up, for example 45 items at page size 20 gives 3 pages. A page size of zero
             // makes the decimal division throw.
-            int totalPages = (int)Math.Ceiling((decimal)totalItemCount / (decimal)pageSize);
+            int totalPages = (int)Math.Ceiling((decimal)totalItemCount / pageSize);
             // Ensure at least one page exists
             if (totalPages <= 0)
             {
