@@ -167,7 +167,7 @@ public class DBCustomerService : DBBaseEntityService<Customer>, ICustomerService
     var currentRecords = await _customerShippingAddressRepository.GetByCustomerIdAsync(customer.Id!.Value);
     var recordsToAdd = recordsToSync.Where(ps => ps.Id == null).ToList();
     var recordsToUpdate = recordsToSync.Where(ps => ps.Id != null).ToList();
-    var updateIds = recordsToUpdate.Where(id => id != null).Select(ps => ps.Id!.Value).ToList();
+    var updateIds = recordsToUpdate.Select(ps => ps.Id!.Value).ToList();
 
     var recordsToDelete = currentRecords.Where(cps =>
     {

@@ -600,9 +600,8 @@ public class DBProductService : DBBaseEntityService<Product>, IProductService
 
         var recordsToAdd = recordsToSync.Where(ps => ps.Id == null).ToList();
         var recordsToUpdate = recordsToSync.Where(ps => ps.Id != null).ToList();
-        // The Where filters the records themselves, not their Ids. Every record in this list
-        // already has a non-null Id, so .Value cannot throw.
-        var updateIds = recordsToUpdate.Where(id => id != null).Select(ps => ps.Id.Value).ToList();
+        // Every record in this list already has a non-null Id, so .Value cannot throw.
+        var updateIds = recordsToUpdate.Select(ps => ps.Id.Value).ToList();
         // Stored rows with a null Id are never deleted here; all others absent from the incoming
         // Ids are.
         var recordsToDelete = recordsDB.Where(cps => cps.Id != null && !updateIds.Contains(cps.Id.Value)).ToList();
@@ -665,7 +664,7 @@ public class DBProductService : DBBaseEntityService<Product>, IProductService
         var recordsToUpdate = recordsToSync.Where(ps => ps.Id != null).ToList();
         // Same Id matching as for packagings: only incoming lines with an Id keep their stored
         // rows.
-        var updateIds = recordsToUpdate.Where(id => id != null).Select(ps => ps.Id.Value).ToList();
+        var updateIds = recordsToUpdate.Select(ps => ps.Id.Value).ToList();
         var recordsToDelete = recordsDB.Where(cps => cps.Id != null && !updateIds.Contains(cps.Id.Value)).ToList();
 
         foreach (var record in recordsToDelete)
@@ -740,7 +739,7 @@ public class DBProductService : DBBaseEntityService<Product>, IProductService
 
         var recordsToAdd = recordsToSync.Where(ps => ps.Id == null).ToList();
         var recordsToUpdate = recordsToSync.Where(ps => ps.Id != null).ToList();
-        var updateIds = recordsToUpdate.Where(id => id != null).Select(ps => ps.Id.Value).ToList();
+        var updateIds = recordsToUpdate.Select(ps => ps.Id.Value).ToList();
         var recordsToDelete = recordsDB.Where(cps => cps.Id != null && !updateIds.Contains(cps.Id.Value)).ToList();
 
         foreach (var record in recordsToDelete)
