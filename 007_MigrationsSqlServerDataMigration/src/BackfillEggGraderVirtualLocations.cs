@@ -21,7 +21,7 @@ public partial class BackfillEggGraderVirtualLocations : Migration {
 
         // Every grader row, including soft-deleted ones, gets a new location; running Up twice
         // would leave each grader pointing at a second location and orphan the first.
-        foreach (var gader in queryFactory.Query("EggGraders").Get(transaction)) {
+        foreach (var grader in queryFactory.Query("EggGraders").Get(transaction)) {
             // Create a VirtualLocation (Warehouse type) for each grader
             var virtualLocationId = Guid.NewGuid();
 
@@ -29,7 +29,7 @@ public partial class BackfillEggGraderVirtualLocations : Migration {
             // yields a deleted location.
             var virtualLocation = new {
                 Id = virtualLocationId,
-                Name = $"{gader.Name}",
+                Name = $"{grader.Name}",
                 Description = string.Empty,
                 LocationTypeId = LocationType.WarehouseId,
                 IsVirtual = true,
@@ -43,9 +43,9 @@ public partial class BackfillEggGraderVirtualLocations : Migration {
                 Phone = string.Empty,
                 Email = string.Empty,
                 IsActive = true,
-                CreatedAt = gader.CreatedAt,
-                UpdatedAt = gader.UpdatedAt,
-                IsDeleted = gader.IsDeleted
+                CreatedAt = grader.CreatedAt,
+                UpdatedAt = grader.UpdatedAt,
+                IsDeleted = grader.IsDeleted
             };
 
             queryFactory.Query("Locations").Insert(
@@ -55,7 +55,7 @@ public partial class BackfillEggGraderVirtualLocations : Migration {
             // The link is written only after the location row exists in the same transaction, so
             // VirtualLocationId never references a missing location.
             Query graderQuery = queryFactory.Query("EggGraders")
-                .Where("Id", gader.Id);
+                .Where("Id", grader.Id);
             graderQuery
                 .Update(
                     new {

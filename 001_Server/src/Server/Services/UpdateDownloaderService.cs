@@ -106,7 +106,7 @@ namespace Server.Services
             return "releases." + channel + ".json";
         }
 
-        private async Task<VelopackAsset?> GetLastestUpdate(ApplicationType app, CancellationToken cancellationToken)
+        private async Task<VelopackAsset?> GetLatestUpdate(ApplicationType app, CancellationToken cancellationToken)
         {
             var remote = await GetRemoteUpdateInfo(app, cancellationToken);
             var local = GetLocalUpdateInfo(app, cancellationToken);
@@ -131,14 +131,14 @@ namespace Server.Services
 
         public async Task<bool> CheckForUpdatesAsync(ApplicationType app, CancellationToken cancellationToken)
         {
-            var latestRelease = await GetLastestUpdate(app, cancellationToken);
+            var latestRelease = await GetLatestUpdate(app, cancellationToken);
             return latestRelease != null;
 
         }
 
         public async Task DownloadUpdatesAsync(ApplicationType applicationType, CancellationToken cancellationToken)
         {
-            var latestUpdate = await GetLastestUpdate(applicationType, cancellationToken);
+            var latestUpdate = await GetLatestUpdate(applicationType, cancellationToken);
             if (latestUpdate == null) return;
 
             var updateDirectory = GetAppUpdateDirectory(applicationType);
