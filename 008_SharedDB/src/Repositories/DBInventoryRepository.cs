@@ -88,7 +88,7 @@ namespace Shared.DB.Repositories
             }));
 
         /// <summary>The origin side of the given allocations, with the quantities multiplied by sign.</summary>
-        private static IQueryable<Move> OutSide(IQueryable<Allocation> allocations, decimal sign) =>
+        private static IQueryable<Move> OriginSideMoves(IQueryable<Allocation> allocations, decimal sign) =>
             allocations.Select(a => new Move
             {
                 Id = a.Id, DocumentId = a.DocumentId, Date = a.Date, Created = a.Created, In = false, ProductId = a.ProductId,
@@ -110,7 +110,7 @@ namespace Shared.DB.Repositories
                     BaseQuantity = a.BaseQuantity, UOMFactor = a.UOMFactor, LocationId = a.DestinationLocationId,
                     CounterpartLocationId = a.OriginLocationId, HandlingUnitId = a.DestinationHandlingUnitId,
                 });
-            return OutSide(outgoing, -1m).Concat(incoming).Where(m => m.LocationId != null);
+            return OriginSideMoves(outgoing, -1m).Concat(incoming).Where(m => m.LocationId != null);
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace Shared.DB.Repositories
             var pending = Allocations().Where(a =>
                 mappings.Any(m => m.DocumentTypeId == a.TypeId && m.DocumentStatusId == a.StatusId && !m.MovesOutgoing && !m.IsFinal)
                 && mappings.Any(m => m.DocumentTypeId == a.TypeId && m.MovesOutgoing));
-            return OutSide(pending, 1m).Where(m => m.LocationId != null);
+            return OriginSideMoves(pending, 1m).Where(m => m.LocationId != null);
         }
 
         private static IQueryable<Move> Filter(IQueryable<Move> moves, InventoryFilter? filter)

@@ -44,7 +44,7 @@ namespace Shared.Common.Models
 
             // Numbering runs once before the handlers attach, so a loaded spec with gaps or
             // duplicate level numbers starts out as 1..n.
-            RefreshStuff();
+            RenumberLevels();
             PackSpecLevels.CollectionChanged += PackSpecLevels_CollectionChanged;
             PackSpecProducts.CollectionChanged += PackSpecProducts_CollectionChanged;
         }
@@ -73,7 +73,7 @@ namespace Shared.Common.Models
                     _entity.PackSpecLevels.Remove(removed.GetEntity());
                 }
             }
-            RefreshStuff();
+            RenumberLevels();
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Shared.Common.Models
         /// </summary>
         private void PackSpecProducts_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e) {
 
-            RefreshStuff();
+            RenumberLevels();
         }
 
         // Readonly access to properties from contained entity
@@ -137,7 +137,7 @@ namespace Shared.Common.Models
         /// no previous level. Ties keep their collection order, because OrderBy is stable. The
         /// collection itself is not reordered.
         /// </summary>
-        private void RefreshStuff()
+        private void RenumberLevels()
         {
             // Sort levels
             var sorted = PackSpecLevels.OrderBy(x => x.LevelNumber).ToList();
