@@ -434,15 +434,15 @@ public class DBProductionRunService(AppDbContext dbContext, IDocumentService doc
                     accumulatorAllocation.Quantity += (bomQuantity * packagingQuantity) / (decimal)rawEggDiv;
                     eggInputComponentLine.Quantity = eggInputComponentLine.DocumentLineAllocations.Sum(dla => dla.Quantity);
                 }
-                foreach (var cps in rawEggReplenishments) {
+                foreach (var rawEggReplenishment in rawEggReplenishments) {
                     // Any raw-egg replenishment with no stock lines aborts the increment, so no
                     // unit is counted without an egg source.
-                    if (!cps.Lines.Any()) {
+                    if (!rawEggReplenishment.Lines.Any()) {
                         throw new Exception("Sem abastecimento");
                     }
                     // Only the first replenishment line is consumed from. Any further lines for
                     // the same product are ignored for this unit.
-                    var line = cps.Lines.First();
+                    var line = rawEggReplenishment.Lines.First();
                     var stockLevel = line.StockLevel;
 
                     // Allocations here are keyed by lot, product, handling unit, origin location
