@@ -186,9 +186,7 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
 
         // MaxAsync over a nullable projection returns null for an empty table instead of throwing.
         // This query goes through the query filters.
-        var maxAsync = await _dbSet.MaxAsync(lambda);
-
-        return maxAsync;
+        return await _dbSet.MaxAsync(lambda);
     }
 
 

@@ -544,7 +544,7 @@ public class DBProductionRunService(AppDbContext dbContext, IDocumentService doc
                             // lines.
                             DocumentLine? packagingMaterialLine = productLines.FirstOrDefault(cl => cl.Product?.Id == product.Id);
                             if (packagingMaterialLine == null) {
-                                var documentProduct = new DocumentLine {
+                                packagingMaterialLine = new DocumentLine {
                                     Product = product,
                                     ProductId = product.Id,
                                     UOM = product.UOM,
@@ -554,7 +554,6 @@ public class DBProductionRunService(AppDbContext dbContext, IDocumentService doc
                                     Quantity = 0,
                                     DocumentId = productionOrder.Id!.Value
                                 };
-                                packagingMaterialLine = documentProduct;
                                 productionOrder.DocumentLines.Add(packagingMaterialLine);
                             }
                             packagingMaterialLine.DocumentLineAllocations ??= [];

@@ -80,7 +80,6 @@ namespace Server.Services
 
         private async Task<VelopackAsset?> GetRemoteUpdateInfo(ApplicationType app, CancellationToken cancellationToken)
         {
-            var appName = app.ToString();
             var source = GetRemoteSource(app);
 
             var releaseFeed = await source.GetReleaseFeed(Velopack.Logging.NullVelopackLogger.Instance, null, VelopackRuntimeInfo.GetOsShortName(VelopackRuntimeInfo.SystemOs), null);
