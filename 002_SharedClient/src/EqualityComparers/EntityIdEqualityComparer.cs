@@ -9,10 +9,10 @@ namespace Shared.Client.EqualityComparers
     /// </summary>
     public class EntityIdEqualityComparer<T> : IEqualityComparer<T> where T : BaseDBEntity
     {
-        public bool Equals(T b1, T b2)
+        public bool Equals(T x, T y)
         {
-            var id1 = ((BaseDBEntity)b1)?.Id;
-            var id2 = ((BaseDBEntity)b2)?.Id;
+            var id1 = x?.Id;
+            var id2 = y?.Id;
 
             // Two null Ids are equal; a null Id never equals a non-null one.
             if (id1 == null || id2 == null)
@@ -26,7 +26,7 @@ namespace Shared.Client.EqualityComparers
         public int GetHashCode(T entity)
         {
             // Null entities and null Ids hash to 0, matching how Equals treats them.
-            return ((BaseDBEntity)entity)?.Id?.GetHashCode() ?? 0;
+            return entity?.Id?.GetHashCode() ?? 0;
         }
     }
 }
