@@ -75,7 +75,7 @@ namespace Shared.Common.Models
         {
             // The callbacks set IsChanged before calling the caller's handler, so the handler
             // already sees the changed state.
-            var rc = new CollectionSync<TRelatedEntity, TRelatedModel>(
+            var collectionSync = new CollectionSync<TRelatedEntity, TRelatedModel>(
                 originalCollection,
                 observableCollection,
                 (sender, e) =>
@@ -87,8 +87,8 @@ namespace Shared.Common.Models
                 {
                     IsChanged = true;
                     onCollectionChanged?.Invoke(sender, e);
-                }); ;
-            _disposables.Add(rc);
+                });
+            _disposables.Add(collectionSync);
         }
 
         /// <summary>
