@@ -80,14 +80,14 @@ namespace Shared.Services
             var eggProducerCodeValidator = new EggProducerCodeValidator();
             var allProducers = internalProducers
                 .Concat(externalProducers)
-                .Where(es => eggProducerCodeValidator.Validate(es.Code));
+                .Where(producer => eggProducerCodeValidator.Validate(producer.Code));
 
             if (filter.EggProductionSystemId is not null)
             {
                 // Throws if the requested production system id does not exist, rather than
                 // returning an empty list.
-                eggProductionSystems.First(egs => egs.Id == filter.EggProductionSystemId.Value);
-                allProducers = allProducers.Where(es => es.EggProductionSystem.Id == filter.EggProductionSystemId);
+                eggProductionSystems.First(eps => eps.Id == filter.EggProductionSystemId.Value);
+                allProducers = allProducers.Where(producer => producer.EggProductionSystem.Id == filter.EggProductionSystemId);
             }
 
             // The lazy query, including all production system lookups, is only evaluated at this

@@ -42,8 +42,8 @@ namespace Shared.QR
             if (parts.Count == total)
             {
                 // Validate that all part numbers are distinct
-                var partNumbers = parts.Select((p) => p.PartNumber).Distinct().Count();
-                return partNumbers == total;
+                var distinctPartCount = parts.Select((p) => p.PartNumber).Distinct().Count();
+                return distinctPartCount == total;
             }
 
             return false;

@@ -239,10 +239,10 @@ public class EggGraderModel : ObservableValidator
             string[] values = _eggGrader.TrackGroupLaneMappingStr?.Split(';') ?? [];
             // An odd track count still gets a group for its last single track, e.g. 5 tracks give
             // ceil(2.5) = 3 groups.
-            var tg = (int)Math.Ceiling(_eggGrader.NumTracks / 2m);
+            var trackGroupCount = (int)Math.Ceiling(_eggGrader.NumTracks / 2m);
             // Always returns keys 1..groups; segments past the group count are ignored and missing
             // or blank ones give an empty list, e.g. "1,3" with 4 tracks gives {1:[1,3], 2:[]}.
-            return Enumerable.Range(0, tg)
+            return Enumerable.Range(0, trackGroupCount)
                 .ToDictionary(
                     i => i + 1,
                     i => i < values.Length && !string.IsNullOrWhiteSpace(values[i])
@@ -255,8 +255,8 @@ public class EggGraderModel : ObservableValidator
         {
             // Set NumTracks before this property, since the group count here decides which keys
             // survive.
-            var tg = (int)Math.Ceiling(_eggGrader.NumTracks / 2m);
-            IEnumerable<string> lanePairs = Enumerable.Range(0, tg)
+            var trackGroupCount = (int)Math.Ceiling(_eggGrader.NumTracks / 2m);
+            IEnumerable<string> lanePairs = Enumerable.Range(0, trackGroupCount)
                 .Select(i => value.TryGetValue(i + 1, out var laneValues) && laneValues != null ? string.Join(",", laneValues) : string.Empty);
             _eggGrader.TrackGroupLaneMappingStr = string.Join(";", lanePairs);
         }
@@ -269,7 +269,7 @@ public class EggGraderModel : ObservableValidator
     {
         get
         {
-            Dictionary<int, List<string>> rv = [];
+            Dictionary<int, List<string>> lanesByTrack = [];
 
             foreach (var (groupKey, laneValues) in TrackGroupLaneMappings.OrderBy(kv => kv.Key).ToList())
             {
@@ -277,14 +277,14 @@ public class EggGraderModel : ObservableValidator
                 var even = groupKey * 2;
                 // Both tracks of a group share the same list instance, so editing one track's list
                 // changes the other too.
-                rv[odd] = laneValues;
+                lanesByTrack[odd] = laneValues;
                 // Drops the second track of the last group when the track count is odd.
                 if (even <= _eggGrader.NumTracks)
                 {
-                    rv[even] = laneValues;
+                    lanesByTrack[even] = laneValues;
                 }
             }
-            return rv;
+            return lanesByTrack;
         }
     }
 }

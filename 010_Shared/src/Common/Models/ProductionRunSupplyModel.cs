@@ -17,13 +17,13 @@ public class ProductionRunSupplyModel : BaseEntityModel<ProductionRunSupply, Pro
     {
         // Empty entries are dropped, so an empty ZonesStr or one like "A,,B" gives no blank zones;
         // entries are not trimmed, so " A" and "A" stay distinct.
-        var z = productionRunSupply.ZonesStr.Split(',', StringSplitOptions.RemoveEmptyEntries)
+        var sortedZones = productionRunSupply.ZonesStr.Split(',', StringSplitOptions.RemoveEmptyEntries)
             .Distinct()
-            .OrderBy(z => z)
+            .OrderBy(zone => zone)
             .ToList();
 
         Zones.Clear();
-        foreach (var zone in z)
+        foreach (var zone in sortedZones)
             Zones.Add(zone);
 
         // Subscribed only after the initial fill, so loading an entity never rewrites ZonesStr or
@@ -36,13 +36,13 @@ public class ProductionRunSupplyModel : BaseEntityModel<ProductionRunSupply, Pro
 
     private void Zones_CollectionChanged(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
     {
-        var z = Zones
+        var sortedZones = Zones
           .Distinct()
-          .OrderBy(z => z)
+          .OrderBy(zone => zone)
           .ToList();
         // Writes back the sorted, de-duplicated join, e.g. zones "B","A","B" become "A,B"; the
         // Zones collection itself keeps the duplicate and its order.
-        ZonesStr = string.Join(',', z);
+        ZonesStr = string.Join(',', sortedZones);
     }
 
     public Guid? Id { get => _entity.Id; }
