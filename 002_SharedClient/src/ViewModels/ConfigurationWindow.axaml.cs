@@ -69,7 +69,7 @@ public partial class ConfigurationViewModel : ObservableObject
             
             // Terminals are filtered by the running app type; any other type throws, so a test
             // can't succeed for it.
-            var terminalType= _appHelperService.ApplicationType switch
+            var terminalTypeCode= _appHelperService.ApplicationType switch
             {
                 ApplicationType.ClientEggHouse => "eggHouse",
                 ApplicationType.ClientFixed => "fixed",
@@ -78,7 +78,7 @@ public partial class ConfigurationViewModel : ObservableObject
             };
 
 
-            Terminals = await _apiClient.Hub.Terminal_GetByTerminalTypeCodeAsync(terminalType);
+            Terminals = await _apiClient.Hub.Terminal_GetByTerminalTypeCodeAsync(terminalTypeCode);
             IsConnectionValid = true;
             ConnectionStatusText = "Ligação válida";
             ConnectionStatusColor = "#0000FF"; // azul

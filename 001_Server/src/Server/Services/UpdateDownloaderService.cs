@@ -35,11 +35,11 @@ namespace Server.Services
             _logger = logger;
             var feed = settingsManager.LoadSettings().UpdateFeed;
             _isWebFeed = Uri.TryCreate(feed, UriKind.Absolute, out var uri) && uri.Scheme is "http" or "https";
-            _baseUrl = _isWebFeed ? feed.TrimEnd('/') : Path.GetFullPath(feed, appHelperService.PermanentDataDirectory);
+            _feedLocation = _isWebFeed ? feed.TrimEnd('/') : Path.GetFullPath(feed, appHelperService.PermanentDataDirectory);
         }
 
         /// <summary>The feed: an http(s) base URL or a local folder, with one subfolder per application type.</summary>
-        readonly string _baseUrl;
+        readonly string _feedLocation;
         readonly bool _isWebFeed;
 
         Dictionary<ApplicationType, IUpdateSource> _localSources = new Dictionary<ApplicationType, IUpdateSource>();
@@ -73,8 +73,8 @@ namespace Server.Services
                 return source;
             }
             _remoteSources[app] = _isWebFeed
-                ? new SimpleWebSource($"{_baseUrl}/{app}")
-                : new SimpleFileSource(new DirectoryInfo(Path.Join(_baseUrl, app.ToString())));
+                ? new SimpleWebSource($"{_feedLocation}/{app}")
+                : new SimpleFileSource(new DirectoryInfo(Path.Join(_feedLocation, app.ToString())));
             return _remoteSources[app];
         }
 
