@@ -81,7 +81,7 @@ public class DocumentPrintingService
             throw new Exception($"Relatório {reportId} não encontrado");
         }
 
-        var reportPrinter = ServiceLocator.GetRequiredService<IReportManager>();
+        var reportManager = ServiceLocator.GetRequiredService<IReportManager>();
 
         var companyData = await _companyService.GetAsync();
 
@@ -111,7 +111,7 @@ public class DocumentPrintingService
             { "QRCodes", qrParts },
         };
 
-        await reportPrinter.Print(reportFile, printer, numCopies, data);
+        await reportManager.Print(reportFile, printer, numCopies, data);
     }
 
     /// <summary>
@@ -168,7 +168,7 @@ public class DocumentPrintingService
         if (!pallets.Any())
             return;
 
-        var reportPrinter = ServiceLocator.GetRequiredService<IReportManager>();
+        var reportManager = ServiceLocator.GetRequiredService<IReportManager>();
 
         var companyData = await _companyService.GetAsync();
 
@@ -178,7 +178,7 @@ public class DocumentPrintingService
             { "PalletLabel", pallets },
         };
 
-        await reportPrinter.Print(reportFile, printer, numCopies, data);
+        await reportManager.Print(reportFile, printer, numCopies, data);
     }
 
     /// <summary>
@@ -193,7 +193,7 @@ public class DocumentPrintingService
             throw new Exception($"Relatório {reportId} não encontrado");
         }
 
-        var reportPrinter = ServiceLocator.GetRequiredService<IReportManager>();
+        var reportManager = ServiceLocator.GetRequiredService<IReportManager>();
 
         var companyData = await _companyService.GetAsync();
 
@@ -203,6 +203,6 @@ public class DocumentPrintingService
             { "PackagingLabel", new[] { packagingLabel } },
         };
 
-        await reportPrinter.Print(reportFile, printer, numCopies, data);
+        await reportManager.Print(reportFile, printer, numCopies, data);
     }
 }

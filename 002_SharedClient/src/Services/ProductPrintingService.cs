@@ -43,7 +43,7 @@ public class ProductPrintingService
             throw new Exception($"Relatório {reportId} não encontrado");
         }
 
-        var reportPrinter = ServiceLocator.GetRequiredService<IReportManager>();
+        var reportManager = ServiceLocator.GetRequiredService<IReportManager>();
 
         var companyData = await _companyService.GetAsync();
 
@@ -53,6 +53,6 @@ public class ProductPrintingService
             { "ProductLabels", productsToPrint!.ToArray() },
         };
 
-        await reportPrinter.Print(reportFile, printer, numCopies, data);
+        await reportManager.Print(reportFile, printer, numCopies, data);
     }
 }
