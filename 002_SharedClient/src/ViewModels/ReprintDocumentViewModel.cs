@@ -18,7 +18,7 @@ namespace Shared.Client.ViewModels
         private readonly DocumentPrintingService _documentPrintingService;
         private readonly DocumentType _documentType;
         private readonly string _printer;
-        private readonly string _reportFile;
+        private readonly string _reportId;
 
         public event Action<bool>? RequestClose;
         [ObservableProperty]
@@ -37,14 +37,14 @@ namespace Shared.Client.ViewModels
         [NotifyCanExecuteChangedFor(nameof(PrintCommand))]
         private Document? selectedDocument;
 
-        public ReprintDocumentViewModel(DocumentType documentType, string printer, string reportFile, List<Location> warehouses,Location? defaultWarehouse)
+        public ReprintDocumentViewModel(DocumentType documentType, string printer, string reportId, List<Location> warehouses,Location? defaultWarehouse)
         {
             _documentService = ServiceLocator.GetRequiredService<IDocumentService>();
             _documentPrintingService = ServiceLocator.GetRequiredService<DocumentPrintingService>();
 
             _documentType = documentType;
             _printer = printer;
-            _reportFile = reportFile;
+            _reportId = reportId;
 
             Warehouses = warehouses;
             // Setting SelectedWarehouse runs OnSelectedWarehouseChanged, which starts the one
@@ -88,7 +88,7 @@ namespace Shared.Client.ViewModels
 
             // Reprints on the printer and report file fixed at construction; the dialog stays open
             // afterwards.
-            await _documentPrintingService.PrintDocument(SelectedDocument.Id!.Value, _printer, _reportFile, 1);
+            await _documentPrintingService.PrintDocument(SelectedDocument.Id!.Value, _printer, _reportId, 1);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Shared.Client.ViewModels
         private readonly DocumentPrintingService _documentPrintingService;
         private readonly DocumentType _documentType;
         private readonly string _printer;
-        private readonly string _reportFile;
+        private readonly string _reportId;
 
         [ObservableProperty]
         public partial List<Location> Warehouses { get; set; }
@@ -47,13 +47,13 @@ namespace Shared.Client.ViewModels
         /// Setting SelectedWarehouse here runs OnSelectedWarehouseChanged, which starts the one
         /// refresh, not awaited: the constructor returns before the list is loaded.
         /// </summary>
-        public ReprintLabelsViewModel(DocumentType documentType, string printer, string reportFile, List<Location> warehouses, Location defaultWarehouse)
+        public ReprintLabelsViewModel(DocumentType documentType, string printer, string reportId, List<Location> warehouses, Location defaultWarehouse)
         {
             _documentService = ServiceLocator.GetRequiredService<IDocumentService>();
             _documentPrintingService = ServiceLocator.GetRequiredService<DocumentPrintingService>();
             _documentType = documentType;
             _printer = printer;
-            _reportFile = reportFile;
+            _reportId = reportId;
             Warehouses = warehouses;
             SelectedWarehouse = defaultWarehouse;
         }
@@ -126,7 +126,7 @@ namespace Shared.Client.ViewModels
 
             // Prints one copy of every pallet label of the selected unit's document, not only the
             // selected unit; the cast throws if the document has no Id.
-            await _documentPrintingService.PrintPalletLabels((Guid)selectedDocument.Id, _printer, _reportFile, 1);
+            await _documentPrintingService.PrintPalletLabels((Guid)selectedDocument.Id, _printer, _reportId, 1);
         }
 
         /// <summary>
