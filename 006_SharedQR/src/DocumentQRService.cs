@@ -105,16 +105,9 @@ namespace Shared.QR
 
 
 
-            try
-            {
-                DocumentCollectionMPModel mpCollection = MessagePackSerializer.Deserialize<DocumentCollectionMPModel>(serializedData, options);
-                // GetDocuments rebuilds entity documents from the typed tables in the collection.
-                return mpCollection.GetDocuments();
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            DocumentCollectionMPModel mpCollection = MessagePackSerializer.Deserialize<DocumentCollectionMPModel>(serializedData, options);
+            // GetDocuments rebuilds entity documents from the typed tables in the collection.
+            return mpCollection.GetDocuments();
         }
 
 

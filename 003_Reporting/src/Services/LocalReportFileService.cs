@@ -376,18 +376,18 @@ public class LocalReportFileService : IReportFileService
     string path = IdToFullPath(reportFile.Id);
     if (!File.Exists(path))
     {
-      return await Task.FromResult(true);
+      return true;
     }
 
     try
     {
       File.Delete(path);
-      return await Task.FromResult(true);
+      return true;
     }
     catch (Exception e)
     {
       Console.WriteLine(e.ToString());
-      return await Task.FromResult(false);
+      return false;
     }
   }
 
