@@ -264,7 +264,7 @@ public class LocalReportFileService : IReportFileService
   {
     // The name comes straight from the caller, so the path is checked against the root before
     // anything is created.
-    string path = EnsureInsideReportDirectory(Path.Combine(Path.Combine(_reportDirectory, reportFile.ReportTypeId), reportFile.Name + ".frx"));
+    string path = EnsureInsideReportDirectory(Path.Combine(Path.Combine(_reportDirectory, reportFile.ReportTypeId), reportFile.Name + "." + _reportExtension));
     string id = NormalizeId(Path.GetRelativePath(_reportDirectory, path));
 
     // CreateEmptyFile swallows its own errors, so a failed create shows up as a null from
@@ -350,7 +350,7 @@ public class LocalReportFileService : IReportFileService
       Directory.CreateDirectory(directory);
     }
 
-    string newFileName = $"{reportName}.frx";
+    string newFileName = $"{reportName}.{_reportExtension}";
 
     string destinationPath = EnsureInsideReportDirectory(Path.Combine(directory, newFileName));
 
