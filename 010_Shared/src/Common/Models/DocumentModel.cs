@@ -331,7 +331,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
             // change notification. Clearing it (null) sets the id to null and the code and
             // description to "".
             SetProperty(_entity.DocumentType, value, _entity, (u, n) => u.DocumentType = n);
-            DocumentTypeId = value?.Id  ?? default(Guid?);
+            DocumentTypeId = value?.Id;
             DocumentTypeCode = value?.Code ?? "";
             DocumentTypeDescription = value?.Description ?? "";
         }
@@ -343,7 +343,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
         {
             // A null series clears SeriesId and sets SeriesCode to "".
             SetProperty(_entity.Series, value, _entity, (u, n) => u.Series = n);
-            SeriesId = value?.Id ?? default(Guid?);
+            SeriesId = value?.Id;
             SeriesCode = value?.Code ?? "";
         }
     }
@@ -354,7 +354,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
         {
             SetProperty(_entity.DocumentStatus, value, _entity, (u, n) => u.DocumentStatus = n);
             // Only the id is copied; no status name is stored on the record here.
-            DocumentStatusId = value?.Id ?? default(Guid?);
+            DocumentStatusId = value?.Id;
         }
     }
     public Document RelatedDocument
@@ -365,7 +365,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
             SetProperty(_entity.RelatedDocument, value, _entity, (u, n) => u.RelatedDocument = n);
             // Only the id is mirrored. The related record itself is kept as a plain entity, not
             // wrapped in a model.
-            RelatedDocumentId = value?.Id ?? default(Guid?);
+            RelatedDocumentId = value?.Id;
         }
     }
     public Supplier Supplier
@@ -375,7 +375,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
         {
             SetProperty(_entity.Supplier, value, _entity, (u, n) => u.Supplier = n);
             // A null supplier gives a null id and an empty name.
-            SupplierId = value?.Id ?? default(Guid?);
+            SupplierId = value?.Id;
             SupplierName = value?.Name ?? string.Empty;
         }
     }
@@ -392,7 +392,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
             // CustomerId and CustomerName are stored copies. They are kept in step only through
             // this setter, since their own setters are private. A null customer gives a null id
             // and an empty name, not a null name.
-            CustomerId = value?.Id ?? default(Guid?);
+            CustomerId = value?.Id;
             CustomerName = value?.Name ?? string.Empty;
         }
     }
@@ -405,7 +405,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
             // id.
             _deliveryCustomerAddress = value;
             SetProperty(_entity.DeliveryCustomerAddress, value?.GetEntity(), _entity, (u, n) => u.DeliveryCustomerAddress = n);
-            DeliveryCustomerAddressId = value?.Id ?? default(Guid?);
+            DeliveryCustomerAddressId = value?.Id;
         }
     }
     public Location OriginLocation
@@ -416,7 +416,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
             // All six origin fields are rewritten on every assignment, including assigning the
             // same location. A location without a Country gives an empty country name.
             SetProperty(_entity.OriginLocation, value, _entity, (u, n) => u.OriginLocation = n);
-            OriginLocationId = value?.Id ?? default(Guid?);
+            OriginLocationId = value?.Id;
             OriginLocationName = value?.Name ?? string.Empty;
             OriginLocationAddress = value?.Address ?? string.Empty;
             OriginLocationCity = value?.City ?? string.Empty;
@@ -432,7 +432,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
             // Mirrors the origin setter: id, name, address, city, postal code and country name are
             // all refreshed, and a null location empties them.
             SetProperty(_entity.DestinationLocation, value, _entity, (u, n) => u.DestinationLocation = n);
-            DestinationLocationId = value?.Id ?? default(Guid?);
+            DestinationLocationId = value?.Id;
             DestinationLocationName = value?.Name ?? string.Empty;
             DestinationLocationAddress = value?.Address ?? string.Empty;
             DestinationLocationCity = value?.City ?? string.Empty;
@@ -446,7 +446,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
         set
         {
             SetProperty(_entity.Product, value, _entity, (u, n) => u.Product = n);
-            ProductId = value?.Id ?? default(Guid?);
+            ProductId = value?.Id;
         }
     }
     public BOM BOM
@@ -455,7 +455,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
         set
         {
             SetProperty(_entity.BOM, value, _entity, (u, n) => u.BOM = n);
-            BOMId = value?.Id ?? default(Guid?);
+            BOMId = value?.Id;
         }
     }
     public ProductPackaging ProductPackaging
@@ -464,7 +464,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
         set
         {
             SetProperty(_entity.ProductPackaging, value, _entity, (u, n) => u.ProductPackaging = n);
-            ProductPackagingId = value?.Id ?? default(Guid?);
+            ProductPackagingId = value?.Id;
         }
     }
     public EggGrader EggGrader
@@ -473,7 +473,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
         set
         {
             SetProperty(_entity.EggGrader, value, _entity, (u, n) => u.EggGrader = n);
-            EggGraderId = value?.Id ?? default(Guid?);
+            EggGraderId = value?.Id;
         }
     }
     public Carrier Carrier
@@ -482,7 +482,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
         set
         {
             SetProperty(_entity.Carrier, value, _entity, (u, n) => u.Carrier = n);
-            CarrierId = value?.Id ?? default(Guid?);
+            CarrierId = value?.Id;
         }
     }
     public Driver Driver
@@ -493,7 +493,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
             // DriverName is a stored copy, so it keeps the name from when the driver was assigned,
             // even if the driver is later renamed elsewhere.
             SetProperty(_entity.Driver, value, _entity, (u, n) => u.Driver = n);
-            DriverId = value?.Id ?? default(Guid?);
+            DriverId = value?.Id;
             DriverName = value?.Name ?? string.Empty;
         }
     }
@@ -505,7 +505,7 @@ public partial class DocumentModel : BaseEntityModel<Document, DocumentModel>, I
             // VehicleLicensePlate is copied from the vehicle, while LicensePlate further up is a
             // separate, freely editable field that this setter does not touch.
             SetProperty(_entity.Vehicle, value, _entity, (u, n) => u.Vehicle = n);
-            VehicleId = value?.Id ?? default(Guid?);
+            VehicleId = value?.Id;
             VehicleModel = value?.Model ?? string.Empty;
             VehicleLicensePlate = value?.LicensePlate ?? string.Empty;
         }
