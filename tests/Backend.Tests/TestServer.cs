@@ -3,6 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
+using Server.Configuration;
 using Shared.Client.Hubs;
 using Shared.Client.Network;
 using Shared.DI.Infrastructure;
@@ -37,7 +38,7 @@ public sealed class TestServer : IAsyncLifetime
             Database = new { DatabaseProvider = "Sqlite", Sqlite = new { FileName = Path.Combine(data, $"hub-{Guid.NewGuid():N}.db") } },
             UpdateFeed = Path.Combine(data, "UpdateFeed"), // a local folder, never the network
         };
-        File.WriteAllText(Path.Combine(data, "settings.json"), JsonSerializer.Serialize(settings));
+        File.WriteAllText(Path.Combine(data, SettingsManager.FileName), JsonSerializer.Serialize(settings));
 
         var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
         {
