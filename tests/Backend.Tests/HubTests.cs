@@ -9,7 +9,7 @@ using Shared.Events;
 namespace Backend.Tests;
 
 /// <summary>
-/// Issue 6: the running server (see <see cref="TestServer"/>) driven through the real ApiClient and
+/// The running server (see <see cref="TestServer"/>) driven through the real ApiClient and
 /// the Api*Service classes of Shared.Client, as the terminal calls it.
 /// </summary>
 public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
@@ -151,8 +151,6 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
 
         Assert.Equal("ht-event", (await received.Task.WaitAsync(TimeSpan.FromSeconds(10))).Code);
     }
-
-    // Issue 13, parts 1-3.
 
     [Fact]
     public async Task RefusedDocumentSave_ReachesTheClientWithTheValidatorsReason()

@@ -22,7 +22,7 @@ namespace Backend.Tests;
 public sealed class PrintingCollection;
 
 /// <summary>
-/// Issue 8: the server relays a print to a printServer terminal (the PrintServer.Stub stand-in, run
+/// The server relays a print to a printServer terminal (the PrintServer.Stub stand-in, run
 /// as its own process), whose DocumentPrintingService fills the report from the document on the
 /// server; and the configuration window's view model.
 /// </summary>

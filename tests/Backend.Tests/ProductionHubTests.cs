@@ -14,7 +14,7 @@ using Shared.Util;
 namespace Backend.Tests;
 
 /// <summary>
-/// Issue 5 end to end: production runs, production orders and lots through the running server
+/// End to end: production runs, production orders and lots through the running server
 /// (see <see cref="TestServer"/>) and the Api*Service classes the terminal uses. In the terminal tests'
 /// collection: the production-run page's session sets the static ServiceLocator.
 /// </summary>

@@ -11,7 +11,7 @@ using Shared.Services;
 namespace Backend.Tests;
 
 /// <summary>
-/// Issue 7: the update feed (a local folder, never the network) → UpdateDownloadBackgroundService →
+/// The update feed (a local folder, never the network) → UpdateDownloadBackgroundService →
 /// Updates folder → Release_* hub calls and GET /api/update/{app} → ApiReleaseService.
 /// </summary>
 public sealed class ReleaseTests(TestServer server) : IClassFixture<TestServer>, IDisposable

@@ -21,7 +21,7 @@ namespace Backend.Tests;
 public sealed class TerminalCollection;
 
 /// <summary>
-/// Issue 9: the scan terminal's operator jobs in bUnit — MainLayout with the page as its body, the
+/// The scan terminal's operator jobs in bUnit — MainLayout with the page as its body, the
 /// real Api*Service classes on the running server (see <see cref="TestServer"/>), scans fed through
 /// MainLayout.OnGlobalEnter as the JS key listener feeds them.
 /// </summary>

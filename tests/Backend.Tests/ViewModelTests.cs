@@ -14,7 +14,7 @@ using Shared.Interfaces;
 namespace Backend.Tests;
 
 /// <summary>
-/// Issue 17: Shared.Client's view models on the real Api*Service classes against the running server.
+/// Shared.Client's view models on the real Api*Service classes against the running server.
 /// They take their services from the process-wide ServiceLocator, so they run alone with the printing tests.
 /// </summary>
 [Collection(nameof(PrintingTests))]
