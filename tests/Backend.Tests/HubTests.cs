@@ -172,18 +172,18 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
     public async Task VehiclesAndDrivers_LastNextPrevious_WalkInTheirDefaultOrder()
     {
         var (api, events) = await server.ConnectAsync();
-        var (vehicles, drivers) = (new ApiVehicleService(api, events), new ApiDriverService(api, events));
+        var (vehicleService, driverService) = (new ApiVehicleService(api, events), new ApiDriverService(api, events));
         var names = new[] { "zz-2", "zz-3", "zz-1" }; // added out of order
-        var v = new List<Vehicle>();
-        var d = new List<Driver>();
+        var addedVehicles = new List<Vehicle>();
+        var addedDrivers = new List<Driver>();
         foreach (var name in names)
         {
-            v.Add(await vehicles.AddAsync(new Vehicle { LicensePlate = name }));
-            d.Add((await drivers.AddAsync(new Driver { Name = name }))!);
+            addedVehicles.Add(await vehicleService.AddAsync(new Vehicle { LicensePlate = name }));
+            addedDrivers.Add((await driverService.AddAsync(new Driver { Name = name }))!);
         }
 
-        await Walk(v.OrderBy(e => e.LicensePlate).ToList(), () => vehicles.GetLastAsync(), id => vehicles.GetPreviousAsync(id), id => vehicles.GetNextAsync(id));
-        await Walk(d.OrderBy(e => e.Name).ToList(), () => drivers.GetLastAsync(), id => drivers.GetPreviousAsync(id), id => drivers.GetNextAsync(id));
+        await Walk(addedVehicles.OrderBy(e => e.LicensePlate).ToList(), () => vehicleService.GetLastAsync(), id => vehicleService.GetPreviousAsync(id), id => vehicleService.GetNextAsync(id));
+        await Walk(addedDrivers.OrderBy(e => e.Name).ToList(), () => driverService.GetLastAsync(), id => driverService.GetPreviousAsync(id), id => driverService.GetNextAsync(id));
     }
 
     /// <summary>Last is the third row; previous steps back to the first, and next forward again.</summary>
