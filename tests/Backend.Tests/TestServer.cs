@@ -29,7 +29,7 @@ public sealed class TestServer : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        CopyDirectory(BuildOutput("001_Server", "src", "Server"), ServerDirectory);
+        CopyDirectory(BuildOutput("Server"), ServerDirectory);
 
         var data = Path.Combine(ServerDirectory, "data");
         Directory.CreateDirectory(data);
