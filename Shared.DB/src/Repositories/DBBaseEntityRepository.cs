@@ -786,8 +786,8 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
     /// Builds the keyset filter for "rows after (or before) the current one" in the given order.
     /// Each later criterion is OR-ed in as "equal on every earlier key and beyond on this one". For
     /// criteria A, B this gives A &gt; a OR (A == a AND B &gt; b). The equality tests every earlier
-    /// key that gave a value. Returns null when no
-    /// criterion gives a value, and callers then return null.
+    /// key that gave a value. Returns null when no criterion gives a value, and callers then return
+    /// null.
     /// </summary>
     protected Expression<Func<TEntity, bool>>? BuildComparisonPredicate(
         TEntity currentEntity,
