@@ -93,12 +93,15 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
     public async Task LoginWithPinCode_ReturnsTheUserWithThatPin()
     {
         var (api, events) = await server.ConnectAsync();
-        var user = await new ApiUserService(api, events).AddAsync(new User { Username = "pin-user", Name = "Pin User", PinCode = "4711" });
+        var users = new ApiUserService(api, events);
+        var user = await users.AddAsync(new User { Username = "pin-user", Name = "Pin User", PinCode = "4711" });
 
         var auth = new ApiAuthService(api);
 
         Assert.Equal(user.Id, (await auth.LoginWithPinCode("4711"))?.Item1.Id);
         Assert.Null(await auth.LoginWithPinCode("0000000"));
+        // The user-list search must not find a user by their PIN.
+        Assert.Empty((await users.GetPaginatedAsync(1, 10, "4711")).Items);
     }
 
     [Fact]

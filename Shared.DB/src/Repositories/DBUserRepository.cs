@@ -16,12 +16,10 @@ namespace Shared.DB.Repositories
 
         public DBUserRepository(AppDbContext appDbContext) : base(appDbContext)
         {
-            // Including the PIN code here means a free-text search can find a user by their PIN.
             SearchFields = [
                 c => c.Username,
                 c => c.Name,
                 c => c.Email,
-                c => c.PinCode,
             ];
             DefaultOrder = [new OrderCriterion<User>(c => c.Name, SortDirection.Ascending)];
         }
