@@ -243,7 +243,7 @@ namespace Server.Client.Pages
 
                 // A selected lot-tracked line changes the prompt to ask for a lot, matching
                 // TrySetLot.
-                if (this.selectedLine.Product.StockTrackingType.Code == "lot")
+                if (this.selectedLine.Product?.StockTrackingType.Code == "lot")
                 {
                     return "Leia Lote do Produto";
                 }
@@ -617,6 +617,7 @@ namespace Server.Client.Pages
 
             // remove the line
             this.documentModel.DocumentLines.RemoveAt(index);
+            this.selectedLine = null;
         }
 
         readonly string[] LoadDocumentIncludeProperties = new string[]

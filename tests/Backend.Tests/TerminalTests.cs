@@ -320,10 +320,14 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
     {
         var w = await CreateWorldAsync("tt-edit");
         var product = await CreateProductAsync(w, "tt-edit-P", ProductType.RawEggId, barcode: "2000000000015");
-        var ms = await CreateDocumentAsync(w, DocumentType.MSId, "open");
+        var ms = await CreateDocumentAsync(w, DocumentType.MSId, "open", [new DocumentLine { DocumentLineType = DocumentLineType.Text, Description = "note" }]);
 
         await using var terminal = await OpenAsync<DocumentEdit>(w.Handheld.Id, ("DocTypeCode", "MS"), ("Barcode", ms.Barcode!));
         await terminal.Layout.WaitForAssertionAsync(() => Assert.Contains("Gravar", terminal.Layout.FindComponent<DocumentEdit>().Markup));
+        // A line without a product (here a text line) can be selected, and deleting it leaves no line selected.
+        await ClickAsync(terminal.Layout, ".mud-card", "");
+        await ClickAsync(terminal.Layout, "button", "fa-trash");
+        await terminal.Layout.WaitForAssertionAsync(() => Assert.True(terminal.Layout.FindAll("button").Single(b => b.InnerHtml.Contains("fa-trash")).HasAttribute("disabled")));
         await terminal.ScanAsync(product.Barcode);
         var dialog = await terminal.WaitForAsync<DocumentLineAllocationDetailDialog>();
         var quantity = dialog.FindComponent<MudNumericField<decimal>>().Instance;
