@@ -150,7 +150,7 @@ namespace Shared.QR.Json.Models
                 {
                     Id = Series.Any() ? Series.Max(d => d.Id) + 1 : 1,
                     OriginalId = document.SeriesId!.Value,
-                    Code = document.DocumentTypeCode,
+                    Code = document.SeriesCode,
                 };
                 Series.Add(seriesQR);
             }
