@@ -229,7 +229,7 @@ public class ProductionRunModel : BaseEntityModel<ProductionRun, ProductionRunMo
                     LotCode = currentBatch.BatchCode,
                     TradeLotCode = currentBatch.TradeLotCode,
                     PackingDate = DateTime.Today,
-                    BestBeforeDate = DateTime.Today,
+                    BestBeforeDate = currentBatch.BestBeforeDate ?? DateTime.Today,
                     GTIN = prp.ProductPackaging is null ? prp.Product.GTIN : prp.ProductPackaging.GTIN
                 });
             }
