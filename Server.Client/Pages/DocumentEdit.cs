@@ -992,9 +992,6 @@ namespace Server.Client.Pages
                     return false;
                 }
 
-                await this.DialogService.ShowMessageBox("Reached", "Reached Here");
-
-
                 // A second lookup by internal lot code must also give exactly one lot. That lot is
                 // the one written onto the allocation.
                 var lotFilterWithCode = new LotFilter
@@ -1031,6 +1028,7 @@ namespace Server.Client.Pages
                 // replace lot
                 documentLineAllocation.Lot = foundLot;
                 documentLineAllocation.Quantity = lineQuantity;
+                documentLine.Quantity = documentLine.DocumentLineAllocations.Sum(dla => dla.Quantity);
                 this.StateHasChanged();
                 return true;
             }

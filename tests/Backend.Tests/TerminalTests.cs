@@ -32,6 +32,7 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
     private static readonly Guid FixedTypeId = new("521d5cea-21ee-4dfb-93fb-56c510e4a40e");
     private static readonly Guid PrintServerTypeId = new("1f1cf5d7-a15b-49fd-9e64-fc1f271fc4bb");
     private static readonly Guid NoStockTrackingId = new("b850ab42-e99c-4a5b-b5a5-6b9d330d085b");
+    private static readonly Guid LotTrackingId = new("7f162576-0291-499b-b893-c90d45c52b16");
 
     private sealed record World(ApiClient Api, EntityEventStore Events, Series Series, Location Warehouse, Terminal Handheld,
         Supplier Supplier, Customer Customer, Driver Driver, Vehicle Vehicle);
@@ -64,11 +65,11 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
         });
 
     /// <summary>A product of the given type, as the terminal loads it for a line (type, unit, tracking).</summary>
-    private static async Task<Product> CreateProductAsync(World w, string reference, Guid productTypeId, string barcode = "")
+    private static async Task<Product> CreateProductAsync(World w, string reference, Guid productTypeId, string barcode = "", Guid? stockTrackingTypeId = null)
     {
         var products = new ApiProductService(w.Api, w.Events);
         await products.AddAsync(new Product { Reference = reference, Name = $"{reference} eggs", Barcode = barcode, ProductTypeId = productTypeId,
-            UOMId = UOM.BaseUnitId, ActivityStatusId = ActivityStatus.ActiveId, StockTrackingTypeId = NoStockTrackingId });
+            UOMId = UOM.BaseUnitId, ActivityStatusId = ActivityStatus.ActiveId, StockTrackingTypeId = stockTrackingTypeId ?? NoStockTrackingId });
         return (await products.FindByReferenceAsync(reference, ["ProductType", "UOM", "StockTrackingType"]))!;
     }
 
@@ -340,5 +341,30 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
         var saved = await new ApiDocumentService(w.Api, w.Events).FindByBarcodeAsync(ms.Barcode!, ["DocumentLines"]);
         var line = Assert.Single(saved!.DocumentLines!);
         Assert.Equal((product.Id, 5m), (line.ProductId, line.Quantity));
+    }
+
+    [Fact]
+    public async Task DocumentEdit_AppliesALotOnlyGs1ScanToTheSelectedLinesLastAllocation()
+    {
+        var w = await CreateWorldAsync("tt-gs1");
+        var product = await CreateProductAsync(w, "tt-gs1-P", ProductType.RawEggId, stockTrackingTypeId: LotTrackingId);
+        var tradeLot = await new ApiTradeLotService(w.Api, w.Events).SaveAsync(new TradeLot { Code = "tt-gs1-L", ProductionDate = DateTime.Today });
+        var lot = (await new ApiLotService(w.Api, w.Events).SyncManyAsync([new Lot { Id = Guid.NewGuid(), Code = "tt-gs1-L", ProductId = product.Id, TradeLotId = tradeLot.Id }])).Single();
+        var rm = await CreateDocumentAsync(w, DocumentType.RMId, "open", [new DocumentLine { Product = product, UOM = product.UOM, Quantity = 2,
+            DocumentLineAllocations = [new DocumentLineAllocation { Product = product, UOM = product.UOM, Quantity = 2, Lot = lot, OriginLocation = w.Warehouse, DestinationLocation = w.Warehouse }] }]);
+
+        await using var terminal = new TerminalContext(server.Port, w.Handheld.Id);
+        // The GS1 engine (JS) reads the scan as lot tt-gs1-L, quantity 5, and no GTIN.
+        var gs1 = terminal.Bunit.JSInterop.SetupModule(i => i.Identifier == "GS1Module.createEncoder");
+        gs1.Setup<bool>("trySetDataStr", _ => true).SetResult(true);
+        gs1.Setup<string[]>("getHRI").SetResult(["(10) tt-gs1-L", "(37) 5"]);
+        terminal.Render<DocumentEdit>([("DocTypeCode", "RM"), ("Barcode", rm.Barcode!)]);
+        await terminal.Layout.WaitForAssertionAsync(() => Assert.Contains("Gravar", terminal.Layout.FindComponent<DocumentEdit>().Markup));
+        await ClickAsync(terminal.Layout, ".mud-card", "");
+        await terminal.ScanAsync("10tt-gs1-L");
+
+        // The allocation takes the scanned quantity, and the line's quantity follows it.
+        await terminal.Layout.WaitForAssertionAsync(() => Assert.Equal(["5", "5"],
+            terminal.Layout.FindAll(".mud-card p.m-0 > span:first-child, .mud-card .ml-1 div[style='font-weight: bold']").Select(e => e.TextContent)));
     }
 }
