@@ -220,6 +220,8 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         var counted = (await new ApiDocumentService(w.Api, w.Events).FindByIdAsync(order.Id!.Value, DocumentUtil.DocumentOPIncludes))!;
         Assert.Equal(3, counted.QuantityProduced);
         Assert.Equal(3, Assert.Single(counted.DocumentProductionBatches!).Quantity);
+        // The finished-product line holds the batch's 3 packs, however often the order was saved.
+        Assert.Equal(3, counted.DocumentLines!.Single(l => l.DocumentLineType == DocumentLineType.FinishedProduct).Quantity);
         var eggs = Assert.Single(counted.DocumentLines!.Single(l => l.DocumentLineType == DocumentLineType.EggInputComponent).DocumentLineAllocations!);
         Assert.Equal((18m, w.Warehouse.Id), (eggs.Quantity, eggs.OriginLocationId));
         // The box per egg (3 × 6) and the packaging line's 2 labels per pack.

@@ -1482,7 +1482,7 @@ public class DBDocumentService : DBBaseEntityService<Document>, IDocumentService
                     Product = document.Product,
                     UOM = baseUnitUom,
                     Lot = productionLot,
-                    Quantity = finishedProductLine.Quantity,
+                    Quantity = documentProductionBatch.Quantity,
                     OriginLocation = originLocation,
                     DestinationLocation = document.DestinationLocation,
                     ProductionBatch = productionBatch
@@ -1490,10 +1490,9 @@ public class DBDocumentService : DBBaseEntityService<Document>, IDocumentService
                 finishedProductLine.DocumentLineAllocations.Add(finishedProductLineAllocation);
             }
 
-            // Every call adds one unit to this batch's allocation, so each save of an OP document
-            // with a complete batch increases the allocation by one. A new allocation starts at
-            // the line's current Quantity and then gets +1.
-            finishedProductLineAllocation.Quantity += 1;
+            // The allocation holds this batch's produced quantity, so saving the OP document again
+            // leaves it unchanged.
+            finishedProductLineAllocation.Quantity = documentProductionBatch.Quantity;
             // The line quantity is always the sum of its allocations. For example, allocations of
             // 4 and 5 give a line quantity of 9.
             finishedProductLine.Quantity = finishedProductLine.DocumentLineAllocations.Sum(dla => dla.Quantity);
