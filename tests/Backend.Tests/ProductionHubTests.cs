@@ -1,4 +1,5 @@
 using Bunit;
+using Data.Entities.Enums;
 using MudBlazor;
 using Server.Client.Components;
 using Server.Client.Dialogs;
@@ -115,9 +116,10 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
 
     /// <summary>
     /// A finished RM receipt of raw eggs into the warehouse on a new pallet, whose allocation carries
-    /// a new hatchery lot with neither Id nor code, as the reception screen sends it.
+    /// a new hatchery lot with neither Id nor code, as the reception screen sends it; with the
+    /// packing material given, if any.
     /// </summary>
-    private static async Task<Document> ReceiveRawEggsAsync(World w, DateTime layDate)
+    private static async Task<Document> ReceiveRawEggsAsync(World w, DateTime layDate, PackagingMaterialAllocation? packing = null)
     {
         var rawEgg = await new ApiProductService(w.Api, w.Events).FindByIdAsync(w.RawEgg.Id!.Value, ["ProductType", "UOM", "StockTrackingType"]);
         var hatchery = (await new ApiLotTypeService(w.Api, w.Events).GetAllAsync()).Single(t => t.Code == "hatchery");
@@ -131,6 +133,7 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
                 DocumentLineAllocations = [new DocumentLineAllocation { Product = rawEgg, UOM = rawEgg.UOM, Quantity = 360, DestinationLocation = w.Warehouse,
                     DestinationHandlingUnit = new HandlingUnit { HandlingUnitTypeId = PalletTypeId },
                     Lot = new Lot { LotType = hatchery, Series = w.Series, Product = rawEgg, LayDate = layDate, EggProducerCode = w.Producer } }] }],
+            PackagingMaterialAllocations = packing == null ? null : [packing],
         });
     }
 
@@ -252,10 +255,15 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
         var day = DateTime.Today;
         var lots = new ApiLotService(w.Api, w.Events);
 
-        // A receipt whose allocation carries a new hatchery lot without Id or code.
+        // A receipt whose allocation carries a new hatchery lot without Id or code, and whose packing
+        // material goes onto a new pallet of its own, numbered after the eggs' pallet.
         var layDate = day.AddDays(-2);
-        var receipt = await ReceiveRawEggsAsync(w, layDate);
+        var box = await new ApiProductService(w.Api, w.Events).FindByReferenceAsync("LT2-BOX", ["ProductType", "UOM", "StockTrackingType"]);
+        var receipt = await ReceiveRawEggsAsync(w, layDate, new PackagingMaterialAllocation { Product = box, UOM = box.UOM, Quantity = 1,
+            StockMovementType = StockMovementType.UsePackaging, OriginLocation = w.Warehouse, DestinationHandlingUnit = new HandlingUnit { HandlingUnitTypeId = PalletTypeId } });
         Assert.NotNull(receipt.Id);
+        var packing = (await new ApiDocumentService(w.Api, w.Events).FindByIdAsync(receipt.Id.Value, ["PackagingMaterialAllocations.DestinationHandlingUnit"]))!;
+        Assert.Equal($"LT2LT2-WH{day:yyMMdd}0002", Assert.Single(packing.PackagingMaterialAllocations!).DestinationHandlingUnit?.LabelCode);
         var hatchery = Assert.Single(await lots.GetAllAsync(new LotFilter { ProductId = w.RawEgg.Id }));
         Assert.Equal(LotUtil.GenerateHatcheryCode("LT2", layDate, w.Producer), hatchery.Code);
 

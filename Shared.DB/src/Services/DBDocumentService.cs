@@ -899,8 +899,8 @@ public class DBDocumentService : DBBaseEntityService<Document>, IDocumentService
     }
 
     /// <summary>
-    /// Inserts the temporary handling units the client sent with the line allocations, then swaps
-    /// each reference for its new Id.
+    /// Inserts the temporary handling units the client sent with the line and packaging-material
+    /// allocations, then swaps each reference for its new Id.
     /// </summary>
     private async Task AutoGenerateHandlingUnits(Document document)
     {
@@ -932,6 +932,7 @@ public class DBDocumentService : DBBaseEntityService<Document>, IDocumentService
         var handlingUnitsToCreate = documentLineAllocationsWithTemporaryHandlingUnit
             .Select(dla => dla.DestinationHandlingUnit)
             .Select(hu => hu)
+            .Concat(packagingMaterialAllocationsWithTemporaryHandlingUnit.Select(pma => pma.DestinationHandlingUnit))
             .Distinct()
             .ToList();
         
@@ -976,9 +977,7 @@ public class DBDocumentService : DBBaseEntityService<Document>, IDocumentService
             documentLineAllocation.DestinationHandlingUnit = null;
         }
 
-        // Packaging-material allocations do not add units to the create list. Their temporary unit
-        // gets an Id only if it is the same instance used by a line allocation; otherwise
-        // Id!.Value throws here.
+        // Packaging-material allocations' temporary units were inserted with the others above.
         foreach(var packagingMaterialAllocation in packagingMaterialAllocationsWithTemporaryHandlingUnit)
         {
             packagingMaterialAllocation.DestinationHandlingUnitId = packagingMaterialAllocation.DestinationHandlingUnit!.Id!.Value;
