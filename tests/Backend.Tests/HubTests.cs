@@ -4,6 +4,7 @@
 using Shared.Client.Services;
 using Shared.Common;
 using Shared.Data.Entities;
+using Shared.Data.Filters;
 using Shared.Events;
 
 namespace Backend.Tests;
@@ -75,6 +76,31 @@ public sealed class HubTests(TestServer server) : IClassFixture<TestServer>
 
         Assert.True(await delete(service, added));
         Assert.Empty((await page(service, renamed))!.Items);
+    }
+
+    [Fact]
+    public async Task FilteredPage_CountsOnlyTheRowsTheFilterKeeps()
+    {
+        var (api, events) = await server.ConnectAsync();
+        var (tag, other) = ($"fp-{Guid.NewGuid():N}", new List<Guid> { Guid.NewGuid() });
+        var (customers, carriers, suppliers, products, locations) = (new ApiCustomerService(api, events), new ApiCarrierService(api, events),
+            new ApiSupplierService(api), new ApiProductService(api, events), new ApiLocationService(api, events));
+        await customers.AddAsync(new Customer { Code = tag, Name = tag });
+        await carriers.AddAsync(new Carrier { Code = tag, Name = tag, Active = true });
+        await suppliers.AddAsync(new Supplier { Code = tag, Name = tag });
+        await products.AddAsync(new Product { Reference = tag, Name = tag, ActivityStatusId = ActivityStatus.ActiveId, ProductTypeId = ProductType.PackagedEggId, UOMId = UOM.BaseUnitId });
+        await locations.AddAsync(new Location { Code = tag, Name = tag, TypeId = LocationType.WarehouseId, ParentId = Location.ProductionId });
+        static (int Items, int Total) Sizes<T>(PaginatedResult<T>? page) => (page!.Items.Count, page.TotalItems);
+
+        // Each row matches the search but not the filter, so no page holds it and no total counts it.
+        Assert.All(new[]
+        {
+            Sizes(await customers.GetPaginatedAsync(1, 10, tag, new CustomerFilter { HasPendingOrders = true })),
+            Sizes(await carriers.GetPaginatedAsync(1, 10, tag, new CarrierFilter { Active = false })),
+            Sizes(await suppliers.GetPaginatedAsync(1, 10, tag, new SupplierFilter { HasLayingHouses = true })),
+            Sizes(await products.GetPaginatedAsync(1, 10, tag, new ProductFilter { Ids = other })),
+            Sizes(await locations.GetPaginatedAsync(1, 10, tag, new LocationFilter { Ids = other })),
+        }, sizes => Assert.Equal((0, 0), sizes));
     }
 
     [Fact]

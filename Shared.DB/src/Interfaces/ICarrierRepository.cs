@@ -16,5 +16,6 @@ public interface ICarrierRepository : IBaseEntityRepository<Carrier>
   /// otherwise.
   /// </summary>
   Task<List<Carrier>> GetAllAsync(CarrierFilter? filter = null, string[]? includes = null, bool includeDeleted = false);
+  Task<int> GetCountAsync(string? search = null, CarrierFilter? filter = null);
   Task<List<Carrier>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, CarrierFilter? filter = null, string[]? includes = null);
 }

@@ -16,5 +16,6 @@ public interface ICustomerRepository : IBaseEntityRepository<Customer>
   /// picked otherwise.
   /// </summary>
   Task<List<Customer>> GetAllAsync(CustomerFilter? filter = null, string[]? includes = null, bool includeDeleted = false);
+  Task<int> GetCountAsync(string? search = null, CustomerFilter? filter = null);
   Task<List<Customer>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, CustomerFilter? filter = null, string[]? includes = null);
 }

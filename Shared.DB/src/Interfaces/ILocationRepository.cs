@@ -10,5 +10,6 @@ namespace Shared.DB.Interfaces;
 public interface ILocationRepository : IBaseEntityRepository<Location>
 {
   Task<List<Location>> GetAllAsync(LocationFilter? filter = null, string[]? includes = null, bool includeDeleted = false);
+  Task<int> GetCountAsync(string? search = null, LocationFilter? filter = null);
   Task<List<Location>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, LocationFilter? filter = null, string[]? includeProperties = null);
 }

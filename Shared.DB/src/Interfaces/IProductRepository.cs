@@ -23,5 +23,6 @@ public interface IProductRepository : IBaseEntityRepository<Product>
   /// </summary>
   Task<List<Product>> GetAllAsync(ProductFilter? filter = null, string[]? includes = null);
   Task<List<Product>> GetOfTypeAsync(Guid productTypeId, string[]? includes = null);
+  Task<int> GetCountAsync(string? search = null, ProductFilter? filter = null);
   Task<List<Product>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, ProductFilter? filter = null, string[]? includeProperties = null);
 }

@@ -9,6 +9,7 @@ namespace Shared.DB.Interfaces;
 public interface ISupplierRepository : IBaseEntityRepository<Supplier>
 {
   Task<List<Supplier>> GetAllAsync(SupplierFilter? filter = null, string[]? includes = null, bool includeDeleted = false);
+  Task<int> GetCountAsync(string? search = null, SupplierFilter? filter = null);
   Task<List<Supplier>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, SupplierFilter? filter = null, string[]? includes = null);
   Task<Supplier?> FindByCodeAsync(string code, string[]? includes = null);
 }

@@ -67,6 +67,25 @@ public class DBCarrierRepository : DBBaseEntityRepository<Carrier>, ICarrierRepo
 
 
     /// <summary>
+    /// Counts the rows GetPaginatedAsync pages through, with the same search and filter.
+    /// </summary>
+    public async Task<int> GetCountAsync(string? search = null, CarrierFilter? filter = null) {
+        var query = _dbSet.AsQueryable()
+            .AsNoTracking();
+
+        if (!string.IsNullOrWhiteSpace(search)) {
+            query = ApplySearch(query, search);
+        }
+
+        if (filter != null) {
+            query = ApplyFilters(query, filter);
+        }
+
+        return await query.CountAsync();
+    }
+
+
+    /// <summary>
     /// Unlike GetAllAsync, this also applies the search term and never includes deleted rows.
     /// </summary>
     public async Task<List<Carrier>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, CarrierFilter? filter = null, string[]? includes = null) {

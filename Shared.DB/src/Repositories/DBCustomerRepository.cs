@@ -96,6 +96,26 @@ namespace Shared.DB.Repositories
         }
 
         /// <summary>
+        /// Counts the rows GetPaginatedAsync pages through, with the same search and filter.
+        /// </summary>
+        public async Task<int> GetCountAsync(string? search = null, CustomerFilter? filter = null)
+        {
+            var query = _dbSet.AsQueryable().AsNoTracking();
+
+            if (!string.IsNullOrWhiteSpace(search))
+            {
+                query = ApplySearch(query, search);
+            }
+
+            if (filter != null)
+            {
+                query = ApplyFilters(query, filter);
+            }
+
+            return await query.CountAsync();
+        }
+
+        /// <summary>
         /// pageNumber counts from 1: page 3 with a size of 20 skips 40 rows and takes the next 20.
         /// A page number of 0 gives a negative skip.
         /// </summary>

@@ -136,6 +136,26 @@ namespace Shared.DB.Repositories
         }
 
         /// <summary>
+        /// Counts the rows GetPaginatedAsync pages through, with the same filter and search.
+        /// </summary>
+        public async Task<int> GetCountAsync(string? search = null, LocationFilter? filter = null)
+        {
+            var query = _dbSet.AsQueryable().AsNoTracking();
+
+            if (filter != null)
+            {
+                query = ApplyFilters(query, filter);
+            }
+
+            if (!string.IsNullOrWhiteSpace(search))
+            {
+                query = ApplySearch(query, search);
+            }
+
+            return await query.CountAsync();
+        }
+
+        /// <summary>
         /// pageNumber starts at 1. For example, page 3 with pageSize 20 skips 40 rows and takes
         /// rows 41 to 60.
         /// </summary>

@@ -230,6 +230,25 @@ public class DBProductRepository :
 
 	}
 
+	public async Task<int> GetCountAsync(
+		string              search = null, 
+		ProductFilter       filter = null)
+	{
+
+		IQueryable<Product> query = _dbSet.AsNoTracking()
+			.AsQueryable();
+
+		// The same search and filters as GetPaginatedAsync, so the count matches its pages.
+		if(!String.IsNullOrWhiteSpace(search))
+			query = ApplySearch(query, search);
+
+		if (filter != null)
+			query = ApplyFilters(query, filter);
+
+		return await query.CountAsync();
+
+	}
+
 	public async Task<List<Product>> GetPaginatedAsync(
 		int                 pageNumber, 
 		int                 pageSize, 

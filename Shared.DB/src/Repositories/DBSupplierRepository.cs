@@ -99,6 +99,23 @@ namespace Shared.DB.Repositories
         }
 
         /// <summary>
+        /// Counts the rows GetPaginatedAsync pages through, with the same search and filter.
+        /// </summary>
+        public async Task<int> GetCountAsync(string? search = null, SupplierFilter? filter = null)
+        {
+            var query = _dbSet.AsNoTracking().AsQueryable();
+            if (!string.IsNullOrWhiteSpace(search))
+            {
+                query = ApplySearch(query, search);
+            }
+            if (filter != null)
+            {
+                query = ApplyFilters(query, filter);
+            }
+            return await query.CountAsync();
+        }
+
+        /// <summary>
         /// Page numbers start at 1. For example, page 3 with a page size of 20 skips 40 rows and
         /// returns up to 20. Search is applied before filters, and ordering comes before paging so
         /// that pages don't overlap. Deleted suppliers are never included here.

@@ -40,9 +40,7 @@ public class DBCarrierService : DBBaseEntityService<Carrier>, ICarrierService
   /// </summary>
   public async Task<PaginatedResult<Carrier>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, CarrierFilter? filter = null, string[]? includes = null)
   {
-    // The count uses only the search text, not the filter, so with a filter the totals can differ
-    // from the items returned.
-    var totalItemCount = await _carrierRepository.GetCountAsync(search);
+    var totalItemCount = await _carrierRepository.GetCountAsync(search, filter);
     int totalPages = (int)Math.Ceiling((decimal)totalItemCount / pageSize);
 
     if (totalPages <= 0)

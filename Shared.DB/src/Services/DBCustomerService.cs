@@ -45,9 +45,7 @@ public class DBCustomerService : DBBaseEntityService<Customer>, ICustomerService
   /// </summary>
   public async Task<PaginatedResult<Customer>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, CustomerFilter? filter = null, string[]? includes = null)
   {
-    // The count uses only the search text, not the filter, so with a filter the totals can differ
-    // from the items returned.
-    var totalItemCount = await _customerRepository.GetCountAsync(search);
+    var totalItemCount = await _customerRepository.GetCountAsync(search, filter);
     int totalPages = (int)Math.Ceiling((decimal)totalItemCount / pageSize);
 
     if (totalPages <= 0)

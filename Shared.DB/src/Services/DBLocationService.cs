@@ -37,7 +37,7 @@ public class DBLocationService : DBBaseEntityService<Location>, ILocationService
 
     public async Task<PaginatedResult<Location>> GetPaginatedAsync(int pageNumber, int pageSize, string? search = null, LocationFilter? filter = null, string[]? includes = null) {
         // Step 1: Get total item count for pagination
-        int totalItemCount = await _repository.GetCountAsync(search);
+        int totalItemCount = await _locationRepository.GetCountAsync(search, filter);
 
         // Step 2: Calculate total pages
         int totalPages = (int)Math.Ceiling((double)totalItemCount / pageSize);
@@ -63,7 +63,7 @@ public class DBLocationService : DBBaseEntityService<Location>, ILocationService
         // A failed fetch is written to the console and an empty page is returned with the counts
         // still filled in.
         try {
-            items = await _locationRepository.GetPaginatedAsync(pageNumber, pageSize, search, includes);
+            items = await _locationRepository.GetPaginatedAsync(pageNumber, pageSize, search, filter, includes);
         } catch (Exception ex) {
             Console.WriteLine(ex);
         }

@@ -89,10 +89,7 @@ public class DBProductService : DBBaseEntityService<Product>, IProductService
         string[]? includeProperties = null
     )
     {
-        // The total is counted with the search text only; the filter is not passed here.
-        // TotalPages and TotalItems therefore follow the search alone while the items are fetched
-        // with both.
-        var totalItemCount = await _repository.GetCountAsync(search);
+        var totalItemCount = await _productRepository.GetCountAsync(search, filter);
 
         // Ceiling division, so for example 45 items with a page size of 20 give 3 pages. An empty
         // result gives 0, which is raised to 1 so page 1 is always valid.

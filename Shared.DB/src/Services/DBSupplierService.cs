@@ -40,9 +40,7 @@ namespace Shared.DB.Services
 
         public async Task<PaginatedResult<Supplier>> GetPaginatedAsync(int pageNumber, int pageSize, string search = null, SupplierFilter filter = null, string[] includes = null)
         {
-            // The count takes only the search text, not the filter, so page totals can exceed what
-            // a filtered page returns.
-            int totalItemCount = await _repository.GetCountAsync(search);
+            int totalItemCount = await _supplierRepository.GetCountAsync(search, filter);
 
             // Rounds up, for example 45 items at page size 20 gives 3 pages. A page size of zero
             // makes the decimal division throw.
