@@ -105,6 +105,8 @@ public sealed class MasterDataTests
 
         Assert.Equal(["Alpha", "Bravo", "Charlie", "Bravo"], new[] { first, next, last, previous }.Select(c => c?.Name));
         Assert.Null(await db.Call((ICustomerService s) => s.GetNextAsync(last.Id!.Value)));
+        // A repository with no default order still gives a last row.
+        Assert.NotNull(await db.Call((IDocumentTypeDocumentStatusMappingRepository r) => r.GetLastAsync()));
     }
 
     [Fact]

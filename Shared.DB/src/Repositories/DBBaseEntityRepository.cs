@@ -77,8 +77,8 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
         IQueryable<TEntity> query,
         List<OrderCriterion<TEntity>> orderCriteria)
     {
-        // An empty criteria list leaves the query unordered, so paging and First or Last results
-        // then follow whatever order the database returns.
+        // An empty criteria list leaves the query unordered, so paging and First results then
+        // follow whatever order the database returns.
         bool isFirst = true;
 
         foreach (var criterion in orderCriteria)
@@ -379,8 +379,13 @@ public class DBBaseEntityRepository<TEntity>: IBaseEntityRepository<TEntity>
         // Apply dynamic ordering
         query = ApplyOrderCriteria(query, orderCriteria ?? DefaultOrder);
 
-        // EF Core can only translate LastOrDefault when the query is ordered, so every repository
-        // that is paged through sets a DefaultOrder.
+        // EF Core can only translate LastOrDefault when the query is ordered, so with no criteria
+        // the rows are taken in creation order.
+        if ((orderCriteria ?? DefaultOrder).Count == 0)
+        {
+            query = query.OrderBy(e => e.CreatedAt);
+        }
+
         var result = await query.LastOrDefaultAsync();
 
         return result;
