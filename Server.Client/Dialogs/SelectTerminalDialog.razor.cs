@@ -14,7 +14,7 @@ namespace Server.Client.Dialogs;
 /// Lists terminals of type "handheld" and reloads the list whenever an EntitiesChangedEvent for
 /// Terminal is raised.
 /// </summary>
-public class SelectTerminalDialog : ComponentBase
+public class SelectTerminalDialog : ComponentBase, IDisposable
 {
     [CascadingParameter]
     private IMudDialogInstance? MudDialog { get; set; }
@@ -83,12 +83,14 @@ public class SelectTerminalDialog : ComponentBase
         // The handler discards the returned task, so a failed refresh raised from an event goes
         // unobserved here. It is registered before the first load so changes made during that load
         // still trigger a refresh.
-        entityEventStore.RegisterHandler<EntitiesChangedEvent<Terminal>>((evt) =>
-        {
-            RefreshTerminals();
-        });
+        entityEventStore.RegisterHandler<EntitiesChangedEvent<Terminal>>(HandleTerminalsChanged);
 
         await RefreshTerminals();
+    }
+
+    private void HandleTerminalsChanged(EntitiesChangedEvent<Terminal> evt)
+    {
+        RefreshTerminals();
     }
 
 
@@ -112,5 +114,10 @@ public class SelectTerminalDialog : ComponentBase
         
         Console.WriteLine("selectedTerminal: " + selectedTerminal.Name);
         MudDialog?.Close(DialogResult.Ok(selectedTerminal));
+    }
+
+    public void Dispose()
+    {
+        entityEventStore.UnregisterHandler<EntitiesChangedEvent<Terminal>>(HandleTerminalsChanged);
     }
 }

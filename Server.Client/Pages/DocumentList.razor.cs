@@ -71,20 +71,21 @@ public partial class DocumentList
 
         // Any Document change event triggers a full reload of the list, marshalled onto the
         // renderer through InvokeAsync because events may arrive off the UI context.
-        this.EntityEventStore.RegisterHandler<EntityChangedEvent<Document>>(evt =>
-        {
-            InvokeAsync(async () =>
-            {
-                await RefreshDocuments();
-                StateHasChanged();
-            });
-
-        });
+        this.EntityEventStore.RegisterHandler<EntityChangedEvent<Document>>(HandleDocumentChanged);
         this.LayoutService.OnTextInputAction += HandleTextInputAction;
 
         this.isLoading = false;
 
         this.ChangeLoaderVisibility.Invoke(false);
+    }
+
+    private void HandleDocumentChanged(EntityChangedEvent<Document> evt)
+    {
+        InvokeAsync(async () =>
+        {
+            await RefreshDocuments();
+            StateHasChanged();
+        });
     }
 
     /// <summary>
@@ -205,7 +206,9 @@ public partial class DocumentList
 
     public void Dispose()
     {
-        // Detaches from the layout service so a disposed page no longer receives scanned text.
+        // Detaches from the layout service and the event store so a disposed page no longer
+        // receives scanned text or reloads on document changes.
         this.LayoutService.OnTextInputAction -= HandleTextInputAction;
+        this.EntityEventStore.UnregisterHandler<EntityChangedEvent<Document>>(HandleDocumentChanged);
     }
 }

@@ -137,24 +137,28 @@ public partial class ProductionRunPage : ComponentBase, IDisposable
         await LoadProductionRunAsync(Id);
 
         // Any document created or updated, including ones from this page's own saves, recalculates
-        // the list. The handlers are not removed in Dispose.
-        EntityEventStore.RegisterHandler<EntityCreatedEvent<Document>>(evt =>
-        {
-            Console.WriteLine($"EntityCreatedEvent<Document>");
-            // The returned task is not awaited, so a failure in the recalculation is not observed
-            // here.
-            RefreshReplenishments();
-        });
+        // the list. The handlers are removed in Dispose.
+        EntityEventStore.RegisterHandler<EntityCreatedEvent<Document>>(HandleDocumentCreated);
 
-        EntityEventStore.RegisterHandler<EntityUpdatedEvent<Document>>(evt =>
-        {
-            Console.WriteLine($"EntityUpdatedEvent<Document>");
-            RefreshReplenishments();
-        });
+        EntityEventStore.RegisterHandler<EntityUpdatedEvent<Document>>(HandleDocumentUpdated);
 
 
         isLoading = false;
         ChangeLoaderVisibility.Invoke(false);
+    }
+
+    private void HandleDocumentCreated(EntityCreatedEvent<Document> evt)
+    {
+        Console.WriteLine($"EntityCreatedEvent<Document>");
+        // The returned task is not awaited, so a failure in the recalculation is not observed
+        // here.
+        RefreshReplenishments();
+    }
+
+    private void HandleDocumentUpdated(EntityUpdatedEvent<Document> evt)
+    {
+        Console.WriteLine($"EntityUpdatedEvent<Document>");
+        RefreshReplenishments();
     }
 
     /// <summary>
@@ -559,5 +563,7 @@ public partial class ProductionRunPage : ComponentBase, IDisposable
     public void Dispose()
     {
         LayoutService.OnTextInputAction -= HandleTextInputAction;
+        EntityEventStore.UnregisterHandler<EntityCreatedEvent<Document>>(HandleDocumentCreated);
+        EntityEventStore.UnregisterHandler<EntityUpdatedEvent<Document>>(HandleDocumentUpdated);
     }
 }

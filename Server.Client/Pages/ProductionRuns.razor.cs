@@ -13,7 +13,7 @@ using System.Text.Json;
 namespace Server.Client.Pages;
 
 [Route("/ProductionRuns")]
-public partial class ProductionRuns : ComponentBase
+public partial class ProductionRuns : ComponentBase, IDisposable
 {
     #region [ Properties ]
 
@@ -53,20 +53,22 @@ public partial class ProductionRuns : ComponentBase
         await RefreshProductionRuns();
         // The handler is registered only after the first load, so every later change to any run
         // reloads the whole unfinished list.
-        EntityEventStore.RegisterHandler<EntityChangedEvent<ProductionRun>>((evt) =>
-        {
-            // The event can arrive outside the renderer's context, so the reload and the re-render
-            // are marshalled through InvokeAsync. StateHasChanged is needed because the renderer
-            // does not track this callback.
-            InvokeAsync(async () =>
-            {
-                await RefreshProductionRuns();
-                StateHasChanged();
-            });
-        });
+        EntityEventStore.RegisterHandler<EntityChangedEvent<ProductionRun>>(HandleProductionRunChanged);
 
         isLoading = false;
         ChangeLoaderVisibility.Invoke(false);
+    }
+
+    private void HandleProductionRunChanged(EntityChangedEvent<ProductionRun> evt)
+    {
+        // The event can arrive outside the renderer's context, so the reload and the re-render
+        // are marshalled through InvokeAsync. StateHasChanged is needed because the renderer
+        // does not track this callback.
+        InvokeAsync(async () =>
+        {
+            await RefreshProductionRuns();
+            StateHasChanged();
+        });
     }
     private string GetProductionRunLink(Guid productionRunId)
     {
@@ -118,4 +120,9 @@ public partial class ProductionRuns : ComponentBase
 
     private SettingsComponent settingsComponent;
     List<ProductionRun> productionRuns;
+
+    public void Dispose()
+    {
+        EntityEventStore.UnregisterHandler<EntityChangedEvent<ProductionRun>>(HandleProductionRunChanged);
+    }
 };

@@ -310,6 +310,8 @@ public sealed class ProductionHubTests(TestServer server) : IClassFixture<TestSe
             await supplying.WaitForAsync<ProductionReplenishmentComponent>();
             await supplying.ScanAsync(pallet.LabelCode!); // supplied: the whole pallet to the line
             await supplying.Layout.WaitForAssertionAsync(() => Assert.Contains("Movimento de entrada realizado com sucesso.", supplying.Layout.Markup));
+            await supplying.Bunit.DisposeComponentsAsync(); // left: no more replenishment refreshes
+            Assert.Equal(0, supplying.EventHandlers);
         }
 
         // After a reload (the page's own refresh runs off bUnit's dispatcher and does not re-render here).

@@ -19,6 +19,7 @@ using Shared.Events.Interfaces;
 using Shared.Events.Services;
 using Shared.Interfaces;
 using Shared.Services;
+using System.Reflection;
 
 namespace Backend.Tests;
 
@@ -103,6 +104,10 @@ public sealed class TerminalContext : IAsyncDisposable
         await Layout.WaitForAssertionAsync(() => Assert.NotEmpty(Layout.FindComponents<T>()));
         return Layout.FindComponent<T>();
     }
+
+    /// <summary>How many handlers the session's entity event store holds: those of the pages and dialogs still shown.</summary>
+    public int EventHandlers => ((Dictionary<Type, List<Delegate>>)typeof(EntityEventStore).GetField("handlers", BindingFlags.Instance | BindingFlags.NonPublic)!
+        .GetValue(Bunit.Services.GetRequiredService<IEntityEventStore>())!).Values.Sum(h => h.Count);
 
     /// <summary>A scan, as the JS key listener delivers it on Enter.</summary>
     public Task ScanAsync(string text) => Layout.InvokeAsync(() => Layout.Instance.OnGlobalEnter(text));

@@ -142,6 +142,7 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
             await ClickAsync(first.Layout, "button", "Confirmar");
 
             await first.Layout.WaitForAssertionAsync(() => Assert.Single(first.Layout.FindComponents<Home>()));
+            await first.Layout.WaitForAssertionAsync(() => Assert.Equal(0, first.EventHandlers)); // the closed picker's
             Assert.Equal(w.Handheld.Id, first.Layout.Instance.CurrentTerminal.Id);
             var saved = first.Bunit.JSInterop.Invocations["localStorage.setItem"].Single();
             Assert.Equal(["terminalId", $"\"{w.Handheld.Id}\""], saved.Arguments);
@@ -174,6 +175,20 @@ public sealed class TerminalTests(TestServer server) : IClassFixture<TestServer>
         await terminal.ScanAsync(rm.Barcode!);
         await terminal.Layout.WaitForAssertionAsync(() =>
             Assert.Equal($"/scan-terminal/Documents/RM/{rm.Barcode}", terminal.Navigation.History.First().Uri));
+
+        // Left: the page no longer reloads on document changes.
+        Assert.Equal(1, terminal.EventHandlers);
+        await terminal.Bunit.DisposeComponentsAsync();
+        Assert.Equal(0, terminal.EventHandlers);
+    }
+
+    [Fact]
+    public async Task ProductionRuns_LeftNoLongerReloadsOnRunChanges()
+    {
+        await using var terminal = await OpenAsync<ProductionRuns>((await CreateWorldAsync("tt-runs")).Handheld.Id);
+        await terminal.Layout.WaitForAssertionAsync(() => Assert.Equal(1, terminal.EventHandlers));
+        await terminal.Bunit.DisposeComponentsAsync();
+        Assert.Equal(0, terminal.EventHandlers);
     }
 
     [Fact]

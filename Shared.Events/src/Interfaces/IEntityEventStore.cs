@@ -9,5 +9,6 @@ namespace Shared.Events.Interfaces;
 public interface IEntityEventStore
 {
     void RegisterHandler<TEvent>(Action<TEvent> handler);
+    void UnregisterHandler<TEvent>(Action<TEvent> handler);
     Task Raise<TEvent>(TEvent eventItem);
 }

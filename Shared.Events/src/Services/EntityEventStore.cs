@@ -28,6 +28,14 @@ public class EntityEventStore : IEntityEventStore
         handlers[eventType].Add(handler);
     }
 
+    public void UnregisterHandler<TEvent>(Action<TEvent> handler)
+    {
+        if (handlers.TryGetValue(typeof(TEvent), out var eventHandlers))
+        {
+            eventHandlers.Remove(handler);
+        }
+    }
+
     public async Task Raise<TEvent>(TEvent eventItem)
     {
         // Start with the exact type of the event
