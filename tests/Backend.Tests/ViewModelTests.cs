@@ -65,6 +65,28 @@ public sealed class ViewModelTests(TestServer server) : IClassFixture<TestServer
     }
 
     [Fact]
+    public async Task SearchOpenShippings_ListsTheChosenCustomersOpenExsOfTheChosenSeries()
+    {
+        var (api, events, series, _) = await CreateWorldAsync("vm-ex");
+        var customers = new ApiCustomerService(api, events);
+        var shop = (await customers.AddAsync(new Customer { Code = "vm-ex-C", Name = "vm ex shop" }))!;
+        var other = (await customers.AddAsync(new Customer { Code = "vm-ex-O", Name = "vm ex other" }))!;
+        var ex = (await new ApiDocumentTypeService(api).GetAllAsync()).Single(t => t.Id == DocumentType.EXId);
+        async Task<Document> Ex(Customer customer, string status) => await new ApiDocumentService(api, events).SaveDocumentAsync(new Document
+            { DocumentType = ex, DocumentStatus = await new ApiDocumentStatusService(api).FindByCodeAsync(status), Series = series, Customer = customer,
+              Date = DateTime.Today, OriginLocation = new() { Id = Location.ProductionId } });
+        var wanted = await Ex(shop, "open");
+        await Ex(shop, "canceled");
+        await Ex(other, "open");
+
+        var vm = new SearchOpenShippingsDialogViewModel(series.Id, shop.Id);
+        for (var deadline = DateTime.UtcNow.AddSeconds(20); vm.SelectedSeriesId is null && DateTime.UtcNow < deadline;)
+            await Task.Delay(100);
+        await vm.RefreshDocuments();
+        Assert.Equal([wanted.Id], vm.Documents.Select(d => d.Id));
+    }
+
+    [Fact]
     public async Task EcFulfilment_ConfirmHandsBackTheChosenEc()
     {
         var (api, events, series, product) = await CreateWorldAsync("vm-ec");

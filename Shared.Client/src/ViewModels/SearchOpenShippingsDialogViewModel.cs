@@ -108,11 +108,13 @@ namespace Shared.Client.ViewModels
         {
             Documents.Clear();
 
-            // Only the document type filters the list; the selected customer and series do not
-            // narrow it here.
+            // Open EX documents, narrowed to the selected customer and series when one is chosen.
             var filter = new DocumentFilter()
             {
                 DocumentTypeId = _exDocumentType!.Id!.Value,
+                DocumentStatusId = DocumentStatus.OpenId,
+                CustomerId = SelectedCustomer?.Id,
+                SeriesId = SelectedSeriesId,
             };
             var documents = await _documentService.GetAllAsync(filter);
             foreach (var document in documents)
